@@ -1,0 +1,24 @@
+using System.Windows.Forms;
+
+namespace Melvanex.ExPageControls
+{
+    public enum TriggerChannel
+    {
+        CH1,
+        CH2,
+        CH3,
+        CH4
+    }
+
+    /// <summary>
+    /// Trigger value updates pass no sender, only the new and previous values.
+    /// </summary>
+    public delegate void TriggerValueUpdatedEventHandler(double newValue, double oldValue);
+    /// <summary>
+    /// Trigger property changes still report the Channel as sender.
+    /// </summary>
+    public delegate void TriggerPropertyChangedEventHandler(Channel sender, PageControlProperty property, object newValue, bool isXmlProperty);
+
+    public delegate void ChannelValueUpdatedEventHandler(Channel sender, double newValue, double oldValue);
+    public delegate void ChannelPropertyChangedEventHandler(Channel sender, PageControlProperty property, object newValue, bool isXmlProperty);
+}
