@@ -1,11 +1,16 @@
 using System;
+using System.IO;
 using System.Drawing;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
+using Melvanex.BelteTia;
+using Melvanex.CalraNo;
 using Melvanex.ExControls;
+using Melvanex.ExDrives;
+using Melvanex.ExPageControls;
 
 namespace Melvanex.ExForms
 {
@@ -59,6 +64,30 @@ namespace Melvanex.ExForms
 		internal TraceSwitch logSwitch = new TraceSwitch ( "Tritex", "Diagnostics message log", "Info" );
 		private LogListener logListener;
 
+		/// <summary>
+		/// The open application; null when none is open.
+		/// </summary>
+		internal ExApplication application;
+		internal UserProfile userProfile;
+		internal NetworkManager networkManager;
+		/// <summary>
+		/// Gates that the user profile's passwords open.
+		/// </summary>
+		internal bool allowDesignMode, allowCommissioning, allowQuickConnect;
+		/// <summary>
+		/// Folder where new applications are saved.
+		/// </summary>
+		internal string defaultApplicationsDirectory;
+		/// <summary>
+		/// Banner for the Welcome screen; null keeps the screen's own.
+		/// </summary>
+		internal Image image;
+
+		/// <summary>
+		/// Drives and pages of the open application were opened or closed.
+		/// </summary>
+		public event ApplicationEventHandler AppEvent;
+
 		// ------------------------------------------------------------------------
 		/// <summary>
 		/// The program's start.
@@ -79,6 +108,9 @@ namespace Melvanex.ExForms
 			diagnosticsTabControl.ShowToolTips = true;
 			logListener = new LogListener ( this );
 			Trace.Listeners.Add ( logListener );
+			userProfile = new UserProfile (); // TODO [profiles]: open the saved profile
+			userProfile.UI = this;
+			networkManager = new NetworkManager ( this );
 		}
 
 		// ------------------------------------------------------------------------
@@ -94,6 +126,115 @@ namespace Melvanex.ExForms
 					components.Dispose ();
 			}
 			base.Dispose ( disposing );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The program's folder, without a trailing separator.
+		/// </summary>
+		internal string ExeDirectory
+		{
+			get { return Path.GetDirectoryName ( Application.ExecutablePath ); }
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Root of the drive series folders.
+		/// </summary>
+		internal string DrivesDirectory
+		{
+			get { return null; } // TODO [files]
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// True when the application's drive is a valve actuator.
+		/// </summary>
+		internal bool IsValveProduct
+		{
+			get { return false; } // TODO [drive-menu]
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// True while parameters are being written to a drive.
+		/// </summary>
+		internal bool IsDownloading
+		{
+			get { return false; } // TODO [drive-menu]
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Opens an application file; null when it can't be read.
+		/// </summary>
+		internal ExApplication OpenApplication( string fileName, bool load )
+		{
+			return null; // TODO [files]
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Opens a drive file; null when it can't be read.
+		/// </summary>
+		internal Drive OpenDrive( string fileName )
+		{
+			return OpenDrive ( fileName, application );
+		}
+
+		internal Drive OpenDrive( string fileName, ExApplication app )
+		{
+			return null; // TODO [files]
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Opens a page file; null when it can't be read.
+		/// </summary>
+		internal PagePage OpenPage( string fileName )
+		{
+			return OpenPage ( fileName, application );
+		}
+
+		internal PagePage OpenPage( string fileName, ExApplication app )
+		{
+			return null; // TODO [files]
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Opens an option file; null when it can't be read.
+		/// </summary>
+		internal Option OpenOption( string fileName )
+		{
+			return null; // TODO [files]
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Removes a page's host; the page lives on.
+		/// </summary>
+		internal void HidePage( PagePage page )
+		{
+			// TODO [pages]
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Shows the program's help at a topic.
+		/// </summary>
+		internal void HelpFile( string topic )
+		{
+			// TODO [help]
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Shows a document from the program's documents folder.
+		/// </summary>
+		internal void DoDocFile( IWin32Window owner, string docFileName )
+		{
+			// TODO [help]
 		}
 
 		// ------------------------------------------------------------------------

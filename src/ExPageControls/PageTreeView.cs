@@ -757,7 +757,7 @@ namespace Melvanex.ExPageControls
                     Melvanex.ExVariables.Variable v = (Melvanex.ExVariables.Variable)(treeNode.Tag);
                     // For string variables a match by name or string returns right away. If
                     // neither matches, the numeric or masked comparison below is still tried.
-                    if (this.variable.VarType == Melvanex.ExVariables.VarType.String)
+                    if (this.variable.VarType == Melvanex.ExVariables.VarType.STRING)
                     {
                         if (isName)
                         {

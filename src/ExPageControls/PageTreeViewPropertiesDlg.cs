@@ -7,7 +7,6 @@ using System;
 using System.Drawing;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Melvanex.Tritex;
 using Melvanex.ExForms;
 
 namespace Melvanex.ExPageControls {

@@ -184,9 +184,7 @@ namespace Melvanex.ExSequences {
             set {
                 if (this.op2 != value) {
                     this.op2 = value;
-                    // This setter raises the change with the Op1 property id, so a listener cannot
-                    // tell an Op2 change from an Op1 change by the property argument alone.
-                    this.OnPropertyChanged(TriggerActionProperty.Op1, value);
+                    this.OnPropertyChanged(TriggerActionProperty.Op2, value);
                 }
             }
         }

@@ -1,0 +1,304 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using Melvanex.BelteTia;
+using Melvanex.ExForms;
+using Melvanex.ExInterfaces;
+using Melvanex.ExVariables;
+
+// ----------------------------------------------------------------------------
+namespace Melvanex.ExDrives
+{
+	// ------------------------------------------------------------------------
+	/// <summary>
+	/// A drive file (.edrv): the variables and parameters of one drive series, and the
+	/// connection of the drive it is bound to.
+	/// </summary>
+	[Serializable]
+	public class Drive : IVariableOwner
+	{
+		/// <summary>
+		/// The application the drive belongs to; null for a template.
+		/// </summary>
+		[XmlIgnore]
+		public ExApplication application;
+
+		private string title = "";
+		private string driveType = "";
+		private int driveTypeNumb;
+		private FirmwareType firmwareType = FirmwareType.TYPE_V1;
+		private uint firmwareVersion;
+		private uint minFwVersion;
+		private uint maxFwVersion;
+		private string fileName = "";
+		private bool isModified;
+		private Vcollection driveVariables = new Vcollection();
+		private Connection connection;
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// An empty drive; XmlSerializer fills it when a file is read.
+		/// </summary>
+		public Drive()
+		{
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Title shown to the user.
+		/// </summary>
+		public string Title
+		{
+			get {return title;}
+			set {title = value;}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Drive-series name, equal to the series folder name under the drives directory.
+		/// </summary>
+		public string DriveType
+		{
+			get {return driveType;}
+			set {driveType = value;}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Numeric drive type that devices report; 0 for none.
+		/// </summary>
+		[DefaultValue(0)]
+		public int DriveTypeNumb
+		{
+			get {return driveTypeNumb;}
+			set {driveTypeNumb = value;}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Firmware family of the drive.
+		/// </summary>
+		[DefaultValue(FirmwareType.TYPE_V1)]
+		public FirmwareType FirmwareType
+		{
+			get {return firmwareType;}
+			set {firmwareType = value;}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Firmware version read from the connected drive; 0 until read.
+		/// </summary>
+		[XmlIgnore]
+		public uint FirmwareVersion
+		{
+			get {return firmwareVersion;}
+			set {firmwareVersion = value;}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Lowest firmware version the drive file fits.
+		/// </summary>
+		[DefaultValue(typeof(uint), "0")]
+		public uint MinFwVersion
+		{
+			get {return minFwVersion;}
+			set {minFwVersion = value;}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Highest firmware version the drive file fits.
+		/// </summary>
+		[DefaultValue(typeof(uint), "0")]
+		public uint MaxFwVersion
+		{
+			get {return maxFwVersion;}
+			set {maxFwVersion = value;}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Path of the drive file.
+		/// </summary>
+		[XmlIgnore]
+		public string FileName
+		{
+			get {return fileName;}
+			set {fileName = value;}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// True when the drive's values differ from its file.
+		/// </summary>
+		[XmlIgnore]
+		public bool IsModified
+		{
+			get {return isModified;}
+			set {isModified = value;}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Root collection of the drive's variables.
+		/// </summary>
+		public Vcollection DriveVariables
+		{
+			get {return driveVariables;}
+			set {driveVariables = value;}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Connection of the drive bound to this file; null when unbound.
+		/// </summary>
+		[XmlIgnore]
+		public Connection Connection
+		{
+			get {return connection;}
+			set {connection = value;}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Root collection (IVariableOwner); the same as DriveVariables.
+		/// </summary>
+		[XmlIgnore]
+		public Vcollection Vcollection
+		{
+			get {return driveVariables;}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// First segment of the drive's full variable names.
+		/// </summary>
+		[XmlIgnore]
+		public string VownerName
+		{
+			get {return "Drive";}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Number of actuator parameters.
+		/// </summary>
+		[XmlIgnore]
+		public int ActuatorParameterCount
+		{
+			get {return 0;}	// TODO [drive-menu]
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The i-th actuator parameter; null when it is absent.
+		/// </summary>
+		public Variable GetActuatorParameter(int i)
+		{
+			return null;	// TODO [drive-menu]
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The variable with this full name ("Drive.…"); null if absent.
+		/// </summary>
+		public Variable GetVariable(string fullName)
+		{
+			return null;	// TODO [files]
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The collection with this full name ("Drive.…"); null if absent.
+		/// </summary>
+		public Vcollection GetStructure(string fullName)
+		{
+			return null;	// TODO [files]
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The variables of the collection with this full name; null if absent.
+		/// </summary>
+		public Variables GetArray(string fullName)
+		{
+			return null;	// TODO [files]
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// True when v is one of the drive's variables.
+		/// </summary>
+		public bool HasVariable(Variable v)
+		{
+			return false;	// TODO [files]
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// True when vc is one of the drive's collections.
+		/// </summary>
+		public bool HasStructure(Vcollection vc)
+		{
+			return false;	// TODO [files]
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Index in the drive's variable list of the variable with this register id; -1 if none.
+		/// </summary>
+		public int FindVarDriveID(string driveId)
+		{
+			return -1;	// TODO [controls]
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Index in the drive's variable list of the variable with this CANopen index and
+		/// sub-index; -1 if none.
+		/// </summary>
+		public int FindVarIndex(string index, string subIndex)
+		{
+			return -1;	// TODO [controls]
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Full name of the variable at this index of the drive's variable list.
+		/// </summary>
+		public string GetVarName(int i)
+		{
+			return "";	// TODO [controls]
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Name of the variable at this index as the table view shows it.
+		/// </summary>
+		public string GetVarName2(int i)
+		{
+			return "";	// TODO [controls]
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The variable at this index of the drive's variable list; null when out of range.
+		/// </summary>
+		public Variable GetVarVariable(int i)
+		{
+			return null;	// TODO [controls]
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Writes the drive file to path; OK on success.
+		/// </summary>
+		public DialogResult SaveAs(string path, bool b)
+		{
+			return DialogResult.Cancel;	// TODO [files]
+		}
+	}
+}
