@@ -207,7 +207,9 @@ namespace Melvanex.ExDrives
 		/// </summary>
 		public Variable GetVariable(string fullName)
 		{
-			return null;	// TODO [files]
+			if (fullName == null || !fullName.StartsWith(VownerName + "."))
+				return null;
+			return driveVariables.GetVariable(fullName.Substring(VownerName.Length + 1));
 		}
 
 		// ------------------------------------------------------------------------
@@ -216,7 +218,9 @@ namespace Melvanex.ExDrives
 		/// </summary>
 		public Vcollection GetStructure(string fullName)
 		{
-			return null;	// TODO [files]
+			if (fullName == null || !fullName.StartsWith(VownerName + "."))
+				return null;
+			return driveVariables.GetStructure(fullName.Substring(VownerName.Length + 1));
 		}
 
 		// ------------------------------------------------------------------------
@@ -225,7 +229,8 @@ namespace Melvanex.ExDrives
 		/// </summary>
 		public Variables GetArray(string fullName)
 		{
-			return null;	// TODO [files]
+			Vcollection vc = GetStructure(fullName);
+			return vc == null ? null : vc.Variables;
 		}
 
 		// ------------------------------------------------------------------------
@@ -234,7 +239,7 @@ namespace Melvanex.ExDrives
 		/// </summary>
 		public bool HasVariable(Variable v)
 		{
-			return false;	// TODO [files]
+			return driveVariables.HasVariable(v);
 		}
 
 		// ------------------------------------------------------------------------
@@ -243,7 +248,7 @@ namespace Melvanex.ExDrives
 		/// </summary>
 		public bool HasStructure(Vcollection vc)
 		{
-			return false;	// TODO [files]
+			return driveVariables.HasStructure(vc);
 		}
 
 		// ------------------------------------------------------------------------
@@ -294,11 +299,35 @@ namespace Melvanex.ExDrives
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// Writes the drive file to path; OK on success.
+		/// Writes the drive file to path and keeps path in FileName; OK on success.
 		/// </summary>
 		public DialogResult SaveAs(string path, bool b)
 		{
-			return DialogResult.Cancel;	// TODO [files]
+			DialogResult rc = ExLibs.Utility.SaveXml(this, path);
+			if (rc == DialogResult.OK)
+			{
+				fileName = path;
+				isModified = false;
+			}
+			return rc;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Binds the drive's variables once the file is read; a changed value marks the file modified.
+		/// </summary>
+		public void OnLoad(ExApplication application, Tritex ui)
+		{
+			this.application = application;
+			driveVariables.OnLoad(ui);
+			driveVariables.PropertyChanged += new VariablePropertyChangedEventHandler(OnVariablePropertyChanged);
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnVariablePropertyChanged(object sender, VariableProperty property, object obj)
+		{
+			if (property == VariableProperty.Modified && obj is bool && (bool)obj)
+				isModified = true;
 		}
 	}
 }

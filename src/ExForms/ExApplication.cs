@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Melvanex.ExDrives;
@@ -34,6 +35,7 @@ namespace Melvanex.ExForms
 		private bool allowWrites;
 		private bool noDownload;
 		private bool isQuickConnect;
+		private bool isModified;
 		private List<string> driveFiles = new List<string>();
 		private List<string> pageFiles = new List<string>();
 		private Drives drives = new Drives();
@@ -56,7 +58,7 @@ namespace Melvanex.ExForms
 		public void OnLoad(Tritex ui)
 		{
 			this.ui = ui;
-			// TODO [files]
+			vcollection.OnLoad(ui);
 		}
 
 		// ------------------------------------------------------------------------
@@ -157,6 +159,17 @@ namespace Melvanex.ExForms
 
 		// ------------------------------------------------------------------------
 		/// <summary>
+		/// True when the application file has changes not yet saved.
+		/// </summary>
+		[XmlIgnore]
+		public bool IsModified
+		{
+			get {return isModified;}
+			set {isModified = value;}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
 		/// True when the user may write protected variables (commissioning rights).
 		/// </summary>
 		[XmlIgnore]
@@ -249,7 +262,17 @@ namespace Melvanex.ExForms
 		/// </summary>
 		public Variable GetVariable(string fullName)
 		{
-			return null;	// TODO [files]
+			if (fullName == null)
+				return null;
+			if (fullName.StartsWith(VownerName + "."))
+				return vcollection.GetVariable(fullName.Substring(VownerName.Length + 1));
+			foreach (IVariableOwner owner in Owners())
+			{
+				Variable v = owner.GetVariable(fullName);
+				if (v != null)
+					return v;
+			}
+			return null;
 		}
 
 		// ------------------------------------------------------------------------
@@ -258,7 +281,17 @@ namespace Melvanex.ExForms
 		/// </summary>
 		public Vcollection GetStructure(string fullName)
 		{
-			return null;	// TODO [files]
+			if (fullName == null)
+				return null;
+			if (fullName.StartsWith(VownerName + "."))
+				return vcollection.GetStructure(fullName.Substring(VownerName.Length + 1));
+			foreach (IVariableOwner owner in Owners())
+			{
+				Vcollection vc = owner.GetStructure(fullName);
+				if (vc != null)
+					return vc;
+			}
+			return null;
 		}
 
 		// ------------------------------------------------------------------------
@@ -267,7 +300,8 @@ namespace Melvanex.ExForms
 		/// </summary>
 		public Variables GetArray(string fullName)
 		{
-			return null;	// TODO [files]
+			Vcollection vc = GetStructure(fullName);
+			return vc == null ? null : vc.Variables;
 		}
 
 		// ------------------------------------------------------------------------
@@ -276,7 +310,7 @@ namespace Melvanex.ExForms
 		/// </summary>
 		public bool HasVariable(Variable v)
 		{
-			return false;	// TODO [files]
+			return vcollection.HasVariable(v);
 		}
 
 		// ------------------------------------------------------------------------
@@ -285,7 +319,21 @@ namespace Melvanex.ExForms
 		/// </summary>
 		public bool HasStructure(Vcollection vc)
 		{
-			return false;	// TODO [files]
+			return vcollection.HasStructure(vc);
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The drives, then the pages: the other owners whose names the application resolves.
+		/// </summary>
+		private List<IVariableOwner> Owners()
+		{
+			List<IVariableOwner> owners = new List<IVariableOwner>();
+			foreach (Drive drive in drives)
+				owners.Add(drive);
+			foreach (PagePage page in pages)
+				owners.Add(page);
+			return owners;
 		}
 
 		// ------------------------------------------------------------------------
@@ -303,7 +351,30 @@ namespace Melvanex.ExForms
 		/// </summary>
 		public DialogResult SaveAs(string path)
 		{
-			return DialogResult.Cancel;	// TODO [files]
+			// The file names are taken from the open drives and pages, relative to the
+			// application's folder where they lie under it.
+			string folder = Path.GetDirectoryName(Path.GetFullPath(path)) + Path.DirectorySeparatorChar;
+			driveFiles.Clear();
+			foreach (Drive drive in drives)
+				driveFiles.Add(RelativePath(folder, drive.FileName));
+			pageFiles.Clear();
+			foreach (PagePage page in pages)
+				pageFiles.Add(RelativePath(folder, page.FileName));
+
+			DialogResult rc = ExLibs.Utility.SaveXml(this, path);
+			if (rc == DialogResult.OK)
+			{
+				fileName = path;
+				isModified = false;
+			}
+			return rc;
+		}
+
+		// ------------------------------------------------------------------------
+		private static string RelativePath(string folder, string file)
+		{
+			string full = Path.GetFullPath(file);
+			return full.StartsWith(folder) ? full.Substring(folder.Length) : full;
 		}
 	}
 }

@@ -10,6 +10,7 @@ using Melvanex.BelteTia;
 using Melvanex.CalraNo;
 using Melvanex.ExControls;
 using Melvanex.ExDrives;
+using Melvanex.ExLibs;
 using Melvanex.ExPageControls;
 
 namespace Melvanex.ExForms
@@ -143,7 +144,7 @@ namespace Melvanex.ExForms
 		/// </summary>
 		internal string DrivesDirectory
 		{
-			get { return null; } // TODO [files]
+			get { return Path.Combine ( ExeDirectory, "Drives" ); }
 		}
 
 		// ------------------------------------------------------------------------
@@ -170,7 +171,14 @@ namespace Melvanex.ExForms
 		/// </summary>
 		internal ExApplication OpenApplication( string fileName, bool load )
 		{
-			return null; // TODO [files]
+			ExApplication app = (ExApplication)Utility.OpenXml ( typeof ( ExApplication ), fileName );
+			if ( app != null )
+			{
+				app.FileName = fileName;
+				if ( load )
+					app.OnLoad ( this );
+			}
+			return app;
 		}
 
 		// ------------------------------------------------------------------------
@@ -179,12 +187,18 @@ namespace Melvanex.ExForms
 		/// </summary>
 		internal Drive OpenDrive( string fileName )
 		{
-			return OpenDrive ( fileName, application );
+			return OpenDrive ( fileName, null );
 		}
 
 		internal Drive OpenDrive( string fileName, ExApplication app )
 		{
-			return null; // TODO [files]
+			Drive drive = (Drive)Utility.OpenXml ( typeof ( Drive ), fileName );
+			if ( drive != null )
+			{
+				drive.FileName = fileName;
+				drive.OnLoad ( app, this );
+			}
+			return drive;
 		}
 
 		// ------------------------------------------------------------------------
@@ -193,12 +207,20 @@ namespace Melvanex.ExForms
 		/// </summary>
 		internal PagePage OpenPage( string fileName )
 		{
-			return OpenPage ( fileName, application );
+			return OpenPage ( fileName, null );
 		}
 
 		internal PagePage OpenPage( string fileName, ExApplication app )
 		{
-			return null; // TODO [files]
+			PagePage page = (PagePage)Utility.OpenXml ( typeof ( PagePage ), fileName );
+			if ( page != null )
+			{
+				page.FileName = fileName;
+				page.IsModified = false;
+				if ( app != null )
+					page.OnLoad ( app );
+			}
+			return page;
 		}
 
 		// ------------------------------------------------------------------------
@@ -207,7 +229,152 @@ namespace Melvanex.ExForms
 		/// </summary>
 		internal Option OpenOption( string fileName )
 		{
-			return null; // TODO [files]
+			return (Option)Utility.OpenXml ( typeof ( Option ), fileName );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Opens an application file with its drives and pages and makes it the open application.
+		/// Relative file names are looked up beside the application file, then in the folder
+		/// above it (a series template in "Application Files").
+		/// </summary>
+		internal ExApplication LoadApplication( string fileName )
+		{
+			if ( !CloseApplication () )
+				return null;
+			ExApplication app = OpenApplication ( fileName, true );
+			if ( app == null )
+			{
+				MessageBox.Show ( this, "Unable to open application " + fileName + ".", "Open Application", MessageBoxButtons.OK, MessageBoxIcon.Error );
+				return null;
+			}
+			foreach ( string driveFile in app.DriveFiles )
+			{
+				Drive drive = OpenDrive ( FindFile ( app, driveFile ), app );
+				if ( drive != null )
+					app.Drives.Add ( drive );
+			}
+			foreach ( string pageFile in app.PageFiles )
+			{
+				PagePage page = OpenPage ( FindFile ( app, pageFile ), app );
+				if ( page != null )
+					app.Pages.Add ( page );
+			}
+			ShowApplication ( app );
+			return app;
+		}
+
+		// ------------------------------------------------------------------------
+		private static string FindFile( ExApplication app, string name )
+		{
+			if ( Path.IsPathRooted ( name ) )
+				return name;
+			string folder = Path.GetDirectoryName ( Path.GetFullPath ( app.FileName ) );
+			string path = Path.Combine ( folder, name );
+			if ( File.Exists ( path ) )
+				return path;
+			return Path.Combine ( Path.GetDirectoryName ( folder ), name );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Makes an opened application the open one and tells the page controls of its drives and pages.
+		/// </summary>
+		internal void ShowApplication( ExApplication app )
+		{
+			application = app;
+			if ( app.ui == null )
+				app.OnLoad ( this );
+			foreach ( Drive drive in app.Drives )
+				RaiseAppEvent ( ApplicationEvent.OpenedDrive, drive );
+			foreach ( PagePage page in app.Pages )
+				RaiseAppEvent ( ApplicationEvent.OpenedPage, page );
+			Trace.WriteLineIf ( logSwitch.TraceInfo, "Opened application " + app.Title + " (" + app.FileName + ")", "INFO" );
+			UpdateStatusBar ();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Closes the open application after offering to save its modified files; false when the
+		/// user cancels.
+		/// </summary>
+		internal bool CloseApplication()
+		{
+			if ( application == null )
+				return true;
+			foreach ( PagePage page in application.Pages )
+				if ( !AskToSave ( page.IsModified, "page " + page.Title, page.FileName, delegate { return page.SaveAs ( page.FileName ); } ) )
+					return false;
+			foreach ( Drive drive in application.Drives )
+				if ( !AskToSave ( drive.IsModified, "drive file", drive.FileName, delegate { return drive.SaveAs ( drive.FileName, true ); } ) )
+					return false;
+			if ( !AskToSave ( application.IsModified, "application " + application.Title, application.FileName, delegate { return application.SaveAs ( application.FileName ); } ) )
+				return false;
+
+			foreach ( PagePage page in application.Pages.ToArray () )
+				ClosePage ( page );
+			foreach ( Drive drive in new System.Collections.ArrayList ( application.Drives ) )
+				CloseDrive ( drive );
+			Trace.WriteLineIf ( logSwitch.TraceInfo, "Closed application " + application.Title, "INFO" );
+			application = null;
+			UpdateStatusBar ();
+			return true;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Asks whether to save a modified file: true to go on, false when the user cancels.
+		/// </summary>
+		private bool AskToSave( bool modified, string what, string fileName, Func<DialogResult> save )
+		{
+			if ( !modified )
+				return true;
+			switch ( MessageBox.Show ( this, "Save changes to the " + what + " (" + fileName + ")?", "Save Changes",
+				MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question ) )
+			{
+				case DialogResult.Yes:	return save () == DialogResult.OK;
+				case DialogResult.No:	return true;
+				default:				return false;
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Takes a drive out of the open application.
+		/// </summary>
+		private void CloseDrive( Drive drive )
+		{
+			application.Drives.Remove ( drive );
+			RaiseAppEvent ( ApplicationEvent.ClosedDrive, drive );
+			UpdateStatusBar ();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Takes a page out of the open application and releases it.
+		/// </summary>
+		private void ClosePage( PagePage page )
+		{
+			HidePage ( page );
+			application.Pages.Remove ( page );
+			RaiseAppEvent ( ApplicationEvent.ClosedPage, page );
+			page.Dispose ();
+		}
+
+		// ------------------------------------------------------------------------
+		private void RaiseAppEvent( ApplicationEvent appEvent, object obj )
+		{
+			if ( AppEvent != null )
+				AppEvent ( appEvent, obj );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Shows the open application's drive type.
+		/// </summary>
+		private void UpdateStatusBar()
+		{
+			statusBarDrive.Text = "Drive Type: " + ( application != null && application.Drives.Count > 0 ? application.Drives[0].DriveType : "NO DRIVE" );
 		}
 
 		// ------------------------------------------------------------------------
@@ -259,7 +426,8 @@ namespace Melvanex.ExForms
 		/// </summary>
 		private void OnClosing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			// TODO [files]
+			if ( !CloseApplication () )
+				e.Cancel = true;
 		}
 
 		// ------------------------------------------------------------------------
@@ -462,6 +630,206 @@ namespace Melvanex.ExForms
 		}
 
 		// ------------------------------------------------------------------------
+		/// <summary>
+		/// File menu: enables what applies and lists the drives and pages to close or save.
+		/// </summary>
+		private void OnFileMenuPopup(object sender, System.EventArgs e)
+		{
+			bool open = application != null;
+			miOpenDrive.Enabled = miOpenPage.Enabled = open;
+			miFileCloseApplication.Enabled = miSaveApplication.Enabled = miFileApplicationProperties.Enabled = open;
+			miSaveApplicationAs.Enabled = miSaveDrive.Enabled = miSaveDriveAs.Enabled = open && application.Drives.Count > 0;
+			miSaveModifiedPages.Enabled = open && application.Pages.Exists ( delegate ( PagePage p ) { return p.IsModified; } );
+			miFileCloseDrive.MenuItems.Clear ();
+			miFileClosePage.MenuItems.Clear ();
+			miSavePage.MenuItems.Clear ();
+			if ( open )
+			{
+				foreach ( Drive drive in application.Drives )
+					miFileCloseDrive.MenuItems.Add ( new FileMenuItem ( Path.GetFileName ( drive.FileName ), drive, new EventHandler ( OnCloseDrive ) ) );
+				foreach ( PagePage page in application.Pages )
+				{
+					miFileClosePage.MenuItems.Add ( new FileMenuItem ( page.Title, page, new EventHandler ( OnClosePage ) ) );
+					miSavePage.MenuItems.Add ( new FileMenuItem ( page.Title, page, new EventHandler ( OnSavePage ) ) );
+				}
+			}
+			miFileCloseDrive.Enabled = miFileCloseDrive.MenuItems.Count > 0;
+			miFileClosePage.Enabled = miFileClosePage.MenuItems.Count > 0;
+			miSavePage.Enabled = miSavePage.MenuItems.Count > 0;
+			// TODO [profiles]: recent applications and drive files
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// A menu item that carries the drive or page it acts on.
+		/// </summary>
+		private class FileMenuItem : MenuItem
+		{
+			public object Target;
+
+			public FileMenuItem( string text, object target, EventHandler onClick ) : base ( text, onClick )
+			{
+				Target = target;
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnCloseDrive(object sender, System.EventArgs e)
+		{
+			Drive drive = (Drive)( (FileMenuItem)sender ).Target;
+			if ( AskToSave ( drive.IsModified, "drive file", drive.FileName, delegate { return drive.SaveAs ( drive.FileName, true ); } ) )
+			{
+				CloseDrive ( drive );
+				application.IsModified = true;
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnClosePage(object sender, System.EventArgs e)
+		{
+			PagePage page = (PagePage)( (FileMenuItem)sender ).Target;
+			if ( AskToSave ( page.IsModified, "page " + page.Title, page.FileName, delegate { return page.SaveAs ( page.FileName ); } ) )
+			{
+				ClosePage ( page );
+				application.IsModified = true;
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnSavePage(object sender, System.EventArgs e)
+		{
+			PagePage page = (PagePage)( (FileMenuItem)sender ).Target;
+			page.SaveAs ( page.FileName );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// File > Open > Drive File: adds a drive file to the open application.
+		/// </summary>
+		private void OnOpenDrive(object sender, System.EventArgs e)
+		{
+			if ( application == null || !AskFileName ( "Open Drive File", "Drive files (*.edrv)|*.edrv" ) )
+				return;
+			Drive drive = OpenDrive ( openFileDialog.FileName, application );
+			if ( drive == null )
+				return;
+			application.Drives.Add ( drive );
+			application.IsModified = true;
+			RaiseAppEvent ( ApplicationEvent.OpenedDrive, drive );
+			UpdateStatusBar ();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// File > Open > Page: adds a page file to the open application.
+		/// </summary>
+		private void OnOpenPage(object sender, System.EventArgs e)
+		{
+			if ( application == null || !AskFileName ( "Open Page", "Page files (*.epag)|*.epag" ) )
+				return;
+			PagePage page = OpenPage ( openFileDialog.FileName, application );
+			if ( page == null )
+				return;
+			application.Pages.Add ( page );
+			application.IsModified = true;
+			RaiseAppEvent ( ApplicationEvent.OpenedPage, page );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// File > Open > Option: shows what an option file holds.
+		/// </summary>
+		private void OnOpenOption(object sender, System.EventArgs e)
+		{
+			if ( !AskFileName ( "Open Option", "Option files (*.eopt)|*.eopt" ) )
+				return;
+			Option option = OpenOption ( openFileDialog.FileName );
+			if ( option != null )
+				MessageBox.Show ( this, option.Description + "\nOption type: " + option.OptionType + "\nDrive: " + option.DriveDescription
+					+ "\nApplications: " + option.AppFolder + "\nPages: " + option.PageFolder, "Option " + Path.GetFileName ( openFileDialog.FileName ) );
+		}
+
+		// ------------------------------------------------------------------------
+		private bool AskFileName( string title, string filter )
+		{
+			openFileDialog.Title = title;
+			openFileDialog.Filter = filter;
+			openFileDialog.FileName = "";
+			if ( application != null && application.FileName != "" )
+				openFileDialog.InitialDirectory = Path.GetDirectoryName ( application.FileName );
+			return openFileDialog.ShowDialog ( this ) == DialogResult.OK;
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnCloseApplication(object sender, System.EventArgs e)
+		{
+			CloseApplication ();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnSaveApplication(object sender, System.EventArgs e)
+		{
+			if ( application != null )
+				application.SaveAs ( application.FileName );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// File > Save > Application As: a new folder with the drives, pages and application.
+		/// </summary>
+		private void OnSaveApplicationAs(object sender, System.EventArgs e)
+		{
+			if ( application != null && application.Drives.Count > 0 )
+				new SaveApplicationDlg ( this, application ).ShowDialog ( this );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Saves the parameter settings of the application's drive files.
+		/// </summary>
+		private void OnSaveDrives(object sender, System.EventArgs e)
+		{
+			if ( application != null )
+				foreach ( Drive drive in application.Drives )
+					drive.SaveAs ( drive.FileName, true );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Saves the application's drive file under another name.
+		/// </summary>
+		private void OnSaveDriveAs(object sender, System.EventArgs e)
+		{
+			if ( application == null || application.Drives.Count == 0 )
+				return;
+			Drive drive = application.Drives[0];
+			saveFileDialog.Title = "Save Drive File As";
+			saveFileDialog.Filter = "Drive files (*.edrv)|*.edrv";
+			saveFileDialog.FileName = drive.FileName;
+			if ( saveFileDialog.ShowDialog ( this ) == DialogResult.OK && drive.SaveAs ( saveFileDialog.FileName, false ) == DialogResult.OK )
+				application.IsModified = true;
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnSaveAllPages(object sender, System.EventArgs e)
+		{
+			if ( application != null )
+				foreach ( PagePage page in application.Pages )
+					if ( page.IsModified )
+						page.SaveAs ( page.FileName );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// File > Application Properties.
+		/// </summary>
+		private void OnApplicationProperties(object sender, System.EventArgs e)
+		{
+			if ( application != null )
+				new ApplicationPropertiesDlg ( application ).ShowDialog ( this );
+		}
+
+		// ------------------------------------------------------------------------
 		// Handlers whose jobs belong to later issues.
 		// ------------------------------------------------------------------------
 
@@ -481,17 +849,6 @@ namespace Melvanex.ExForms
 		private void OnDesignModeClick(object sender, System.EventArgs e) { } // TODO [controls]
 		private void OnNewPage(object sender, System.EventArgs e) { } // TODO [controls]
 		private void OnNewOption(object sender, System.EventArgs e) { } // TODO [controls]
-		private void OnFileMenuPopup(object sender, System.EventArgs e) { } // TODO [files]
-		private void OnOpenDrive(object sender, System.EventArgs e) { } // TODO [files]
-		private void OnOpenPage(object sender, System.EventArgs e) { } // TODO [files]
-		private void OnOpenOption(object sender, System.EventArgs e) { } // TODO [files]
-		private void OnCloseApplication(object sender, System.EventArgs e) { } // TODO [files]
-		private void OnSaveApplication(object sender, System.EventArgs e) { } // TODO [files]
-		private void OnSaveApplicationAs(object sender, System.EventArgs e) { } // TODO [files]
-		private void OnSaveDrives(object sender, System.EventArgs e) { } // TODO [files]
-		private void OnSaveDriveAs(object sender, System.EventArgs e) { } // TODO [files]
-		private void OnSaveAllPages(object sender, System.EventArgs e) { } // TODO [files]
-		private void OnApplicationProperties(object sender, System.EventArgs e) { } // TODO [files]
 		private void OnNewApplication(object sender, System.EventArgs e) { } // TODO [profiles]
 		private void OnRecentApplication(object sender, System.EventArgs e) { } // TODO [profiles]
 		private void OnViewWelcome(object sender, System.EventArgs e) { } // TODO [profiles]

@@ -1,3 +1,9 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+
 // ----------------------------------------------------------------------------
 namespace Melvanex.ExLibs
 {
@@ -13,6 +19,60 @@ namespace Melvanex.ExLibs
 		/// </summary>
 		public Utility()
 		{
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Reads a file saved by SaveXml; null, with an error in the log, when it can't be read.
+		/// </summary>
+		public static object OpenXml(Type type, string fileName)
+		{
+			FileStream fs = null;
+			try
+			{
+				fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
+				XmlSerializer serializer = new XmlSerializer(type);
+				serializer.UnknownElement += new XmlElementEventHandler(ExForms.Tritex.OnUnknownElement);
+				serializer.UnknownAttribute += new XmlAttributeEventHandler(ExForms.Tritex.OnUnknownAttribute);
+				return serializer.Deserialize(fs);
+			}
+			catch(Exception ex)
+			{
+				Trace.WriteLine("Unable to open " + fileName + ": " + (ex.InnerException != null ? ex.InnerException.Message : ex.Message), "ERROR");
+				return null;
+			}
+			finally
+			{
+				if (fs != null)
+					fs.Close();
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Writes obj to fileName as XML; OK on success, else the error is logged and shown.
+		/// </summary>
+		public static DialogResult SaveXml(object obj, string fileName)
+		{
+			StreamWriter sw = null;
+			try
+			{
+				sw = new StreamWriter(fileName);
+				new XmlSerializer(obj.GetType()).Serialize(sw, obj);
+				return DialogResult.OK;
+			}
+			catch(Exception ex)
+			{
+				string msg = "Unable to save " + fileName + ": " + (ex.InnerException != null ? ex.InnerException.Message : ex.Message);
+				Trace.WriteLine(msg, "ERROR");
+				MessageBox.Show(msg, "Save Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+				return DialogResult.Cancel;
+			}
+			finally
+			{
+				if (sw != null)
+					sw.Close();
+			}
 		}
 
 		// ------------------------------------------------------------------------

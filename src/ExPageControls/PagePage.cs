@@ -277,10 +277,10 @@ namespace Melvanex.ExPageControls
 		/// <summary>
 		/// The page's own variables (IVariableOwner).
 		/// </summary>
-		[XmlIgnore]
 		public Vcollection Vcollection
 		{
 			get { return vcollection; }
+			set { vcollection = value; }
 		}
 
 		// ------------------------------------------------------------------------
@@ -299,7 +299,9 @@ namespace Melvanex.ExPageControls
 		/// </summary>
 		public Variable GetVariable(string fullName)
 		{
-			return null;	// TODO [files]
+			if (fullName == null || !fullName.StartsWith(VownerName + "."))
+				return null;
+			return vcollection.GetVariable(fullName.Substring(VownerName.Length + 1));
 		}
 
 		// ------------------------------------------------------------------------
@@ -308,7 +310,9 @@ namespace Melvanex.ExPageControls
 		/// </summary>
 		public Vcollection GetStructure(string fullName)
 		{
-			return null;	// TODO [files]
+			if (fullName == null || !fullName.StartsWith(VownerName + "."))
+				return null;
+			return vcollection.GetStructure(fullName.Substring(VownerName.Length + 1));
 		}
 
 		// ------------------------------------------------------------------------
@@ -317,7 +321,7 @@ namespace Melvanex.ExPageControls
 		/// </summary>
 		public bool HasVariable(Variable v)
 		{
-			return false;	// TODO [files]
+			return vcollection.HasVariable(v);
 		}
 
 		// ------------------------------------------------------------------------
@@ -326,7 +330,7 @@ namespace Melvanex.ExPageControls
 		/// </summary>
 		public bool HasStructure(Vcollection vc)
 		{
-			return false;	// TODO [files]
+			return vcollection.HasStructure(vc);
 		}
 
 		// ------------------------------------------------------------------------
@@ -335,7 +339,24 @@ namespace Melvanex.ExPageControls
 		/// </summary>
 		public DialogResult SaveAs(string fileName)
 		{
-			return DialogResult.None;	// TODO [files]
+			DialogResult rc = ExLibs.Utility.SaveXml(this, fileName);
+			if (rc == DialogResult.OK)
+			{
+				FileName = fileName;
+				IsModified = false;
+			}
+			return rc;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Binds the page and its own variables to the application.
+		/// </summary>
+		public override void OnLoad(Melvanex.ExForms.ExApplication application)
+		{
+			base.OnLoad(application);
+			if (application != null)
+				vcollection.OnLoad(application.ui);
 		}
 
 		// ------------------------------------------------------------------------
