@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Drawing;
 using System.ComponentModel;
@@ -69,6 +70,7 @@ namespace Melvanex.ExForms
 		/// The open application; null when none is open.
 		/// </summary>
 		internal ExApplication application;
+		private Dictionary<PagePage, Control> pageHosts = new Dictionary<PagePage, Control> ();
 		internal UserProfile userProfile;
 		internal NetworkManager networkManager;
 		/// <summary>
@@ -107,6 +109,7 @@ namespace Melvanex.ExForms
 		{
 			InitializeComponent ();
 			diagnosticsTabControl.ShowToolTips = true;
+			pageSelectTree.AfterSelect += new TreeViewEventHandler ( OnPageSelectTreeAfterSelect );
 			logListener = new LogListener ( this );
 			Trace.Listeners.Add ( logListener );
 			userProfile = new UserProfile (); // TODO [profiles]: open the saved profile
@@ -288,7 +291,12 @@ namespace Melvanex.ExForms
 			foreach ( Drive drive in app.Drives )
 				RaiseAppEvent ( ApplicationEvent.OpenedDrive, drive );
 			foreach ( PagePage page in app.Pages )
+			{
 				RaiseAppEvent ( ApplicationEvent.OpenedPage, page );
+				if ( !page.IsDetail || !miHideDetailPages.Checked )
+					ShowPage ( page );
+			}
+			RefreshResourceTree ();
 			Trace.WriteLineIf ( logSwitch.TraceInfo, "Opened application " + app.Title + " (" + app.FileName + ")", "INFO" );
 			UpdateStatusBar ();
 		}
@@ -318,6 +326,7 @@ namespace Melvanex.ExForms
 			Trace.WriteLineIf ( logSwitch.TraceInfo, "Closed application " + application.Title, "INFO" );
 			application = null;
 			UpdateStatusBar ();
+			RefreshResourceTree ();
 			return true;
 		}
 
@@ -347,6 +356,7 @@ namespace Melvanex.ExForms
 			application.Drives.Remove ( drive );
 			RaiseAppEvent ( ApplicationEvent.ClosedDrive, drive );
 			UpdateStatusBar ();
+			RefreshResourceTree ();
 		}
 
 		// ------------------------------------------------------------------------
@@ -359,6 +369,7 @@ namespace Melvanex.ExForms
 			application.Pages.Remove ( page );
 			RaiseAppEvent ( ApplicationEvent.ClosedPage, page );
 			page.Dispose ();
+			RefreshResourceTree ();
 		}
 
 		// ------------------------------------------------------------------------
@@ -383,7 +394,74 @@ namespace Melvanex.ExForms
 		/// </summary>
 		internal void HidePage( PagePage page )
 		{
-			// TODO [pages]
+			Control host;
+			if ( !pageHosts.TryGetValue ( page, out host ) )
+				return;
+			pageHosts.Remove ( page );
+			if ( host is PageTabHost )
+			{
+				appTabControl.TabPages.Remove ( (PageTabHost)host );
+				appTabControl.Visible = appTabControl.TabPages.Count > 0;
+			}
+			else if ( host is PageDockedHost )
+			{
+				appView.Controls.Remove ( ( (PageDockedHost)host ).splitter );
+				appView.Controls.Remove ( host );
+			}
+			host.Dispose ();
+			RefreshPageTree ();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Shows a page in the host its HostMode asks for, or brings its host forward.
+		/// </summary>
+		internal void ShowPage( PagePage page )
+		{
+			Control host;
+			if ( !pageHosts.TryGetValue ( page, out host ) )
+			{
+				switch ( page.HostMode )
+				{
+					case HostMode.Tabbed:
+						host = new PageTabHost ( page );
+						appTabControl.TabPages.Add ( (PageTabHost)host );
+						appTabControl.Visible = true;
+						appTabControl.BringToFront ();
+						break;
+
+					case HostMode.Floating:
+					case HostMode.FreeFloating:
+						host = new PageWindowHost ( page, page.HostMode == HostMode.FreeFloating );
+						break;
+
+					default:
+						PageDockedHost docked = new PageDockedHost ( page );
+						appView.Controls.Add ( docked.splitter );
+						appView.Controls.Add ( docked );
+						host = docked;
+						break;
+				}
+				pageHosts[page] = host;
+				page.IsVisible = true;
+				RefreshPageTree ();
+			}
+			if ( host is PageTabHost )
+				appTabControl.SelectedTab = (PageTabHost)host;
+			else if ( host is PageWindowHost )
+			{
+				( (Form)host ).Show ();
+				( (Form)host ).Activate ();
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// True while the page has a host.
+		/// </summary>
+		internal bool IsPageShown( PagePage page )
+		{
+			return pageHosts.ContainsKey ( page );
 		}
 
 		// ------------------------------------------------------------------------
@@ -465,7 +543,12 @@ namespace Melvanex.ExForms
 		/// </summary>
 		private void OnSetupPage(object sender, System.EventArgs e)
 		{
-			// TODO [pages]
+			if ( application != null )
+			{
+				PagePage setup = application.Pages.Find ( delegate ( PagePage p ) { return p.Title.IndexOf ( "Setup", StringComparison.OrdinalIgnoreCase ) >= 0; } );
+				if ( setup != null )
+					ShowPage ( setup );
+			}
 		}
 
 		// ------------------------------------------------------------------------
@@ -478,7 +561,8 @@ namespace Melvanex.ExForms
 			miViewStatusBar.Checked = statusBar.Visible;
 			miViewSystemPanel.Checked = sysView.Visible;
 			miViewDiagnosticsPanel.Checked = diagnosticsView.Visible;
-			// TODO [pages]: Hide Detail Pages
+			// The Page submenu raises its Popup only once it has items.
+			OnViewPagePopup ( miViewPage, e );
 		}
 
 		// ------------------------------------------------------------------------
@@ -717,6 +801,7 @@ namespace Melvanex.ExForms
 			application.IsModified = true;
 			RaiseAppEvent ( ApplicationEvent.OpenedDrive, drive );
 			UpdateStatusBar ();
+			RefreshResourceTree ();
 		}
 
 		// ------------------------------------------------------------------------
@@ -733,6 +818,8 @@ namespace Melvanex.ExForms
 			application.Pages.Add ( page );
 			application.IsModified = true;
 			RaiseAppEvent ( ApplicationEvent.OpenedPage, page );
+			ShowPage ( page );
+			RefreshResourceTree ();
 		}
 
 		// ------------------------------------------------------------------------
@@ -830,18 +917,227 @@ namespace Melvanex.ExForms
 		}
 
 		// ------------------------------------------------------------------------
+		/// <summary>
+		/// View > Page: every page of the application, checked when shown; a click shows or hides it.
+		/// </summary>
+		private void OnViewPagePopup(object sender, System.EventArgs e)
+		{
+			FillPageMenu ( miViewPage );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The tool bar's page list drop-down.
+		/// </summary>
+		private void OnToolBarPageMenuPopup(object sender, System.EventArgs e)
+		{
+			FillPageMenu ( toolBarPageMenu );
+		}
+
+		// ------------------------------------------------------------------------
+		private void FillPageMenu( Menu menu )
+		{
+			menu.MenuItems.Clear ();
+			if ( application != null )
+				foreach ( PagePage page in application.Pages )
+				{
+					MenuItem item = new FileMenuItem ( page.Title, page, new EventHandler ( OnPageMenuItem ) );
+					item.Checked = IsPageShown ( page );
+					menu.MenuItems.Add ( item );
+				}
+			if ( menu.MenuItems.Count == 0 )
+			{
+				MenuItem none = new MenuItem ( "(no pages)" );
+				none.Enabled = false;
+				menu.MenuItems.Add ( none );
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnPageMenuItem(object sender, System.EventArgs e)
+		{
+			PagePage page = (PagePage)( (FileMenuItem)sender ).Target;
+			if ( IsPageShown ( page ) )
+				HidePage ( page );
+			else
+				ShowPage ( page );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// View > Hide Detail Pages: hides or shows again the pages marked as detail pages.
+		/// </summary>
+		private void OnViewHideDetailPages(object sender, System.EventArgs e)
+		{
+			miHideDetailPages.Checked = !miHideDetailPages.Checked;
+			if ( application != null )
+				foreach ( PagePage page in application.Pages )
+					if ( page.IsDetail )
+					{
+						if ( miHideDetailPages.Checked )
+							HidePage ( page );
+						else
+							ShowPage ( page );
+					}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The open-pages tree lists the shown pages.
+		/// </summary>
+		private void RefreshPageTree()
+		{
+			pageSelectTree.BeginUpdate ();
+			pageSelectTree.Nodes.Clear ();
+			if ( application != null )
+				foreach ( PagePage page in application.Pages )
+					if ( IsPageShown ( page ) )
+						pageSelectTree.Nodes.Add ( NewNode ( page.Title, page, 0 ) );
+			pageSelectTree.EndUpdate ();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The resources tree: the application with its drives, pages and the series' options.
+		/// </summary>
+		private void RefreshResourceTree()
+		{
+			sysTreeView.BeginUpdate ();
+			sysTreeView.Nodes.Clear ();
+			if ( application != null )
+			{
+				TreeNode root = NewNode ( application.Title, application, 2 );
+				TreeNode drives = NewNode ( "Drives", null, 0 );
+				foreach ( Drive drive in application.Drives )
+					drives.Nodes.Add ( NewNode ( drive.Title != "" ? drive.Title : Path.GetFileName ( drive.FileName ), drive, 5 ) );
+				TreeNode pages = NewNode ( "Pages", null, 0 );
+				foreach ( PagePage page in application.Pages )
+					pages.Nodes.Add ( NewNode ( page.Title, page, 3 ) );
+				TreeNode options = NewNode ( "Options", null, 0 );
+				if ( application.Drives.Count > 0 )
+				{
+					string folder = Path.Combine ( Path.Combine ( DrivesDirectory, application.Drives[0].DriveType ), "Option Files" );
+					if ( Directory.Exists ( folder ) )
+						foreach ( string file in Directory.GetFiles ( folder, "*.eopt" ) )
+							options.Nodes.Add ( NewNode ( Path.GetFileNameWithoutExtension ( file ), file, 4 ) );
+				}
+				root.Nodes.AddRange ( new TreeNode[] { drives, pages, options } );
+				sysTreeView.Nodes.Add ( root );
+				root.Expand ();
+			}
+			sysTreeView.EndUpdate ();
+			RefreshPageTree ();
+		}
+
+		// ------------------------------------------------------------------------
+		private static TreeNode NewNode( string text, object tag, int image )
+		{
+			TreeNode node = new TreeNode ( text, image, image );
+			node.Tag = tag;
+			return node;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Opens what a tree node stands for: a page is shown, an option file opened.
+		/// </summary>
+		private void OpenNode( TreeNode node )
+		{
+			if ( node == null )
+				return;
+			if ( node.Tag is PagePage )
+				ShowPage ( (PagePage)node.Tag );
+			else if ( node.Tag is string )
+			{
+				openFileDialog.FileName = (string)node.Tag;
+				Option option = OpenOption ( (string)node.Tag );
+				if ( option != null )
+					MessageBox.Show ( this, option.Description + "\nOption type: " + option.OptionType, "Option " + node.Text );
+			}
+			else if ( node.Tag is ExApplication )
+				OnApplicationProperties ( this, EventArgs.Empty );
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnTreeViewDoubleClick(object sender, System.EventArgs e)
+		{
+			OpenNode ( ( (TreeView)sender ).SelectedNode );
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnSysTreeContextMenuPopup(object sender, System.EventArgs e)
+		{
+			TreeView tree = sysTreeContextMenu.SourceControl as TreeView;
+			miSysTreeOpen.Enabled = tree != null && tree.SelectedNode != null && tree.SelectedNode.Tag != null;
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnFileNodeOpen(object sender, System.EventArgs e)
+		{
+			TreeView tree = sysTreeContextMenu.SourceControl as TreeView;
+			if ( tree != null )
+				OpenNode ( tree.SelectedNode );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Only nodes whose object has a title may be renamed.
+		/// </summary>
+		private void OnTreeViewBeforeLabelEdit(object sender, NodeLabelEditEventArgs e)
+		{
+			e.CancelEdit = !( e.Node.Tag is ExApplication || e.Node.Tag is PagePage || e.Node.Tag is Drive );
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnTreeViewAfterLabelEdit(object sender, NodeLabelEditEventArgs e)
+		{
+			if ( e.Label == null || e.Label.Trim () == "" )
+			{
+				e.CancelEdit = true;
+				return;
+			}
+			if ( e.Node.Tag is ExApplication )
+			{
+				application.Title = e.Label;
+				application.IsModified = true;
+			}
+			else if ( e.Node.Tag is PagePage )
+			{
+				( (PagePage)e.Node.Tag ).Title = e.Label;
+				( (PagePage)e.Node.Tag ).IsModified = true;
+				RefreshPageTree ();
+			}
+			else if ( e.Node.Tag is Drive )
+			{
+				( (Drive)e.Node.Tag ).Title = e.Label;
+				( (Drive)e.Node.Tag ).IsModified = true;
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// A folder node shows its open image while expanded.
+		/// </summary>
+		private void OnTreeViewAction(object sender, TreeViewEventArgs e)
+		{
+			if ( e.Node.Tag == null )
+				e.Node.ImageIndex = e.Node.SelectedImageIndex = e.Node.IsExpanded ? 1 : 0;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// A click in the open-pages tree brings that page forward.
+		/// </summary>
+		private void OnPageSelectTreeAfterSelect(object sender, TreeViewEventArgs e)
+		{
+			if ( e.Node.Tag is PagePage )
+				ShowPage ( (PagePage)e.Node.Tag );
+		}
+
+		// ------------------------------------------------------------------------
 		// Handlers whose jobs belong to later issues.
 		// ------------------------------------------------------------------------
 
-		private void OnToolBarPageMenuPopup(object sender, System.EventArgs e) { } // TODO [pages]
-		private void OnSysTreeContextMenuPopup(object sender, System.EventArgs e) { } // TODO [pages]
-		private void OnFileNodeOpen(object sender, System.EventArgs e) { } // TODO [pages]
-		private void OnTreeViewBeforeLabelEdit(object sender, NodeLabelEditEventArgs e) { } // TODO [pages]
-		private void OnTreeViewAfterLabelEdit(object sender, NodeLabelEditEventArgs e) { } // TODO [pages]
-		private void OnTreeViewAction(object sender, TreeViewEventArgs e) { } // TODO [pages]
-		private void OnTreeViewDoubleClick(object sender, System.EventArgs e) { } // TODO [pages]
-		private void OnViewPagePopup(object sender, System.EventArgs e) { } // TODO [pages]
-		private void OnViewHideDetailPages(object sender, System.EventArgs e) { } // TODO [pages]
 		private void OnMouseDownPageControlButton(object sender, MouseEventArgs e) { } // TODO [controls]
 		private void OnQueryContinuePageControlDrag(object sender, QueryContinueDragEventArgs e) { } // TODO [controls]
 		private void OnSelectedDesignControlIndexChanged(object sender, System.EventArgs e) { } // TODO [controls]
