@@ -61,7 +61,11 @@ namespace Melvanex.Tests
 				PagePage page = AddPage ( app, "Window", HostMode.Floating );
 				ui.ShowPage ( page );
 				( (Form)page.Control.Parent ).Close ();
-				Application.DoEvents ();
+				for ( int i = 0; i < 50 && ui.IsPageShown ( page ); i++ )
+				{
+					Application.DoEvents ();
+					System.Threading.Thread.Sleep ( 20 );
+				}
 				Assert.False ( ui.IsPageShown ( page ) );
 				ui.ShowPage ( page );
 				Assert.True ( ui.IsPageShown ( page ) );

@@ -13,7 +13,7 @@ namespace Melvanex.CalraNo
 	{
 		UserName, DesignPassword, CommissionPassword, ShowWelcomePage, AutoLoadApplication, AutoScan,
 		MultiLinePageTabs, SaveUserInterfaceState, ShowAdvancedSysTab, MaxRecentApplications, MaxRecentDrives, Priority,
-		ShowMBID, ShowCOIndex, ShowDownloadOptions, ApplicationFiles
+		ShowMBID, ShowCOIndex, ShowDownloadOptions, ApplicationFiles, DriveFiles
 	}
 
 	// ------------------------------------------------------------------------
@@ -45,6 +45,15 @@ namespace Melvanex.CalraNo
 		private bool showCOIndex = false;
 		private bool showDownloadOptions = true;
 		private System.Collections.ArrayList applicationFiles = new System.Collections.ArrayList();
+		private System.Collections.ArrayList driveFiles = new System.Collections.ArrayList();
+		private const string userProfileName = "UserProfile.eusr";
+		private string fileName = "";
+
+		/// <summary>
+		/// The main window's layout, kept when SaveUserInterfaceState is set.
+		/// </summary>
+		public bool ShowToolBar = true, ShowStatusBar = true, ShowSystemPanel = true, ShowDiagnosticsPanel = true;
+		public int SystemPanelWidth, DiagnosticsPanelHeight;
 
 		// ------------------------------------------------------------------------
 		/// <summary>
@@ -309,6 +318,78 @@ namespace Melvanex.CalraNo
 		public System.Collections.ArrayList ApplicationFiles
 		{
 			get {return applicationFiles;}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Recent drive files (paths).
+		/// </summary>
+		[System.Xml.Serialization.XmlArrayItem("File", typeof(string))]
+		public System.Collections.ArrayList DriveFiles
+		{
+			get {return driveFiles;}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Puts an opened or saved application first in the recent list, keeping at most
+		/// MaxRecentApplications.
+		/// </summary>
+		public void AddApplicationFile(string fileName)
+		{
+			if (AddRecent(applicationFiles, fileName, maxRecentApplications))
+				OnPropertyChange(UserProfileProperty.ApplicationFiles, fileName);
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Puts an opened or saved drive file first in the recent list, keeping at most
+		/// MaxRecentDrives.
+		/// </summary>
+		public void AddDriveFile(string fileName)
+		{
+			if (AddRecent(driveFiles, fileName, maxRecentDrives))
+				OnPropertyChange(UserProfileProperty.DriveFiles, fileName);
+		}
+
+		// ------------------------------------------------------------------------
+		private static bool AddRecent(System.Collections.ArrayList files, string fileName, int max)
+		{
+			if (files.Count > 0 && (string)files[0] == fileName && files.Count <= max)
+				return false;
+			files.Remove(fileName);
+			files.Insert(0, fileName);
+			while (files.Count > max)
+				files.RemoveAt(files.Count - 1);
+			return true;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Reads the profile from the user's application data folder; a default profile when it
+		/// is missing or unreadable.
+		/// </summary>
+		public static UserProfile Open(ExForms.Tritex ui)
+		{
+			string path = System.IO.Path.Combine(System.Windows.Forms.Application.UserAppDataPath, userProfileName);
+			UserProfile up = System.IO.File.Exists(path) ? (UserProfile)ExLibs.Utility.OpenXml(typeof(UserProfile), path) : null;
+			if (up == null)
+			{
+				up = new UserProfile();
+				System.Diagnostics.Trace.WriteLineIf(ui.logSwitch.TraceInfo, "Created default user profile...", "INFO");
+			}
+			up.ui = ui;
+			up.fileName = path;
+			return up;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Writes the profile back where Open read it.
+		/// </summary>
+		public System.Windows.Forms.DialogResult Save()
+		{
+			return ExLibs.Utility.SaveXml(this, fileName);
 		}
 
 		// ------------------------------------------------------------------------

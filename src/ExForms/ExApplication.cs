@@ -342,7 +342,16 @@ namespace Melvanex.ExForms
 		/// </summary>
 		public string SelectVariable(string current)
 		{
-			return "";	// TODO [variables]
+			return VariableBrowserDlg.Select(this, current);
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The text shown when the application is a list item: its title.
+		/// </summary>
+		public override string ToString()
+		{
+			return title;
 		}
 
 		// ------------------------------------------------------------------------

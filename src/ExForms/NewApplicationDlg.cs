@@ -659,17 +659,18 @@ namespace Melvanex.ExForms {
 				
 				// Each subfolder of the drives directory is one drive series. If the directory is
 				// missing or unreadable, the list stays empty and nothing below selects anything.
+				driveTypeList.DisplayMember = "Name";
 				driveTypeList.Items.AddRange ( drivePackFolder.GetDirectories() );
 			}
 			catch {
 			}
 
 			if ( (ui.application != null) && (ui.application.Drives.Count > 0) ) {
-				// The list holds DirectoryInfo items. Their ToString gives the name they were
-				// built from, which is compared with the drive type of the first drive in the
-				// currently open application, so the dialog starts on the same series.
+				// The list holds DirectoryInfo items. Their folder name is compared with the drive
+				// type of the first drive in the currently open application, so the dialog starts
+				// on the same series.
 				foreach ( DirectoryInfo dirInfo in driveTypeList.Items ) {
-					if ( dirInfo.ToString() == ui.application.Drives[0].DriveType ) {
+					if ( dirInfo.Name == ui.application.Drives[0].DriveType ) {
 						driveTypeList.SelectedItem = dirInfo;
 						break;
 					}
@@ -838,8 +839,8 @@ namespace Melvanex.ExForms {
 				// This rebuilds pageList against the freshly loaded templates.
 				OnSelectedAppTypeChanged ( sender, e );
 			}
-			catch {
-				return;
+			catch ( Exception ex ) {
+				Trace.WriteLineIf ( ui.logSwitch.TraceError, "Error loading application templates: " + ex.Message, "ERROR" );
 			}
 
 			if ( --msgLevel == 0 ) {
@@ -1044,13 +1045,11 @@ namespace Melvanex.ExForms {
 
 			// The template is read only to refresh the Add button afterward. The item removed is
 			// the one selected in pageList.
-			int itemIndex = pageTemplateList.SelectedIndex;
-
-			PagePage template = (PagePage)pageTemplateList.Items[itemIndex];
+			PagePage template = (PagePage)pageTemplateList.SelectedItem;
 
 			pageList.Items.RemoveAt ( pageList.SelectedIndex );
 
-			btnAddPage.Enabled = !pageList.Items.Contains ( template );
+			btnAddPage.Enabled = template != null && !pageList.Items.Contains ( template );
 		}
 
 		private void OnSelectedApplicationPageChanged ( object sender, EventArgs e ) {

@@ -72,6 +72,11 @@ namespace Melvanex.ExForms
 		internal ExApplication application;
 		private Dictionary<PagePage, Control> pageHosts = new Dictionary<PagePage, Control> ();
 		internal UserProfile userProfile;
+		internal NetworkProfile networkProfile;
+		/// <summary>
+		/// Set by Main: the start-up screen or the last application follow the window's load.
+		/// </summary>
+		private bool startUp;
 		internal NetworkManager networkManager;
 		/// <summary>
 		/// Gates that the user profile's passwords open.
@@ -98,7 +103,9 @@ namespace Melvanex.ExForms
 		[STAThread]
 		static void Main()
 		{
-			Application.Run ( new Tritex () );
+			Tritex ui = new Tritex ();
+			ui.startUp = true;
+			Application.Run ( ui );
 		}
 
 		// ------------------------------------------------------------------------
@@ -110,10 +117,16 @@ namespace Melvanex.ExForms
 			InitializeComponent ();
 			diagnosticsTabControl.ShowToolTips = true;
 			pageSelectTree.AfterSelect += new TreeViewEventHandler ( OnPageSelectTreeAfterSelect );
+			miOptionsNetworkProperties.Click += new EventHandler ( OnNetworkProperties );
 			logListener = new LogListener ( this );
 			Trace.Listeners.Add ( logListener );
-			userProfile = new UserProfile (); // TODO [profiles]: open the saved profile
-			userProfile.UI = this;
+			userProfile = UserProfile.Open ( this );
+			userProfile.PropertyChanged += new UserProfilePropertyChangedHandler ( OnUserProfileChanged );
+			OnUserProfileChanged ( userProfile, UserProfileProperty.DesignPassword, null );
+			networkProfile = NetworkProfile.Open ( this );
+			RefreshResourceTree ();
+			defaultApplicationsDirectory = Path.Combine ( Environment.GetFolderPath ( Environment.SpecialFolder.Personal ), "Tritex Applications" );
+			Closed += new EventHandler ( OnClosed );
 			networkManager = new NetworkManager ( this );
 		}
 
@@ -138,7 +151,7 @@ namespace Melvanex.ExForms
 		/// </summary>
 		internal string ExeDirectory
 		{
-			get { return Path.GetDirectoryName ( Application.ExecutablePath ); }
+			get { return AppDomain.CurrentDomain.BaseDirectory.TrimEnd ( Path.DirectorySeparatorChar ); }
 		}
 
 		// ------------------------------------------------------------------------
@@ -264,6 +277,7 @@ namespace Melvanex.ExForms
 					app.Pages.Add ( page );
 			}
 			ShowApplication ( app );
+			userProfile.AddApplicationFile ( fileName );
 			return app;
 		}
 
@@ -496,6 +510,61 @@ namespace Melvanex.ExForms
 				case TraceLevel.Verbose:	logVerbose.Checked = true;	break;
 			}
 			Trace.WriteLineIf ( logSwitch.TraceInfo, Application.ProductName + " " + Application.ProductVersion + " started.", "INFO" );
+			if ( userProfile.SaveUserInterfaceState )
+			{
+				toolBar.Visible = userProfile.ShowToolBar;
+				statusBar.Visible = userProfile.ShowStatusBar;
+				sysView.Visible = sysPanelSplitter.Visible = userProfile.ShowSystemPanel;
+				diagnosticsView.Visible = diagnosticsPanelSplitter.Visible = userProfile.ShowDiagnosticsPanel;
+				if ( userProfile.SystemPanelWidth > 0 )
+					sysView.Width = userProfile.SystemPanelWidth;
+				if ( userProfile.DiagnosticsPanelHeight > 0 )
+					diagnosticsView.Height = userProfile.DiagnosticsPanelHeight;
+			}
+			if ( startUp )
+				BeginInvoke ( new MethodInvoker ( StartUp ) );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The Welcome screen, or else the last application when the profile asks for it.
+		/// </summary>
+		private void StartUp()
+		{
+			if ( userProfile.ShowWelcomePage )
+				OnViewWelcome ( this, EventArgs.Empty );
+			else if ( userProfile.AutoLoadApplication && userProfile.ApplicationFiles.Count > 0 )
+				LoadApplication ( (string)userProfile.ApplicationFiles[0] );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Keeps the layout when asked and saves the profiles at exit.
+		/// </summary>
+		private void OnClosed(object sender, System.EventArgs e)
+		{
+			if ( userProfile.SaveUserInterfaceState )
+			{
+				userProfile.ShowToolBar = toolBar.Visible;
+				userProfile.ShowStatusBar = statusBar.Visible;
+				userProfile.ShowSystemPanel = sysView.Visible;
+				userProfile.ShowDiagnosticsPanel = diagnosticsView.Visible;
+				userProfile.SystemPanelWidth = sysView.Width;
+				userProfile.DiagnosticsPanelHeight = diagnosticsView.Height;
+			}
+			userProfile.Save ();
+			networkProfile.Save ();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The passwords open the design and commissioning gates; the page tabs follow MultiLinePageTabs.
+		/// </summary>
+		private void OnUserProfileChanged(UserProfile sender, UserProfileProperty id, object obj)
+		{
+			allowDesignMode = userProfile.DesignPassword == "designMode";
+			allowCommissioning = userProfile.CommissionPassword == "Commissioning";
+			appTabControl.Multiline = userProfile.MultiLinePageTabs;
 		}
 
 		// ------------------------------------------------------------------------
@@ -740,7 +809,14 @@ namespace Melvanex.ExForms
 			miFileCloseDrive.Enabled = miFileCloseDrive.MenuItems.Count > 0;
 			miFileClosePage.Enabled = miFileClosePage.MenuItems.Count > 0;
 			miSavePage.Enabled = miSavePage.MenuItems.Count > 0;
-			// TODO [profiles]: recent applications and drive files
+			miFileRecentApplications.MenuItems.Clear ();
+			foreach ( string file in userProfile.ApplicationFiles )
+				miFileRecentApplications.MenuItems.Add ( new FileMenuItem ( file, file, new EventHandler ( OnRecentApplicationFile ) ) );
+			miFileRecentApplications.Enabled = miFileRecentApplications.MenuItems.Count > 0;
+			miFileRecentDrives.MenuItems.Clear ();
+			foreach ( string file in userProfile.DriveFiles )
+				miFileRecentDrives.MenuItems.Add ( new FileMenuItem ( file, file, new EventHandler ( OnRecentDriveFile ) ) );
+			miFileRecentDrives.Enabled = open && miFileRecentDrives.MenuItems.Count > 0;
 		}
 
 		// ------------------------------------------------------------------------
@@ -792,11 +868,20 @@ namespace Melvanex.ExForms
 		/// </summary>
 		private void OnOpenDrive(object sender, System.EventArgs e)
 		{
-			if ( application == null || !AskFileName ( "Open Drive File", "Drive files (*.edrv)|*.edrv" ) )
-				return;
-			Drive drive = OpenDrive ( openFileDialog.FileName, application );
+			if ( application != null && AskFileName ( "Open Drive File", "Drive files (*.edrv)|*.edrv" ) )
+				AddDrive ( openFileDialog.FileName );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Opens a drive file into the open application.
+		/// </summary>
+		private void AddDrive( string fileName )
+		{
+			Drive drive = OpenDrive ( fileName, application );
 			if ( drive == null )
 				return;
+			userProfile.AddDriveFile ( fileName );
 			application.Drives.Add ( drive );
 			application.IsModified = true;
 			RaiseAppEvent ( ApplicationEvent.OpenedDrive, drive );
@@ -866,8 +951,8 @@ namespace Melvanex.ExForms
 		/// </summary>
 		private void OnSaveApplicationAs(object sender, System.EventArgs e)
 		{
-			if ( application != null && application.Drives.Count > 0 )
-				new SaveApplicationDlg ( this, application ).ShowDialog ( this );
+			if ( application != null && application.Drives.Count > 0 && new SaveApplicationDlg ( this, application ).ShowDialog ( this ) == DialogResult.OK )
+				userProfile.AddApplicationFile ( application.FileName );
 		}
 
 		// ------------------------------------------------------------------------
@@ -894,7 +979,10 @@ namespace Melvanex.ExForms
 			saveFileDialog.Filter = "Drive files (*.edrv)|*.edrv";
 			saveFileDialog.FileName = drive.FileName;
 			if ( saveFileDialog.ShowDialog ( this ) == DialogResult.OK && drive.SaveAs ( saveFileDialog.FileName, false ) == DialogResult.OK )
+			{
 				application.IsModified = true;
+				userProfile.AddDriveFile ( drive.FileName );
+			}
 		}
 
 		// ------------------------------------------------------------------------
@@ -1025,6 +1113,7 @@ namespace Melvanex.ExForms
 				sysTreeView.Nodes.Add ( root );
 				root.Expand ();
 			}
+			sysTreeView.Nodes.Add ( networkProfile.treeNode );
 			sysTreeView.EndUpdate ();
 			RefreshPageTree ();
 		}
@@ -1056,6 +1145,8 @@ namespace Melvanex.ExForms
 			}
 			else if ( node.Tag is ExApplication )
 				OnApplicationProperties ( this, EventArgs.Empty );
+			else if ( node.Tag is NetworkProfile )
+				networkProfile.OnProperties ( this );
 		}
 
 		// ------------------------------------------------------------------------
@@ -1135,6 +1226,100 @@ namespace Melvanex.ExForms
 		}
 
 		// ------------------------------------------------------------------------
+		private void OnRecentApplicationFile(object sender, System.EventArgs e)
+		{
+			LoadApplication ( (string)( (FileMenuItem)sender ).Target );
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnRecentDriveFile(object sender, System.EventArgs e)
+		{
+			if ( application != null )
+				AddDrive ( (string)( (FileMenuItem)sender ).Target );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// File > New > Application: the new application, once saved, is opened.
+		/// </summary>
+		private void OnNewApplication(object sender, System.EventArgs e)
+		{
+			NewApplicationDlg dlg = new NewApplicationDlg ( this );
+			if ( dlg.ShowDialog ( this ) == DialogResult.OK )
+				LoadApplication ( dlg.application.FileName );
+			dlg.Dispose ();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// File > Open > Application: the recent applications, or another one found by browsing.
+		/// </summary>
+		private void OnRecentApplication(object sender, System.EventArgs e)
+		{
+			RecentApplicationDlg dlg = new RecentApplicationDlg ( this );
+			if ( dlg.ShowDialog ( this ) == DialogResult.OK && dlg.AppFileName.Length > 0 )
+				LoadApplication ( dlg.AppFileName );
+			dlg.Dispose ();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The Welcome screen; a Quick-Connect result comes as an object, the others as a file.
+		/// </summary>
+		private void OnViewWelcome(object sender, System.EventArgs e)
+		{
+			WelcomeDlg dlg = new WelcomeDlg ( this );
+			if ( dlg.ShowDialog ( this ) == DialogResult.OK )
+			{
+				if ( dlg.AppObject != null )
+				{
+					if ( CloseApplication () )
+						ShowApplication ( dlg.AppObject );
+				}
+				else if ( dlg.AppFileName != null && dlg.AppFileName.Length > 0 )
+					LoadApplication ( dlg.AppFileName );
+			}
+			dlg.Dispose ();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnOptionsMenuPopup(object sender, System.EventArgs e)
+		{
+			miOptionsSaveSettings.Checked = userProfile.SaveUserInterfaceState;
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnUserOptions(object sender, System.EventArgs e)
+		{
+			new UserProfileDlg ( userProfile ).ShowDialog ( this );
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnSaveUserInterfaceState(object sender, System.EventArgs e)
+		{
+			userProfile.SaveUserInterfaceState = !userProfile.SaveUserInterfaceState;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Options > Network Communications Properties.
+		/// </summary>
+		private void OnNetworkProperties(object sender, System.EventArgs e)
+		{
+			networkProfile.OnProperties ( this );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Design > Variables: look at the application's variables and change a value.
+		/// </summary>
+		private void OnDesignVariables(object sender, System.EventArgs e)
+		{
+			if ( application != null )
+				Melvanex.ExVariables.VariableBrowserDlg.Browse ( application );
+		}
+
+		// ------------------------------------------------------------------------
 		// Handlers whose jobs belong to later issues.
 		// ------------------------------------------------------------------------
 
@@ -1145,13 +1330,6 @@ namespace Melvanex.ExForms
 		private void OnDesignModeClick(object sender, System.EventArgs e) { } // TODO [controls]
 		private void OnNewPage(object sender, System.EventArgs e) { } // TODO [controls]
 		private void OnNewOption(object sender, System.EventArgs e) { } // TODO [controls]
-		private void OnNewApplication(object sender, System.EventArgs e) { } // TODO [profiles]
-		private void OnRecentApplication(object sender, System.EventArgs e) { } // TODO [profiles]
-		private void OnViewWelcome(object sender, System.EventArgs e) { } // TODO [profiles]
-		private void OnOptionsMenuPopup(object sender, System.EventArgs e) { } // TODO [profiles]
-		private void OnUserOptions(object sender, System.EventArgs e) { } // TODO [profiles]
-		private void OnSaveUserInterfaceState(object sender, System.EventArgs e) { } // TODO [profiles]
-		private void OnDesignVariables(object sender, System.EventArgs e) { } // TODO [variables]
 		private void OnShowHideNetworkManager(object sender, System.EventArgs e) { } // TODO [network]
 		private void OnDriveMenuPopup(object sender, System.EventArgs e) { } // TODO [drive-menu]
 		private void OnReadDrivesParameters(object sender, System.EventArgs e) { } // TODO [drive-menu]

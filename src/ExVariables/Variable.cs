@@ -1,4 +1,6 @@
+using System;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace Melvanex.ExVariables
 {
@@ -69,6 +71,10 @@ namespace Melvanex.ExVariables
 		private VarType varType = VarType.STRING;
 		private VarAccess access = VarAccess.READ_WRITE;
 		private string defaultValue = "";
+		private bool nonVolatile;
+		private string initialValue = "";
+		private string value = "";
+		private string originalValue = "";
 		private int minDriveType = -1;
 		private int maxDriveType = -1;
 		private int downloadCategory;
@@ -210,7 +216,7 @@ namespace Melvanex.ExVariables
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// Type the value is held as.
+		/// Type the value is held as; a number without a value reads "0".
 		/// </summary>
 		[DefaultValue(VarType.STRING)]
 		public VarType VarType
@@ -221,6 +227,8 @@ namespace Melvanex.ExVariables
 				if (varType != value)
 				{
 					varType = value;
+					if (this.value.Length == 0 && value != VarType.STRING && value != VarType.BLOB)
+						this.value = "0";
 					OnPropertyChanged(VariableProperty.VarType, value);
 				}
 			}
@@ -258,6 +266,43 @@ namespace Melvanex.ExVariables
 				{
 					defaultValue = value;
 					OnPropertyChanged(VariableProperty.DefaultValue, value);
+				}
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Kept by the drive over power-off; its InitialValue follows the latest value.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool NonVolatile
+		{
+			get {return nonVolatile;}
+			set
+			{
+				if (nonVolatile != value)
+				{
+					nonVolatile = value;
+					OnPropertyChanged(VariableProperty.NonVolatile, value);
+				}
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Value the variable holds when its file is read; setting it sets the value as given.
+		/// </summary>
+		[DefaultValue("")]
+		public string InitialValue
+		{
+			get {return initialValue;}
+			set
+			{
+				if (initialValue != value)
+				{
+					initialValue = value;
+					this.value = value;
+					OnPropertyChanged(VariableProperty.InitialValue, value);
 				}
 			}
 		}
@@ -360,7 +405,8 @@ namespace Melvanex.ExVariables
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// Set by the user interface around a local SetValue.
+		/// Set by the user interface around a local SetValue; a change made while it is true
+		/// marks the variable Modified.
 		/// </summary>
 		[System.Xml.Serialization.XmlIgnore]
 		public bool Updating
@@ -417,56 +463,56 @@ namespace Melvanex.ExVariables
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// The value as text.
+		/// The value as text: numbers in invariant culture, a BLOB as hex bytes ("0A 1B").
 		/// </summary>
 		public string GetString()
 		{
-			return "";	// TODO [variables]
+			return value;
 		}
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// The value as a double.
+		/// The value as a double; 0 for text that is no number and for a BLOB.
 		/// </summary>
 		public double GetDouble()
 		{
-			return 0;	// TODO [variables]
+			return varType == VarType.BLOB ? 0 : Number(value);
 		}
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// The value as a 32-bit unsigned number.
+		/// The value as a 32-bit unsigned number; a negative one as its two's complement.
 		/// </summary>
 		public uint GetUint32()
 		{
-			return 0;	// TODO [variables]
+			return unchecked((uint)(long)GetDouble());
 		}
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// The value as a 16-bit unsigned number.
+		/// The value as a 16-bit unsigned number (its low 16 bits).
 		/// </summary>
 		public ushort GetUint16()
 		{
-			return 0;	// TODO [variables]
+			return unchecked((ushort)(long)GetDouble());
 		}
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// The value as a 16-bit signed number.
+		/// The value as a 16-bit signed number (its low 16 bits).
 		/// </summary>
 		public short GetInt16()
 		{
-			return 0;	// TODO [variables]
+			return unchecked((short)(long)GetDouble());
 		}
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// The value before the local change (see Modified).
+		/// The value before the local change (see Modified); the value itself when not modified.
 		/// </summary>
 		public uint GetOriginalUint32()
 		{
-			return 0;	// TODO [variables]
+			return modified ? unchecked((uint)(long)Number(originalValue)) : GetUint32();
 		}
 
 		// ------------------------------------------------------------------------
@@ -475,43 +521,164 @@ namespace Melvanex.ExVariables
 		/// </summary>
 		public byte[] GetBlob()
 		{
-			return null;	// TODO [variables]
+			if (varType != VarType.BLOB || value.Length == 0)
+				return null;
+
+			string hex = value.Replace(" ", "");
+			byte[] blob = new byte[hex.Length / 2];
+			for (int i = 0; i < blob.Length; i++)
+				blob[i] = Convert.ToByte(hex.Substring(2 * i, 2), 16);
+			return blob;
 		}
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// Sets the value from text.
+		/// Sets the value from text, converted to VarType. Text that does not parse as the type
+		/// throws FormatException, a number outside its range OverflowException; the value then
+		/// stays as it was. Empty text sets a number to 0.
 		/// </summary>
 		public void SetValue(string newValue)
 		{
-			// TODO [variables]
+			string s = newValue.Trim();
+
+			switch (varType)
+			{
+			case VarType.STRING:
+				Store(newValue);
+				break;
+			case VarType.BLOB:
+				string hex = s.Replace(" ", "");
+				if (hex.Length % 2 != 0)
+					throw new FormatException("\"" + newValue + "\" is not a list of hex bytes.");
+				string text = "";
+				for (int i = 0; i < hex.Length; i += 2)
+					text += (i == 0 ? "" : " ") + Convert.ToByte(hex.Substring(i, 2), 16).ToString("X2");
+				Store(text);
+				break;
+			case VarType.DOUBLE:
+				SetValue(s.Length == 0 ? 0 : double.Parse(s, NumberStyles.Float, CultureInfo.InvariantCulture));
+				break;
+			default:
+				Store(Fit(s.Length == 0 ? 0 : long.Parse(s, NumberStyles.Integer, CultureInfo.InvariantCulture)));
+				break;
+			}
 		}
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// Sets the value from a signed number.
+		/// Sets the value from a signed number; refused like SetValue(string).
 		/// </summary>
 		public void SetValue(int newValue)
 		{
-			// TODO [variables]
+			SetValue((double)newValue);
 		}
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// Sets the value from an unsigned number.
+		/// Sets the value from an unsigned number; a signed type takes it as a 32-bit pattern
+		/// (0xFFFFFFFF is -1), the inverse of GetUint32.
 		/// </summary>
 		public void SetValue(uint newValue)
 		{
-			// TODO [variables]
+			if (varType == VarType.INT8 || varType == VarType.INT16 || varType == VarType.INT32)
+				SetValue(unchecked((int)newValue));
+			else
+				SetValue((double)newValue);
 		}
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// Sets the value from a double.
+		/// Sets the value from a double; an integer type refuses a fraction (FormatException) and
+		/// a number outside its range (OverflowException), a BLOB any number.
 		/// </summary>
 		public void SetValue(double newValue)
 		{
-			// TODO [variables]
+			switch (varType)
+			{
+			case VarType.STRING:
+			case VarType.DOUBLE:
+				Store(newValue.ToString("R", CultureInfo.InvariantCulture));
+				break;
+			case VarType.BLOB:
+				throw new FormatException(name + " holds hex bytes, not a number.");
+			default:
+				if (Math.Floor(newValue) != newValue)
+					throw new FormatException(newValue + " is not a whole number.");
+				if (newValue < long.MinValue || newValue > long.MaxValue)
+					throw new OverflowException(newValue + " is out of range for " + varType + ".");
+				Store(Fit((long)newValue));
+				break;
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The decimal text of n when it fits VarType; OverflowException when it does not.
+		/// </summary>
+		private string Fit(long n)
+		{
+			long min = 0, max = uint.MaxValue;
+			switch (varType)
+			{
+			case VarType.INT8:		min = sbyte.MinValue; max = sbyte.MaxValue; break;
+			case VarType.INT16:		min = short.MinValue; max = short.MaxValue; break;
+			case VarType.INT32:		min = int.MinValue; max = int.MaxValue; break;
+			case VarType.UINT8:		max = byte.MaxValue; break;
+			case VarType.UINT16:	max = ushort.MaxValue; break;
+			}
+			if (n < min || n > max)
+				throw new OverflowException(n + " is out of range for " + varType + " (" + min + " to " + max + ").");
+			return n.ToString(CultureInfo.InvariantCulture);
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Keeps the new text. On a real change: a change while Updating marks the variable
+		/// Modified (keeping the value before it), a non-volatile one's InitialValue follows, and
+		/// ValueChanged is raised last, before SetValue returns.
+		/// </summary>
+		private void Store(string text)
+		{
+			if (text == value)
+				return;
+
+			bool nowModified = updating && !modified;
+			if (nowModified)
+			{
+				originalValue = value;
+				modified = true;
+			}
+			value = text;
+
+			if (nowModified)
+				OnPropertyChanged(VariableProperty.Modified, true);
+			if (nonVolatile)
+			{
+				initialValue = text;
+				OnPropertyChanged(VariableProperty.InitialValue, text);
+			}
+			if (ValueChanged != null)
+				ValueChanged(this, text);
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Ends the local change: Modified turns false.
+		/// </summary>
+		public void ClearModified()
+		{
+			if (modified)
+			{
+				modified = false;
+				OnPropertyChanged(VariableProperty.Modified, false);
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		private static double Number(string text)
+		{
+			double d;
+			return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? d : 0;
 		}
 
 		// ------------------------------------------------------------------------

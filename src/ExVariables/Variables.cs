@@ -127,20 +127,22 @@ namespace Melvanex.ExVariables
 
 		// ----------------------------------------------------------------
 		/// <summary>
-		/// Number of variables that are drive parameters.
+		/// Number of variables that are drive parameters: non-volatile drive variables the user
+		/// may write (READ_WRITE).
 		/// </summary>
 		public int ParameterCount
 		{
-			get {return 0;}	// TODO [variables]
+			get {return Parameters(VarAccess.READ_WRITE).Count;}
 		}
 
 		// ----------------------------------------------------------------
 		/// <summary>
-		/// Number of variables that are system (factory) parameters.
+		/// Number of variables that are system (factory) parameters: non-volatile drive
+		/// variables written only with commissioning rights (READ_WRITE_PROTECTED).
 		/// </summary>
 		public int SystemParameterCount
 		{
-			get {return 0;}	// TODO [variables]
+			get {return Parameters(VarAccess.READ_WRITE_PROTECTED).Count;}
 		}
 
 		// ----------------------------------------------------------------
@@ -149,7 +151,8 @@ namespace Melvanex.ExVariables
 		/// </summary>
 		public Variable GetParameter(int i)
 		{
-			return null;	// TODO [variables]
+			ArrayList list = Parameters(VarAccess.READ_WRITE);
+			return i >= 0 && i < list.Count ? (Variable)list[i] : null;
 		}
 
 		// ----------------------------------------------------------------
@@ -158,25 +161,57 @@ namespace Melvanex.ExVariables
 		/// </summary>
 		public Variable GetSystemParameter(int i)
 		{
-			return null;	// TODO [variables]
+			ArrayList list = Parameters(VarAccess.READ_WRITE_PROTECTED);
+			return i >= 0 && i < list.Count ? (Variable)list[i] : null;
 		}
 
 		// ----------------------------------------------------------------
 		/// <summary>
-		/// Sets every parameter to its DefaultValue.
+		/// Sets every parameter that has one to its DefaultValue, as a local change.
 		/// </summary>
 		public void ResetParameters()
 		{
-			// TODO [variables]
+			Reset(Parameters(VarAccess.READ_WRITE));
 		}
 
 		// ----------------------------------------------------------------
 		/// <summary>
-		/// Sets every system parameter to its DefaultValue.
+		/// Sets every system parameter that has one to its DefaultValue, as a local change.
 		/// </summary>
 		public void ResetSystemParameters()
 		{
-			// TODO [variables]
+			Reset(Parameters(VarAccess.READ_WRITE_PROTECTED));
+		}
+
+		// ----------------------------------------------------------------
+		/// <summary>
+		/// The non-volatile drive variables with this access, in order.
+		/// </summary>
+		private ArrayList Parameters(VarAccess access)
+		{
+			ArrayList list = new ArrayList();
+
+			foreach(Variable v in items)
+			{
+				if (v.NonVolatile && v.IsDriveVariable && v.Access == access)
+					list.Add(v);
+			}
+
+			return list;
+		}
+
+		// ----------------------------------------------------------------
+		private static void Reset(ArrayList list)
+		{
+			foreach(Variable v in list)
+			{
+				if (v.DefaultValue.Length == 0)
+					continue;
+
+				v.Updating = true;
+				v.SetValue(v.DefaultValue);
+				v.Updating = false;
+			}
 		}
 
 		// ----------------------------------------------------------------
@@ -195,7 +230,8 @@ namespace Melvanex.ExVariables
 		/// </summary>
 		public void ClearModified()
 		{
-			// TODO [variables]
+			foreach(Variable v in items)
+				v.ClearModified();
 		}
 
 		// ----------------------------------------------------------------
