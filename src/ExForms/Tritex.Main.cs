@@ -484,7 +484,54 @@ namespace Melvanex.ExForms
 		/// </summary>
 		internal void HelpFile( string topic )
 		{
-			// TODO [help]
+			string path = Path.Combine ( ExeDirectory, "Help.txt" );
+			if ( !File.Exists ( path ) )
+			{
+				Trace.WriteLineIf ( logSwitch.TraceError, "Help file not found: " + path, "ERROR" );
+				MessageBox.Show ( this, "The help file " + path + " was not found.", "Help", MessageBoxButtons.OK, MessageBoxIcon.Error );
+				return;
+			}
+			RichTextBox text = ShowText ( this, "Tritex Help", path );
+			int at = text.Find ( "== " + topic + " ==" );
+			if ( at >= 0 )
+			{
+				text.SelectionStart = at;
+				text.ScrollToCaret ();
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The topics of the help file: its "== topic ==" headings.
+		/// </summary>
+		internal List<string> HelpTopics()
+		{
+			List<string> topics = new List<string> ();
+			string path = Path.Combine ( ExeDirectory, "Help.txt" );
+			if ( File.Exists ( path ) )
+				foreach ( string line in File.ReadAllLines ( path ) )
+					if ( line.StartsWith ( "== " ) && line.EndsWith ( " ==" ) )
+						topics.Add ( line.Substring ( 3, line.Length - 6 ) );
+			return topics;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Shows a text file in a window of its own; the text box comes back to be scrolled.
+		/// </summary>
+		private static RichTextBox ShowText( IWin32Window owner, string title, string path )
+		{
+			Form form = new Form ();
+			form.Text = title + " - " + Path.GetFileName ( path );
+			form.Size = new Size ( 600, 480 );
+			form.StartPosition = FormStartPosition.CenterParent;
+			RichTextBox text = new RichTextBox ();
+			text.Dock = DockStyle.Fill;
+			text.ReadOnly = true;
+			text.Text = File.ReadAllText ( path );
+			form.Controls.Add ( text );
+			form.Show ( owner );
+			return text;
 		}
 
 		// ------------------------------------------------------------------------
@@ -493,7 +540,40 @@ namespace Melvanex.ExForms
 		/// </summary>
 		internal void DoDocFile( IWin32Window owner, string docFileName )
 		{
-			// TODO [help]
+			string path = Path.Combine ( Path.Combine ( ExeDirectory, "Documents" ), docFileName );
+			if ( !File.Exists ( path ) )
+			{
+				Trace.WriteLineIf ( logSwitch.TraceError, "Document not found: " + path, "ERROR" );
+				MessageBox.Show ( owner, "The document " + path + " was not found.", "Documents", MessageBoxButtons.OK, MessageBoxIcon.Error );
+				return;
+			}
+			ShowText ( owner, "Tritex", path );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Opens an address through the system; says so when none is set or nothing opens it.
+		/// </summary>
+		private void OpenAddress( string what, string address )
+		{
+			string error = null;
+			if ( address == null || address.Trim () == "" )
+				error = "No " + what + " is set in " + Path.GetFileName ( AppDomain.CurrentDomain.SetupInformation.ConfigurationFile ) + ".";
+			else
+				try
+				{
+					Process.Start ( address );
+					Trace.WriteLineIf ( logSwitch.TraceInfo, "Opened " + address, "INFO" );
+				}
+				catch ( Exception ex )
+				{
+					error = "Unable to open " + address + ": " + ex.Message;
+				}
+			if ( error != null )
+			{
+				Trace.WriteLineIf ( logSwitch.TraceWarning, error, "WARNING" );
+				MessageBox.Show ( this, error, "Help", MessageBoxButtons.OK, MessageBoxIcon.Warning );
+			}
 		}
 
 		// ------------------------------------------------------------------------
@@ -1000,8 +1080,8 @@ namespace Melvanex.ExForms
 		/// </summary>
 		private void OnApplicationProperties(object sender, System.EventArgs e)
 		{
-			if ( application != null )
-				new ApplicationPropertiesDlg ( application ).ShowDialog ( this );
+			if ( application != null && new ApplicationPropertiesDlg ( application ).ShowDialog ( this ) == DialogResult.OK )
+				RefreshResourceTree ();
 		}
 
 		// ------------------------------------------------------------------------
@@ -1320,6 +1400,63 @@ namespace Melvanex.ExForms
 		}
 
 		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Help menu: Contents and Topics when the help file is there, the shipped documents.
+		/// </summary>
+		private void OnHelpMenuPopup(object sender, System.EventArgs e)
+		{
+			miHelpContents.Enabled = File.Exists ( Path.Combine ( ExeDirectory, "Help.txt" ) );
+			miHelpTopics.MenuItems.Clear ();
+			foreach ( string topic in HelpTopics () )
+				miHelpTopics.MenuItems.Add ( new FileMenuItem ( topic, topic, new EventHandler ( OnHelpTopic ) ) );
+			miHelpTopics.Visible = miHelpTopics.MenuItems.Count > 0;
+			miHelpDocuments.MenuItems.Clear ();
+			string folder = Path.Combine ( ExeDirectory, "Documents" );
+			if ( Directory.Exists ( folder ) )
+				foreach ( string file in Directory.GetFiles ( folder ) )
+					miHelpDocuments.MenuItems.Add ( new FileMenuItem ( Path.GetFileName ( file ), Path.GetFileName ( file ), new EventHandler ( OnHelpDocument ) ) );
+			miHelpDocuments.Enabled = miHelpDocuments.MenuItems.Count > 0;
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnHelpContents(object sender, System.EventArgs e)
+		{
+			HelpFile ( "Contents" );
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnHelpTopic(object sender, System.EventArgs e)
+		{
+			HelpFile ( (string)( (FileMenuItem)sender ).Target );
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnHelpDocument(object sender, System.EventArgs e)
+		{
+			DoDocFile ( this, (string)( (FileMenuItem)sender ).Target );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Help > web...: the web page the settings name.
+		/// </summary>
+		private void OnHelpWeb(object sender, System.EventArgs e)
+		{
+			OpenAddress ( "web page", System.Configuration.ConfigurationSettings.AppSettings["HelpWebPage"] );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Help > Send Problem Report...: a mail to the support address the settings name.
+		/// </summary>
+		private void OnHelpBugReport(object sender, System.EventArgs e)
+		{
+			string mail = System.Configuration.ConfigurationSettings.AppSettings["SupportMail"];
+			OpenAddress ( "support mail address", mail == null || mail.Trim () == "" ? mail
+				: "mailto:" + mail + "?subject=" + Uri.EscapeDataString ( Application.ProductName + " " + Application.ProductVersion + " problem report" ) );
+		}
+
+		// ------------------------------------------------------------------------
 		// Handlers whose jobs belong to later issues.
 		// ------------------------------------------------------------------------
 
@@ -1342,9 +1479,5 @@ namespace Melvanex.ExForms
 		private void OnDriveRemoteActuator(object sender, System.EventArgs e) { } // TODO [drive-menu]
 		private void OnOpenDictionary(object sender, System.EventArgs e) { } // TODO [dictionary]
 		private void OnDesignDictionary(object sender, System.EventArgs e) { } // TODO [dictionary]
-		private void OnHelpMenuPopup(object sender, System.EventArgs e) { } // TODO [help]
-		private void OnHelpContents(object sender, System.EventArgs e) { } // TODO [help]
-		private void OnHelpWeb(object sender, System.EventArgs e) { } // TODO [help]
-		private void OnHelpBugReport(object sender, System.EventArgs e) { } // TODO [help]
 	}
 }
