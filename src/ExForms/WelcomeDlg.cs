@@ -384,6 +384,8 @@ namespace Melvanex.ExForms
 			// showWelcome is assigned last and clears autoLoadApp.
 			this.autoLoadApp.Checked = ui.userProfile.AutoLoadApplication;
 			this.showWelcome.Checked = ui.userProfile.ShowWelcomePage;
+			// The Read Me link shows once the document is there to read.
+			this.linkReadMe.Visible = File.Exists(Path.Combine(Path.Combine(ui.ExeDirectory, "Documents"), "ReadMe.txt"));
 
 			// Quick Connect is a standard non-changable application
 			// probably only usefull at the factory or out in the field for initial upload
