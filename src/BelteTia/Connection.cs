@@ -118,18 +118,18 @@ namespace Melvanex.BelteTia
 		/// </summary>
 		public bool IsDriveCompatible(Drive drive)
 		{
-			// TODO [drive-menu] compare the reported DriveType with the drive's
-			return false;
+			return drive != null && drive.DriveTypeNumb == driveType;
 		}
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// Starts polling the variable with transactions of the given type; true when it does.
+		/// Starts polling the variable with transactions of the given type (reads); true when
+		/// it does. The network reads the monitored variables in turn while it is connected
+		/// and sets each reply into its variable.
 		/// </summary>
 		public bool AddMonitor(TransactionType type, Variable v)
 		{
-			// TODO [network] cyclic polling of v
-			return false;
+			return network != null && type == TransactionType.Read && network.AddMonitor(this, v);
 		}
 
 		// ------------------------------------------------------------------------
@@ -138,7 +138,8 @@ namespace Melvanex.BelteTia
 		/// </summary>
 		public void RemoveMonitor(TransactionType type, Variable v)
 		{
-			// TODO [network] stop polling v
+			if (network != null)
+				network.RemoveMonitor(this, v);
 		}
 	}
 }

@@ -31,7 +31,26 @@ namespace Melvanex.BelteTia
 		{
 			this.ui = ui;
 			InitializeComponent();
-			// TODO [drive-menu] list ui.networkManager.connectionsTable and set CurConnection on OK
+			foreach (System.Data.DataRow row in ui.networkManager.connectionsTable.Rows)
+			{
+				Connection c = (Connection)row[0];
+				ListViewItem item = new ListViewItem(new string[] {c.Network.Name + " " + c.IPAddress + " id " + c.Id, c.Name, c.Status.ToString()});
+				item.Tag = c;
+				item.Selected = c == ui.networkManager.CurConnection;
+				connectionsList.Items.Add(item);
+			}
+			if (connectionsList.SelectedItems.Count == 0 && connectionsList.Items.Count > 0)
+				connectionsList.Items[0].Selected = true;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The selected connection becomes the current one.
+		/// </summary>
+		private void OnOK(object sender, System.EventArgs e)
+		{
+			if (connectionsList.SelectedItems.Count > 0)
+				ui.networkManager.CurConnection = (Connection)connectionsList.SelectedItems[0].Tag;
 		}
 
 		// ------------------------------------------------------------------------
@@ -92,6 +111,7 @@ namespace Melvanex.BelteTia
 			this.connectionsList.Size = new System.Drawing.Size(368, 160);
 			this.connectionsList.TabIndex = 1;
 			this.connectionsList.View = System.Windows.Forms.View.Details;
+			this.connectionsList.DoubleClick += new System.EventHandler(this.OnDoubleClick);
 			// 
 			// columnConnection
 			// 
@@ -116,6 +136,7 @@ namespace Melvanex.BelteTia
 			this.btnOK.Name = "btnOK";
 			this.btnOK.TabIndex = 2;
 			this.btnOK.Text = "OK";
+			this.btnOK.Click += new System.EventHandler(this.OnOK);
 			// 
 			// btnCancel
 			// 
@@ -148,5 +169,15 @@ namespace Melvanex.BelteTia
 
 		}
 		#endregion
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// A double click picks the connection and closes.
+		/// </summary>
+		private void OnDoubleClick(object sender, System.EventArgs e)
+		{
+			OnOK(sender, e);
+			DialogResult = DialogResult.OK;
+		}
 	}
 }

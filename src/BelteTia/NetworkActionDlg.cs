@@ -142,6 +142,7 @@ namespace Melvanex.BelteTia
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Closed += new System.EventHandler(this.OnClosed);
             this.Activated += new System.EventHandler(this.OnActivated);
+            this.Shown += new System.EventHandler(this.OnActivated);
             this.ResumeLayout(false);
 
         }
@@ -151,7 +152,9 @@ namespace Melvanex.BelteTia
         {
             // Activated also fires whenever the dialog regains focus, for instance after a
             // MessageBox closes, so the handler removes itself to build the stack only once.
+            // Shown starts it where no window manager activates the dialog (Mono on bare X).
             Activated -= new EventHandler(OnActivated);
+            Shown -= new EventHandler(OnActivated);
             // Only networks in the table at this moment deliver events here; OnClosed removes the
             // same handlers.
             foreach (DataRow dr in networkManager.networksTable.Rows)
@@ -453,6 +456,11 @@ namespace Melvanex.BelteTia
 								if (actionState.index >= ((ModbusTCPNetwork)actionState.obj).IP.Count)
 									actionStack.Pop();
 							}
+							else {
+								actionStack.Pop();
+								pop = true;
+								break;
+							}
 						}
 						else if ( ((Network)actionState.obj) is ModbusNetwork) {
 							port = ((ModbusNetwork)actionState.obj).Port;
@@ -468,6 +476,11 @@ namespace Melvanex.BelteTia
 								actionStack.Pop();
 							else
 								actionState.index++;
+						}
+						else {
+							actionStack.Pop();
+							pop = true;
+							break;
 						}
 						// The id is cast to byte, which keeps only its low 8 bits.
 						actionStack.Push(new ActionState(NetworkAction.ScanConnection, networkManager.connectionsTable.GetScanConnection((Network)actionState.obj, (byte)ipID, port, baud)));
@@ -511,6 +524,7 @@ namespace Melvanex.BelteTia
 						udp.NTType = NetworkType.ModbusTCP;
 						((ModbusTCPNetwork)actionState.obj).IP.Clear();
 						((ModbusTCPNetwork)actionState.obj).MAC.Clear();
+						udp.NetworkEvent -= new NetworkEventHandler(OnNetworkEvent);
 						udp.NetworkEvent += new NetworkEventHandler(OnNetworkEvent);
 						if (((ModbusTCPNetwork)actionState.obj).IP.Count == 0) {
 							udp.IP = IPAddress.Broadcast;
@@ -529,9 +543,9 @@ namespace Melvanex.BelteTia
 							info.Text = "Scanning for ModbusTCP drives";
 						Refresh();
 						udp.SingleTransaction(null, TransactionType.Ping, null);
-						// This reads udp.TCP.IP straight after the ping call, so it sees addresses
-						// only when the reply reached OnNetworkEvent while SingleTransaction was
-						// still running. With none found, these three pops plus the one below
+						// UDPNetwork.SingleTransaction raises its reply event before it returns, so
+						// udp.TCP.IP already holds the discovered addresses here. With none found,
+						// these three pops plus the one below
 						// remove the ConnectNetwork, ScanNetwork and ScanCheck queued under this
 						// ScanUDP. A TCP network with no answering device is then neither
 						// connected, scanned nor reported.
@@ -767,7 +781,10 @@ namespace Melvanex.BelteTia
 				case NetworkAction.CheckCurrent:
 				{
 					actionStack.Pop();
-					Variable varCurrentDisp = ((Drive)actionState.obj).GetVariable("Drive.Factory.Current.Continuous2");
+					// The rated current read by ActivateDrive for this firmware type.
+					FirmwareType fwType = ((Drive)actionState.obj).FirmwareType;
+					Variable varCurrentDisp = ((Drive)actionState.obj).GetVariable(fwType == FirmwareType.TYPE_I ? "Drive.GIDs.system.Bus.Factory.IRated2" :
+						fwType == FirmwareType.TYPE_RV ? "Drive.Factory.CurrentFactory.RatedCurrent" : "Drive.Factory.Current.Continuous2");
 					Variable varCurrentButton = ((Drive)actionState.obj).GetVariable("Drive.Display.Units.Current2");
 					// The scale is recalculated only when the display unit is not already
 					// 0.0078125 and the value from the drive differs from the one in the
@@ -775,7 +792,7 @@ namespace Melvanex.BelteTia
 					if (varCurrentButton != null && varCurrentButton.GetDouble() != 0.0078125)
 					{
 						Variable varCurrentTemp = ((Drive)actionState.obj).GetVariable("Drive.Factory.Current.ContinuousTemp");
-						if (varCurrentTemp != null && varCurrentTemp.GetDouble() != varCurrentDisp.GetDouble()
+						if (varCurrentTemp != null && varCurrentDisp != null && varCurrentTemp.GetDouble() != varCurrentDisp.GetDouble()
 							&& MessageBox.Show("The continuous current of the drive does not match the one in the application.  Recalculate current scale factor?",
 											"Current does not match.", MessageBoxButtons.YesNo) == DialogResult.Yes)
 						{
@@ -803,12 +820,15 @@ namespace Melvanex.BelteTia
 					// GetVariableBlob in that order.
 					Variable varUDP = ((Drive)actionState.obj).GetVariable("Drive.Communications.ModbusTCP.UDPBlob");
 					Variable varAddr = ((Drive)actionState.obj).GetVariable("Drive.Communications.ModbusTCP.IP1");
-					varUDP.ResetBlob("False");
-					varUDP.GetVariableBlob(varAddr);
-					varAddr = ((Drive)actionState.obj).GetVariable("Drive.Communications.ModbusTCP.Subnet1");
-					varUDP.GetVariableBlob(varAddr);
-					varAddr = ((Drive)actionState.obj).GetVariable("Drive.Communications.ModbusTCP.Gateway1");
-					varUDP.GetVariableBlob(varAddr);
+					if (varUDP != null) {
+						varUDP.ResetBlob("False");
+						varUDP.GetVariableBlob(varAddr);
+						varAddr = ((Drive)actionState.obj).GetVariable("Drive.Communications.ModbusTCP.Subnet1");
+						varUDP.GetVariableBlob(varAddr);
+						varAddr = ((Drive)actionState.obj).GetVariable("Drive.Communications.ModbusTCP.Gateway1");
+						varUDP.GetVariableBlob(varAddr);
+					}
+					pop = true;
 					break;
 				}
 				// This marks the connection ACTIVE, then queues in run order a read of the
@@ -882,10 +902,10 @@ namespace Melvanex.BelteTia
 								}
 							}
 						} else {
-							// An already bound drive is checked against CurConnection. If that is
-							// OFFLINE or incompatible, every queued step is discarded and only the
+							// An already bound drive is checked against its own connection. If that
+							// is OFFLINE or incompatible, every queued step is discarded and only the
 							// network disconnect remains.
-							Connection connection = networkManager.CurConnection;
+							Connection connection = drive.Connection;
 							if (connection.Status != ConnectionStatus.OFFLINE &&
 								connection.IsDriveCompatible(drive))
 							{
@@ -918,11 +938,10 @@ namespace Melvanex.BelteTia
 						actionStack.Pop();
 						// This advances the blob cursor and the register address in DriveId, a
 						// decimal string, by the chunk just written. For example, a DriveId of 100
-						// with BlobTrans 120 becomes 220. DriveId must parse as a 16-bit value or
-						// Convert.ToInt16 throws.
+						// with BlobTrans 120 becomes 220.
 						v.BlobIndex += (int)v.BlobTrans;
 						progressBar.Value = v.BlobIndex;
-						int id = System.Convert.ToInt16(v.DriveId);
+						int id = System.Convert.ToInt32(v.DriveId);
 						v.DriveId = (id + v.BlobTrans).ToString();
 					}
 					pop = true;
@@ -968,6 +987,7 @@ namespace Melvanex.BelteTia
 							// port name; otherwise the step is dropped.
 							if (networkManager.CurConnection != null && !networkManager.CurConnection.IPAddress.StartsWith("COM")) {
 								udp = ((ModbusTCPNetwork)networkManager.CurConnection.Network).UDP;
+								udp.NetworkEvent -= new NetworkEventHandler(OnNetworkEvent);
 								udp.NetworkEvent += new NetworkEventHandler(OnNetworkEvent);
 								udp.IP = IPAddress.Parse(networkManager.CurConnection.IPAddress);
 							}
@@ -1000,7 +1020,7 @@ namespace Melvanex.BelteTia
 							// TYPE_RV blobs count segments: BlobIndex runs up to BlobSegments and
 							// progress starts at index 1. Other firmware counts bytes in chunks of
 							// at most 120, like the write path.
-							if (((Variable)actionState.obj).Connection.Drive.FirmwareType == FirmwareType.TYPE_RV) {
+							if (IsFirmware((Variable)actionState.obj, FirmwareType.TYPE_RV)) {
 								if (v.BlobIndex < v.BlobSegments)
 									actionStack.Push(new ActionState(NetworkAction.ReadVariable, v));
 							} else {
@@ -1013,10 +1033,10 @@ namespace Melvanex.BelteTia
 									v.BlobTrans = (uint)(v.BlobSize - v.BlobIndex);
 								}
 							}
-							if (v.BlobIndex == 0 || (((Variable)actionState.obj).Connection.Drive.FirmwareType == FirmwareType.TYPE_RV && v.BlobIndex == 1)) {
+							if (v.BlobIndex == 0 || (IsFirmware((Variable)actionState.obj, FirmwareType.TYPE_RV) && v.BlobIndex == 1)) {
 								info.Text = "Reading Buffer...";
 								progressBar.Value = 0;
-								if (((Variable)actionState.obj).Connection.Drive.FirmwareType == FirmwareType.TYPE_RV)
+								if (IsFirmware((Variable)actionState.obj, FirmwareType.TYPE_RV))
 								{
 									progressBar.Maximum = v.BlobSegments;
 								}
@@ -1031,7 +1051,7 @@ namespace Melvanex.BelteTia
 							// differs, the offset is written first and the loop comes back to this
 							// entry. The pop below removes the ReadVariable pushed above when a
 							// full chunk was queued, so that chunk is not queued twice.
-							if (((Variable)actionState.obj).Connection.Drive.FirmwareType == FirmwareType.TYPE_I) {
+							if (IsFirmware((Variable)actionState.obj, FirmwareType.TYPE_I)) {
 								Variable ioffset = ((Variable)actionState.obj).Connection.Drive.application.GetVariable("Drive.GIDs.ModbusA.Command.BLObOffset");
 								if (ioffset != null) {
 									if (ioffset.GetUint16() != v.BlobIndex) {
@@ -1061,6 +1081,7 @@ namespace Melvanex.BelteTia
 							UDPNetwork udp;
 							if (networkManager.CurConnection != null && !networkManager.CurConnection.IPAddress.StartsWith("COM")) {
 								udp = ((ModbusTCPNetwork)networkManager.CurConnection.Network).UDP;
+								udp.NetworkEvent -= new NetworkEventHandler(OnNetworkEvent);
 								udp.NetworkEvent += new NetworkEventHandler(OnNetworkEvent);
 								udp.IP = IPAddress.Parse(networkManager.CurConnection.IPAddress);
 							}
@@ -1352,7 +1373,11 @@ namespace Melvanex.BelteTia
 			// The timer may still be running when the dialog is closed from an error box.
 			actionTimer.Stop();
 			foreach (DataRow row in networkManager.networksTable.Rows)
+			{
 				((Network)row[0]).NetworkEvent -= new NetworkEventHandler(OnNetworkEvent);	
+				if (row[0] is ModbusTCPNetwork)
+					((ModbusTCPNetwork)row[0]).UDP.NetworkEvent -= new NetworkEventHandler(OnNetworkEvent);
+			}
 			networkManager.connectionsTable.RemoveTemporaryConnections();
 		}
 
@@ -1433,7 +1458,7 @@ namespace Melvanex.BelteTia
 							// A drive that is not Ready is kept only when commissioning is
 							// allowed. Clearing IsTemporary and setting Scanned is what ScanCheck
 							// looks for.
-							if (dtr.Ready || ui.allowCommissioning) {
+							if (dtr != null && (dtr.Ready || ui.allowCommissioning)) {
 								connection.Name = dtr.Name;
 								connection.DriveType = dtr.DriveType;
 								// An ACTIVE connection keeps its status.
@@ -1461,9 +1486,8 @@ namespace Melvanex.BelteTia
 					}
 				}
 				break;
-			// ScanUDP pops itself in NextAction right after its ping call, so this case only
-			// matches a reply delivered during that call. A later reply finds another action on
-			// top and is dropped. There is no pop here for the same reason.
+			// ScanUDP pops itself in NextAction right after its ping call, which delivers the
+			// reply during the call. There is no pop here for that reason.
 			case NetworkAction.ScanUDP:
 				if (e == NetworkEventID.EndSingleTransaction && ((Transaction)obj).dtt == TransactionType.Ping)
 				{
@@ -1492,6 +1516,14 @@ namespace Melvanex.BelteTia
 				actionStack.Pop();
 				NextAction();
 			}
+		}
+
+		/// <summary>
+		/// True when the variable's connection is bound to a drive of this firmware type.
+		/// </summary>
+		private static bool IsFirmware(Variable v, FirmwareType type)
+		{
+			return v.Connection != null && v.Connection.Drive != null && v.Connection.Drive.FirmwareType == type;
 		}
     }
 }

@@ -2,11 +2,10 @@ namespace Melvanex.BelteTia
 {
 	// ------------------------------------------------------------------------
 	/// <summary>
-	/// Kind of network.
+	/// Kind of network: Modbus TCP (with UDP discovery) or Modbus RTU on a serial port.
 	/// </summary>
 	public enum NetworkType
 	{
-		// TODO [network] a member for serial Modbus (RTU) networks; only ModbusTCP is used yet
-		ModbusTCP
+		ModbusTCP, ModbusRTU
 	}
 }

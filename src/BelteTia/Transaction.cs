@@ -24,5 +24,13 @@ namespace Melvanex.BelteTia
 		/// How the transaction ended.
 		/// </summary>
 		public TransactionResult result;
+		/// <summary>
+		/// The Modbus request PDU (function code and data).
+		/// </summary>
+		internal byte[] pdu;
+		/// <summary>
+		/// True for a read of a monitored variable; it raises no event.
+		/// </summary>
+		internal bool polled;
 	}
 }

@@ -2,10 +2,11 @@ namespace Melvanex.BelteTia
 {
 	// ------------------------------------------------------------------------
 	/// <summary>
-	/// How a transaction ended; ToString() is shown to the user.
+	/// How a transaction ended: Complete, Timeout (no valid reply), or Exception (the device
+	/// answered with a Modbus exception). ToString() is shown to the user.
 	/// </summary>
 	public enum TransactionResult
 	{
-		Complete, Timeout
+		Complete, Timeout, Exception
 	}
 }

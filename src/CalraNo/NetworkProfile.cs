@@ -98,7 +98,7 @@ namespace Melvanex.CalraNo
 											 	 numMisses = value;
 												 OnPropertyChange(NetworkProfileProperty.NumMisses, numMisses);
 											 }}}
-		[System.ComponentModel.DefaultValue(0)]
+		[System.ComponentModel.DefaultValue(5)]
 		public uint FractMisses			{get {return fractMisses;} 
 										set	{if (fractMisses != value)
 											 {
@@ -112,14 +112,14 @@ namespace Melvanex.CalraNo
 										set	{if (warnOnMisses != value)
 											 {
 											 	 warnOnMisses = value;
-												 OnPropertyChange(NetworkProfileProperty.NumMisses, warnOnMisses);
+												 OnPropertyChange(NetworkProfileProperty.WarnOnMisses, warnOnMisses);
 											 }}}
 		[System.ComponentModel.DefaultValue(true)]
 		public bool WarnOnFraction		{get {return warnOnFraction;} 
 										set	{if (warnOnFraction != value)
 											 {
 											 	 warnOnFraction = value;
-												 OnPropertyChange(NetworkProfileProperty.FractMisses, warnOnFraction);
+												 OnPropertyChange(NetworkProfileProperty.WarnOnFraction, warnOnFraction);
 											 }}}
 
 		// ----------------------------------------------------------------

@@ -43,7 +43,32 @@ namespace Melvanex.CalraNo
 		{
 			this.networkProfile = networkProfile;
 			InitializeComponent();
-			// TODO [profiles] fill the controls from the profile and write them back on OK
+			firstScanId.Value = Math.Max(1, Math.Min(247, networkProfile.FirstScanId));
+			lastScanId.Value = Math.Max(1, Math.Min(247, networkProfile.LastScanId));
+			firstScanBaud.Text = networkProfile.FirstScanBaud.ToString();
+			lastScanBaud.Text = networkProfile.LastScanBaud.ToString();
+			warnOnMisses.Checked = networkProfile.WarnOnMisses;
+			warnOnFraction.Checked = networkProfile.WarnOnFraction;
+			numMisses.Value = Math.Max(1, Math.Min(100, networkProfile.NumMisses));
+			fractMisses.Value = Math.Min(100, networkProfile.FractMisses);
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Writes the controls back into the profile.
+		/// </summary>
+		private void OnOK(object sender, System.EventArgs e)
+		{
+			networkProfile.FirstScanId = (uint)firstScanId.Value;
+			networkProfile.LastScanId = (uint)lastScanId.Value;
+			if (firstScanBaud.SelectedItem != null)
+				networkProfile.FirstScanBaud = uint.Parse((string)firstScanBaud.SelectedItem);
+			if (lastScanBaud.SelectedItem != null)
+				networkProfile.LastScanBaud = uint.Parse((string)lastScanBaud.SelectedItem);
+			networkProfile.WarnOnMisses = warnOnMisses.Checked;
+			networkProfile.WarnOnFraction = warnOnFraction.Checked;
+			networkProfile.NumMisses = (uint)numMisses.Value;
+			networkProfile.FractMisses = (uint)fractMisses.Value;
 		}
 
 		// ------------------------------------------------------------------------
@@ -250,6 +275,7 @@ namespace Melvanex.CalraNo
 			this.btnOK.Name = "btnOK";
 			this.btnOK.TabIndex = 2;
 			this.btnOK.Text = "OK";
+			this.btnOK.Click += new System.EventHandler(this.OnOK);
 			// 
 			// btnCancel
 			// 

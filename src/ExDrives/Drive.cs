@@ -159,7 +159,11 @@ namespace Melvanex.ExDrives
 		public Connection Connection
 		{
 			get {return connection;}
-			set {connection = value;}
+			set
+			{
+				connection = value;
+				driveVariables.SetConnection(value);
+			}
 		}
 
 		// ------------------------------------------------------------------------

@@ -128,6 +128,11 @@ namespace Melvanex.ExForms
 			defaultApplicationsDirectory = Path.Combine ( Environment.GetFolderPath ( Environment.SpecialFolder.Personal ), "Tritex Applications" );
 			Closed += new EventHandler ( OnClosed );
 			networkManager = new NetworkManager ( this );
+			networkManager.NetworkProfile = networkProfile;
+			TabPage modbusTab = new TabPage ( "Modbus" );
+			networkManager.modbusDiagnostics.Dock = DockStyle.Fill;
+			modbusTab.Controls.Add ( networkManager.modbusDiagnostics );
+			diagnosticsTabControl.TabPages.Add ( modbusTab );
 		}
 
 		// ------------------------------------------------------------------------
@@ -1457,6 +1462,15 @@ namespace Melvanex.ExForms
 		}
 
 		// ------------------------------------------------------------------------
+		/// <summary>
+		/// View > Network Communications Manager and the tool bar's button show or hide its window.
+		/// </summary>
+		private void OnShowHideNetworkManager(object sender, System.EventArgs e)
+		{
+			miNetworkCommunications.Checked = networkManager.ShowHideWindow ();
+		}
+
+		// ------------------------------------------------------------------------
 		// Handlers whose jobs belong to later issues.
 		// ------------------------------------------------------------------------
 
@@ -1467,7 +1481,6 @@ namespace Melvanex.ExForms
 		private void OnDesignModeClick(object sender, System.EventArgs e) { } // TODO [controls]
 		private void OnNewPage(object sender, System.EventArgs e) { } // TODO [controls]
 		private void OnNewOption(object sender, System.EventArgs e) { } // TODO [controls]
-		private void OnShowHideNetworkManager(object sender, System.EventArgs e) { } // TODO [network]
 		private void OnDriveMenuPopup(object sender, System.EventArgs e) { } // TODO [drive-menu]
 		private void OnReadDrivesParameters(object sender, System.EventArgs e) { } // TODO [drive-menu]
 		private void OnWriteDrivesParameters(object sender, System.EventArgs e) { } // TODO [drive-menu]

@@ -687,7 +687,7 @@ namespace Melvanex.ExVariables
 		/// </summary>
 		public bool ReadFromDrive()
 		{
-			return false;	// TODO [network]
+			return connection != null && connection.Network != null && connection.Network.SingleTransaction(connection, BelteTia.TransactionType.Read, this);
 		}
 
 		// ------------------------------------------------------------------------
@@ -696,7 +696,7 @@ namespace Melvanex.ExVariables
 		/// </summary>
 		public bool WriteToDrive()
 		{
-			return false;	// TODO [network]
+			return connection != null && connection.Network != null && connection.Network.SingleTransaction(connection, BelteTia.TransactionType.Write, this);
 		}
 
 		// ------------------------------------------------------------------------
