@@ -545,10 +545,8 @@ namespace Melvanex.ExForms
 
             // The equality guard skips the write when the combo only echoes the row just selected.
             if (listItem != null && listItem.SubItems[1].Text != stepAction.ToString())
-			{
                 listItem.SubItems[1].Text = stepAction.ToString();
-                this.actionDescription.Text = SequenceStep.ActionDescription(stepAction);
-			}
+            this.actionDescription.Text = SequenceStep.ActionDescription(stepAction);
 		}
 
 		private void OnOp1TextChanged(object sender, EventArgs e)

@@ -77,8 +77,8 @@ namespace Melvanex.ExForms
 			this.op4.Text = pattern.aOp4;
 			// Assigning SelectedItem raises OnMatchIndexChanged, which sets the enabled state of
 			// op3, op4 and the bit pattern box. op1 is filled first so the op4 check sees the
-			// loaded text.
-			this.match.SelectedItem = pattern.tMatch;
+			// loaded text. V_ChangeTo is not offered, so it shows as V_Equal.
+			this.match.SelectedItem = pattern.tMatch == Melvanex.ExSequences.TriggerMatch.V_ChangeTo ? Melvanex.ExSequences.TriggerMatch.V_Equal : pattern.tMatch;
 			this.ckbBitPattern.Checked = pattern.aBitPattern;
 			this.ckbAMonitor.Checked = pattern.aMonitor;
 		}
@@ -90,8 +90,7 @@ namespace Melvanex.ExForms
 			pattern.aOp2 = this.op2.Text;
 			pattern.aOp3 = this.op3.Text;
 			pattern.aOp4 = this.op4.Text;
-			// Round-trips the selected enum through its name with a case-sensitive parse. This
-			// needs an item to be selected.
+			// Round-trips the selected enum through its name with a case-sensitive parse.
 			pattern.tMatch = (Melvanex.ExSequences.TriggerMatch) System.Enum.Parse(typeof(Melvanex.ExSequences.TriggerMatch), this.match.SelectedItem.ToString(), false);
 			pattern.aBitPattern = this.ckbBitPattern.Checked;
 			pattern.aMonitor = this.ckbAMonitor.Checked;

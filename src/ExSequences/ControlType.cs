@@ -9,6 +9,6 @@ namespace Melvanex.ExSequences
 	public enum ControlType
 	{
 		Label, EditBox, EditBar, CheckBox, Monitor, GroupBox, Panel, LED, SelectBox, EnumMonitor,
-		TreeView, TreeView2, Button, Scope, PictureBox, SpinBox, RadioButton, Meter
+		TreeView, TreeView2, Button, Scope, PictureBox, SpinBox, RadioButton, Meter, TranView
 	}
 }

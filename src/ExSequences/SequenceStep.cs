@@ -126,8 +126,24 @@ namespace Melvanex.ExSequences
 		/// </summary>
 		public static string ActionDescription(StepAction stepAction)
 		{
-			// TODO [triggers]
-			return "";
+			switch (stepAction)
+			{
+			case StepAction.NoAction:
+				return "Take no action.";
+			case StepAction.SetVariable:
+				return "Sets the variable in Op1 to the value in Op2 (a value or a variable name).";
+			case StepAction.WaitCondition:
+				return "Waits until the condition in Op1 holds (a variable that is not 0, or variable=value, !=value, >value, <value). Op2 is the time-out in milliseconds; when it passes the sequence stops with a fault. No Op2 waits for ever.";
+			case StepAction.WaitTime:
+				return "Waits the time in Op1, in milliseconds.";
+			case StepAction.WriteVariable:
+				return "Writes the variable in Op1 to the drive; the sequence stops with a fault if it cannot.";
+			case StepAction.ReadVariable:
+				return "Reads the variable in Op1 from the drive; the sequence stops with a fault if it cannot.";
+			case StepAction.End:
+				return "Ends the sequence.";
+			}
+			return "(unrecognized step action)";
 		}
 
 		// ------------------------------------------------------------------------

@@ -7,7 +7,6 @@ namespace Melvanex.ExSequences
 	/// </summary>
 	public enum StepAction
 	{
-		// TODO [triggers] the step actions that the sequence editor's texts imply
-		NoAction
+		NoAction, SetVariable, WaitCondition, WaitTime, WriteVariable, ReadVariable, End
 	}
 }

@@ -30,7 +30,7 @@ namespace Melvanex.ExSequences {
         private bool isVariableText;
         #endregion
         #region Defines
-        private const string sActionUnknown = "(unrecognized step action)";
+        private const string sActionUnknown = "(unrecognized trigger action)";
         private const string sNOACTION = "Take no action";
         private const string sENABLE = "Enable enables the page control.";
         private const string sDISABLE = "Disable diables the page control.";
@@ -55,6 +55,15 @@ namespace Melvanex.ExSequences {
         private const string sCHANGEHEIGHT = "Change the control height value.";
         private const string sCHANGEMAXCOUNT = "Change the maximum number of selections in a select box.";
         private const string sRUN = "Runs the sequence as defined in the page control.";
+        private const string sBLINK = "Blink makes the LED blink when Op1 is T and stops it otherwise.";
+        private const string sSTARTPOINT = "Change the control's start point (minimum) to Op1.";
+        private const string sENDPOINT = "Change the control's end point (maximum) to Op1.";
+        private const string sENABLE_VC = "Enables the variable structure named in Op1.";
+        private const string sDISABLE_VC = "Disables (skips) the variable structure named in Op1.";
+        private const string sSETSCOPE = "Sets the scope to its high-speed mode.";
+        private const string sSTOP = "Stops the scope.";
+        private const string sAUTO = "Sets the scope to auto trigger mode.";
+        private const string sSINGLE = "Sets the scope to single trigger mode.";
         #endregion
         #region Delegates/Events
 
@@ -136,9 +145,11 @@ namespace Melvanex.ExSequences {
                 this.type = ControlType.RadioButton;
             }
             else if (pageControl is PageMeter) {
-                // A control that matches none of these tests leaves the type unchanged from its
-                // previous value or default, so Execute may cast it to the wrong class.
                 this.type = ControlType.Meter;
+            }
+            else if (pageControl is PageTranView) {
+                // Execute has no branch for it, so its actions do nothing.
+                this.type = ControlType.TranView;
             }
         }
 
@@ -1498,8 +1509,6 @@ namespace Melvanex.ExSequences {
         /// <param name="triggerAction">TriggerAct enumeration.</param>
         /// <returns>User-readable description of the TriggerAct enumeration.</returns>
         public static string ActionDescription(TriggerAct triggerAction) {
-            // Any action value without a case below, such as the scope, blink, mask-pattern or _VC
-            // actions, is described as unrecognized.
             string description = sActionUnknown;
 
             switch (triggerAction) {
@@ -1574,6 +1583,33 @@ namespace Melvanex.ExSequences {
                     break;
                 case TriggerAct.PC_Run:
                     description = sRUN;
+                    break;
+                case TriggerAct.PC_Blink:
+                    description = sBLINK;
+                    break;
+                case TriggerAct.PC_ChangeStartPoint:
+                    description = sSTARTPOINT;
+                    break;
+                case TriggerAct.PC_ChangeEndPoint:
+                    description = sENDPOINT;
+                    break;
+                case TriggerAct.PC_Enable_VC:
+                    description = sENABLE_VC;
+                    break;
+                case TriggerAct.PC_Disable_VC:
+                    description = sDISABLE_VC;
+                    break;
+                case TriggerAct.PC_SetScope:
+                    description = sSETSCOPE;
+                    break;
+                case TriggerAct.PC_Stop:
+                    description = sSTOP;
+                    break;
+                case TriggerAct.PC_Auto:
+                    description = sAUTO;
+                    break;
+                case TriggerAct.PC_Single:
+                    description = sSINGLE;
                     break;
             }
             return description;

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Xml.Serialization;
 
+using Melvanex.ExForms;
 using Melvanex.ExPageControls;
 
 namespace Melvanex.ExSequences
@@ -14,6 +15,7 @@ namespace Melvanex.ExSequences
 	public class TriggerVariable
 	{
 		private ArrayList items = new ArrayList();
+		private PageControl pageControl;
 
 		// ------------------------------------------------------------------------
 		/// <summary>
@@ -39,7 +41,9 @@ namespace Melvanex.ExSequences
 		/// </summary>
 		public void OnLoad(PageControl pageControl)
 		{
-			// TODO [triggers]
+			this.pageControl = pageControl;
+			foreach (TriggerPattern pattern in items)
+				pattern.OnLoad(pageControl);
 		}
 
 		// ------------------------------------------------------------------------
@@ -48,7 +52,12 @@ namespace Melvanex.ExSequences
 		/// </summary>
 		public void OnEditor()
 		{
-			// TODO [triggers]
+			// the editor reaches the main window through the control's application, so it
+			// needs a control that OnLoad has bound
+			if (pageControl == null || pageControl.application == null)
+				return;
+			using (TriggerPatternEditorDlg dlg = new TriggerPatternEditorDlg(this, pageControl, pageControl.application.ui))
+				dlg.ShowDialog(pageControl.application.ui);
 		}
 
 		// ------------------------------------------------------------------------
@@ -57,7 +66,9 @@ namespace Melvanex.ExSequences
 		/// </summary>
 		public void Dispose()
 		{
-			// TODO [triggers]
+			foreach (TriggerPattern pattern in items)
+				pattern.Dispose();
+			pageControl = null;
 		}
 	}
 }
