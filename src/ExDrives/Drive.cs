@@ -261,7 +261,11 @@ namespace Melvanex.ExDrives
 		/// </summary>
 		public int FindVarDriveID(string driveId)
 		{
-			return -1;	// TODO [controls]
+			System.Collections.ArrayList list = VarList(false);
+			for (int i = 0; i < list.Count; i++)
+				if (((Variable)list[i]).DriveId == driveId)
+					return i;
+			return -1;
 		}
 
 		// ------------------------------------------------------------------------
@@ -271,7 +275,12 @@ namespace Melvanex.ExDrives
 		/// </summary>
 		public int FindVarIndex(string index, string subIndex)
 		{
-			return -1;	// TODO [controls]
+			int idx = Hex(index), sub = Hex(subIndex);
+			System.Collections.ArrayList list = VarList(false);
+			for (int i = 0; idx >= 0 && i < list.Count; i++)
+				if (Hex(((Variable)list[i]).Index) == idx && Hex(((Variable)list[i]).SubIndex) == sub)
+					return i;
+			return -1;
 		}
 
 		// ------------------------------------------------------------------------
@@ -280,7 +289,8 @@ namespace Melvanex.ExDrives
 		/// </summary>
 		public string GetVarName(int i)
 		{
-			return "";	// TODO [controls]
+			System.Collections.ArrayList list = VarList(true);
+			return (i >= 0 && i < list.Count) ? (string)list[i] : "";
 		}
 
 		// ------------------------------------------------------------------------
@@ -289,7 +299,8 @@ namespace Melvanex.ExDrives
 		/// </summary>
 		public string GetVarName2(int i)
 		{
-			return "";	// TODO [controls]
+			Variable v = GetVarVariable(i);
+			return v == null ? "" : v.DisplayName;
 		}
 
 		// ------------------------------------------------------------------------
@@ -298,7 +309,42 @@ namespace Melvanex.ExDrives
 		/// </summary>
 		public Variable GetVarVariable(int i)
 		{
-			return null;	// TODO [controls]
+			System.Collections.ArrayList list = VarList(false);
+			return (i >= 0 && i < list.Count) ? (Variable)list[i] : null;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The drive's variable list: every variable, a collection's variables before its
+		/// sub-collections; their full names when names is set.
+		/// </summary>
+		private System.Collections.ArrayList VarList(bool names)
+		{
+			System.Collections.ArrayList list = new System.Collections.ArrayList();
+			AddVars(driveVariables, VownerName, names, list);
+			return list;
+		}
+
+		private static void AddVars(Vcollection vc, string path, bool names, System.Collections.ArrayList list)
+		{
+			foreach (Variable v in vc.Variables)
+				list.Add(names ? (object)(path + "." + v.Name) : v);
+			foreach (Vcollection sub in vc.Vcollections)
+				AddVars(sub, path + "." + sub.Name, names, list);
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// A hex number ("6040", "0x6040"); -1 when it is none.
+		/// </summary>
+		private static int Hex(string s)
+		{
+			int n;
+			if (s == null)
+				return -1;
+			if (s.StartsWith("0x") || s.StartsWith("0X"))
+				s = s.Substring(2);
+			return int.TryParse(s, System.Globalization.NumberStyles.HexNumber, null, out n) ? n : -1;
 		}
 
 		// ------------------------------------------------------------------------

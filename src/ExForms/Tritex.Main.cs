@@ -71,6 +71,10 @@ namespace Melvanex.ExForms
 		/// </summary>
 		internal ExApplication application;
 		private Dictionary<PagePage, Control> pageHosts = new Dictionary<PagePage, Control> ();
+		/// <summary>
+		/// True while the shown pages are in edit mode.
+		/// </summary>
+		private bool designMode;
 		internal UserProfile userProfile;
 		internal NetworkProfile networkProfile;
 		/// <summary>
@@ -344,6 +348,8 @@ namespace Melvanex.ExForms
 				CloseDrive ( drive );
 			Trace.WriteLineIf ( logSwitch.TraceInfo, "Closed application " + application.Title, "INFO" );
 			application = null;
+			designMode = false;
+			FillDesignControls ();
 			UpdateStatusBar ();
 			RefreshResourceTree ();
 			return true;
@@ -463,6 +469,8 @@ namespace Melvanex.ExForms
 				}
 				pageHosts[page] = host;
 				page.IsVisible = true;
+				if ( designMode )
+					SetEditMode ( page );
 				RefreshPageTree ();
 			}
 			if ( host is PageTabHost )
@@ -1471,16 +1479,185 @@ namespace Melvanex.ExForms
 		}
 
 		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Design menu: design mode, new pages and options only behind the design password.
+		/// </summary>
+		private void OnDesignMenuPopup(object sender, System.EventArgs e)
+		{
+			miDesignMode.Enabled = miNewPage.Enabled = allowDesignMode && application != null;
+			miDesignMode.Checked = designMode;
+			miNewOption.Enabled = allowDesignMode;
+			miDesignVariables.Enabled = application != null;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Design > Design Mode: the application's pages go into edit mode and back; the System
+		/// panel shows the palette meanwhile.
+		/// </summary>
+		private void OnDesignModeClick(object sender, System.EventArgs e)
+		{
+			if ( application == null || ( !designMode && !allowDesignMode ) )
+				return;
+			designMode = !designMode;
+			foreach ( PagePage page in application.Pages )
+				SetEditMode ( page );
+			if ( designMode )
+			{
+				sysView.Visible = sysPanelSplitter.Visible = true;
+				sysViewTabControl.SelectedTab = sysViewDesignTab;
+			}
+			FillDesignControls ();
+			Trace.WriteLineIf ( logSwitch.TraceInfo, designMode ? "Design mode on" : "Design mode off", "INFO" );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Puts a page into or out of design mode, with the design status bar following its mouse.
+		/// </summary>
+		private void SetEditMode( PagePage page )
+		{
+			page.DesignMouseMove -= new MouseEventHandler ( OnPageDesignMouseMove );
+			page.PropertyChanged -= new PageControlPropertyChangedEventHandler ( OnDesignPageChanged );
+			page.IsEditMode = designMode;
+			if ( designMode )
+			{
+				page.DesignMouseMove += new MouseEventHandler ( OnPageDesignMouseMove );
+				page.PropertyChanged += new PageControlPropertyChangedEventHandler ( OnDesignPageChanged );
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnPageDesignMouseMove(object sender, MouseEventArgs e)
+		{
+			PageControl pc = sender as PageControl;
+			designStatusBarPanelControl.Text = pc == null ? "" : pc.Name != "" ? pc.Name : pc.TypeName;
+			designStatusBarPanelX.Text = "X: " + e.X;
+			designStatusBarPanelY.Text = "Y: " + e.Y;
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnDesignPageChanged(PageControl sender, PageControlProperty property, object newValue, bool isXmlProperty)
+		{
+			if ( property == PageControlProperty.ControlAdded || property == PageControlProperty.ControlRemoved )
+				FillDesignControls ();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The "Control" list: the controls of the pages in design mode.
+		/// </summary>
+		private void FillDesignControls()
+		{
+			pageDesignControls.Items.Clear ();
+			if ( designMode && application != null )
+				foreach ( PagePage page in application.Pages )
+					AddDesignControls ( page );
+		}
+
+		// ------------------------------------------------------------------------
+		private void AddDesignControls( PageControl container )
+		{
+			if ( container.ChildControls != null )
+				foreach ( PageControl pc in container.ChildControls )
+				{
+					pageDesignControls.Items.Add ( pc.Name );
+					AddDesignControls ( pc );
+				}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// A control chosen in the "Control" list is brought forward and selected.
+		/// </summary>
+		private void OnSelectedDesignControlIndexChanged(object sender, System.EventArgs e)
+		{
+			if ( application == null || pageDesignControls.SelectedItem == null )
+				return;
+			foreach ( PagePage page in application.Pages )
+			{
+				PageControl pc = PagePage.FindControl ( page, (string)pageDesignControls.SelectedItem );
+				if ( pc != null )
+				{
+					ShowPage ( page );
+					pc.Control.BringToFront ();
+					pc.Control.Select ();
+					designStatusBarPanelControl.Text = pc.Name;
+					break;
+				}
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// A palette button dragged onto a page in design mode; its text names the control.
+		/// </summary>
+		private void OnMouseDownPageControlButton(object sender, MouseEventArgs e)
+		{
+			if ( designMode && e.Button == MouseButtons.Left )
+				( (Button)sender ).DoDragDrop ( ( (Button)sender ).Text, DragDropEffects.Copy );
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnQueryContinuePageControlDrag(object sender, QueryContinueDragEventArgs e)
+		{
+			if ( e.EscapePressed )
+				e.Action = DragAction.Cancel;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Design > New Page: an empty page file, added to the application and shown.
+		/// </summary>
+		private void OnNewPage(object sender, System.EventArgs e)
+		{
+			if ( application == null || !AskSaveName ( "New Page", "Page files (*.epag)|*.epag", "New Page.epag" ) )
+				return;
+			PagePage page = new PagePage ();
+			page.Title = Path.GetFileNameWithoutExtension ( saveFileDialog.FileName );
+			if ( page.SaveAs ( saveFileDialog.FileName ) != DialogResult.OK )
+				return;
+			page.OnLoad ( application );
+			application.Pages.Add ( page );
+			application.IsModified = true;
+			RaiseAppEvent ( ApplicationEvent.OpenedPage, page );
+			SetEditMode ( page );
+			ShowPage ( page );
+			RefreshResourceTree ();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Design > New Option: an empty option file.
+		/// </summary>
+		private void OnNewOption(object sender, System.EventArgs e)
+		{
+			if ( !AskSaveName ( "New Option", "Option files (*.eopt)|*.eopt", "New Option.eopt" ) )
+				return;
+			Option option = new Option ();
+			option.Description = Path.GetFileNameWithoutExtension ( saveFileDialog.FileName );
+			if ( Utility.SaveXml ( option, saveFileDialog.FileName ) == DialogResult.OK )
+			{
+				Trace.WriteLineIf ( logSwitch.TraceInfo, "Created option " + saveFileDialog.FileName, "INFO" );
+				RefreshResourceTree ();
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		private bool AskSaveName( string title, string filter, string fileName )
+		{
+			saveFileDialog.Title = title;
+			saveFileDialog.Filter = filter;
+			saveFileDialog.FileName = fileName;
+			if ( application != null && application.FileName != "" )
+				saveFileDialog.InitialDirectory = Path.GetDirectoryName ( application.FileName );
+			return saveFileDialog.ShowDialog ( this ) == DialogResult.OK;
+		}
+
+		// ------------------------------------------------------------------------
 		// Handlers whose jobs belong to later issues.
 		// ------------------------------------------------------------------------
 
-		private void OnMouseDownPageControlButton(object sender, MouseEventArgs e) { } // TODO [controls]
-		private void OnQueryContinuePageControlDrag(object sender, QueryContinueDragEventArgs e) { } // TODO [controls]
-		private void OnSelectedDesignControlIndexChanged(object sender, System.EventArgs e) { } // TODO [controls]
-		private void OnDesignMenuPopup(object sender, System.EventArgs e) { } // TODO [controls]
-		private void OnDesignModeClick(object sender, System.EventArgs e) { } // TODO [controls]
-		private void OnNewPage(object sender, System.EventArgs e) { } // TODO [controls]
-		private void OnNewOption(object sender, System.EventArgs e) { } // TODO [controls]
 		private void OnDriveMenuPopup(object sender, System.EventArgs e) { } // TODO [drive-menu]
 		private void OnReadDrivesParameters(object sender, System.EventArgs e) { } // TODO [drive-menu]
 		private void OnWriteDrivesParameters(object sender, System.EventArgs e) { } // TODO [drive-menu]

@@ -90,7 +90,7 @@ namespace Melvanex.ExLibs
 		/// </summary>
 		public double ToDouble(string s)
 		{
-			return 0;	// TODO [controls]
+			return double.Parse(s.Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
 		}
 	}
 }

@@ -28,7 +28,10 @@ namespace Melvanex.ExPageControls
 		
 		public override void Dispose()
 		{
+			if (application != null)
+				application.ui.AppEvent -= new Melvanex.ExForms.ApplicationEventHandler(OnApplicationEvent);
 			pictureBox.Dispose();
+			triggerVariable.Dispose();
 		}
 		
 		public override void OnLoad(Melvanex.ExForms.ExApplication application)
@@ -83,7 +86,7 @@ namespace Melvanex.ExPageControls
 					imageFile = value;
 					UpdatePictureBox();
 					if(updatePage)
-						OnPropertyChanged(this, PageControlProperty.Pattern, (object)value, true);
+						OnPropertyChanged(this, PageControlProperty.Text, (object)value, true);
 				}
 			}
 		}
@@ -91,9 +94,7 @@ namespace Melvanex.ExPageControls
 		public Melvanex.ExSequences.TriggerVariable TriggerVariable
 		{
 			get { return triggerVariable; }
-			// The setter does not replace the stored trigger variable; it only raises the change
-			// notification.
-			set { OnPropertyChanged(this, PageControlProperty.TriggerVariable, (object)value, true); }
+			set { triggerVariable = value; OnPropertyChanged(this, PageControlProperty.TriggerVariable, (object)value, true); }
 		}
 
 		[XmlIgnore]
@@ -180,10 +181,12 @@ namespace Melvanex.ExPageControls
 			if(updatePage)
 				triggerVariable.OnLoad(this);
 
-			// Only names beginning with "~" are resolved, relative to the program's directory. Any
-			// other name leaves the filename empty, so no image is loaded.
+			// Names beginning with "~" are resolved relative to the program's directory; others are
+			// used as they are.
 			if(imageFile.StartsWith("~") && application != null)
 				filename = application.ui.ExeDirectory + imageFile.Substring(1);
+			else
+				filename = imageFile;
 
 			// A missing or unreadable file is ignored and the previous image stays shown.
 			try

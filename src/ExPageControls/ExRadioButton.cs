@@ -29,6 +29,7 @@ namespace Melvanex.ExPageControls
 		private bool				selfModifying = false;
 		private TriggerVariable		triggerVariable;
 		private bool				isAutoUpdate = false;
+		private bool				monitoring = false;
 
 		#region PageControl Methods
 		public PageRadioButton()
@@ -45,6 +46,10 @@ namespace Melvanex.ExPageControls
 
 		public override void Dispose()
 		{
+			if(application != null)
+				application.ui.AppEvent -= new Melvanex.ExForms.ApplicationEventHandler(OnApplicationEvent);
+			if(monitoring && variable.Connection != null)
+				variable.Connection.RemoveMonitor(TransactionType.Read, variable);
 			radioButton.Dispose();
 			if(triggerVariable != null)
 				triggerVariable.Dispose();
@@ -271,7 +276,7 @@ namespace Melvanex.ExPageControls
 		public TriggerVariable	TriggerVariable
 		{
 			get { return triggerVariable; }
-			set { OnPropertyChanged(this, PageControlProperty.TriggerVariable, (object)value, true); }
+			set { triggerVariable = value; OnPropertyChanged(this, PageControlProperty.TriggerVariable, (object)value, true); }
 		}
 		#endregion
 
@@ -338,6 +343,9 @@ namespace Melvanex.ExPageControls
 				variable.ValueChanged -= new VariableValueChangedEventHandler(OnVariableValueChanged);
 				if(variable.Connection != null)
 					variable.Connection.ConnectionEvent -= new ConnectionEventHandler(this.OnConnectionEvent);
+				if(monitoring && variable.Connection != null)
+					variable.Connection.RemoveMonitor(TransactionType.Read, variable);
+				monitoring = false;
 				variable = null;
 			}
 		
@@ -454,6 +462,11 @@ namespace Melvanex.ExPageControls
 		
 		private void UpdateRadioStatus()
 		{
+			// The read monitor is registered only while the link is up and the button is on screen,
+			// and removed otherwise (as PageMonitor does).
+			if(monitoring && variable != null && variable.Connection != null)
+				variable.Connection.RemoveMonitor(TransactionType.Read, variable);
+			monitoring = false;
 			if(variable						 == null)							return;
 			if(variable.Connection			 == null)							return;
 			if(variable.Connection.Status	 != ConnectionStatus.ONLINE && 
@@ -461,6 +474,7 @@ namespace Melvanex.ExPageControls
 			if(!isVisible)														return;
 			if(!isTabVisible)													return; 
 			if(variable.Connection.Network.ui.IsDownloading)					return;
+			monitoring = variable.Connection.AddMonitor(TransactionType.Read, variable);
 		}
 
 		private void OnConnectionEvent(Melvanex.BelteTia.Connection dc, ConnectionEventID e, object obj)

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Melvanex.ExForms;
@@ -125,7 +126,9 @@ namespace Melvanex.ExPageControls
 		/// </summary>
 		public virtual void Dispose()
 		{
-			// TODO [controls]
+			if (childControls != null)
+				foreach (PageControl pc in childControls)
+					pc.Dispose();
 		}
 
 		// ------------------------------------------------------------------------
@@ -135,7 +138,15 @@ namespace Melvanex.ExPageControls
 		public virtual void OnLoad(ExApplication application)
 		{
 			this.application = application;
-			// TODO [controls] load the child controls
+			if (childControls != null)
+				foreach (PageControl pc in childControls)
+				{
+					// Read from a page file, a child is not yet on its container's control.
+					if (pc.control.Parent != control)
+						control.Controls.Add(pc.control);
+					pc.OnLoad(application);
+				}
+			SetToolTip();
 		}
 
 		// ------------------------------------------------------------------------
@@ -144,7 +155,6 @@ namespace Melvanex.ExPageControls
 		/// </summary>
 		public virtual void OnCommandEvent(PageControl sender, PageControlCommand e, object obj)
 		{
-			// TODO [controls]
 		}
 
 		// ------------------------------------------------------------------------
@@ -165,7 +175,9 @@ namespace Melvanex.ExPageControls
 			set
 			{
 				isVisible = value;
-				// TODO [controls] pass on to the child controls
+				if (childControls != null)
+					foreach (PageControl pc in childControls)
+						pc.IsVisible = value;
 			}
 		}
 
@@ -180,7 +192,9 @@ namespace Melvanex.ExPageControls
 			set
 			{
 				isTabVisible = value;
-				// TODO [controls] pass on to the child controls
+				if (childControls != null)
+					foreach (PageControl pc in childControls)
+						pc.IsTabVisible = value;
 			}
 		}
 
@@ -195,7 +209,9 @@ namespace Melvanex.ExPageControls
 			set
 			{
 				isEnabled = value;
-				// TODO [controls] show the state on the control
+				// In edit mode the control stays enabled so that its menu still opens.
+				if (control != null)
+					control.Enabled = isEnabled || isEditMode;
 			}
 		}
 
@@ -204,7 +220,7 @@ namespace Melvanex.ExPageControls
 		/// True while the page is being designed.
 		/// </summary>
 		[XmlIgnore]
-		public bool IsEditMode
+		public virtual bool IsEditMode
 		{
 			get { return isEditMode; }
 			set
@@ -212,6 +228,11 @@ namespace Melvanex.ExPageControls
 				if (isEditMode != value)
 				{
 					isEditMode = value;
+					if (control != null && !isEnabled)
+						control.Enabled = isEditMode;
+					if (childControls != null)
+						foreach (PageControl pc in childControls)
+							pc.IsEditMode = value;
 					OnPropertyChanged(this, PageControlProperty.IsEditMode, value, false);
 				}
 			}
@@ -327,7 +348,6 @@ namespace Melvanex.ExPageControls
 		[XmlIgnore]
 		public Font Font
 		{
-			// TODO [files] save the font in the page file
 			get { return control == null ? null : control.Font; }
 			set
 			{
@@ -337,6 +357,17 @@ namespace Melvanex.ExPageControls
 					if (updatePage) OnPropertyChanged(this, PageControlProperty.Font, value, true);
 				}
 			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The font as the page file keeps it (e.g. "Arial, 9.75pt, style=Bold").
+		/// </summary>
+		[XmlElement("Font"), Browsable(false)]
+		public string FontText
+		{
+			get { return Font == null ? null : TypeDescriptor.GetConverter(typeof(Font)).ConvertToInvariantString(Font); }
+			set { if (!string.IsNullOrEmpty(value)) Font = (Font)TypeDescriptor.GetConverter(typeof(Font)).ConvertFromInvariantString(value); }
 		}
 
 		// ------------------------------------------------------------------------
@@ -438,7 +469,9 @@ namespace Melvanex.ExPageControls
 		/// </summary>
 		protected virtual void SetToolTip()
 		{
-			// TODO [controls]
+			PagePage page = GetPage();
+			if (page != null && page != this)
+				page.ToolTipControl.SetToolTip(control, toolTip);
 		}
 
 		// ------------------------------------------------------------------------
@@ -447,7 +480,9 @@ namespace Melvanex.ExPageControls
 		/// </summary>
 		public PagePage GetPage()
 		{
-			// TODO [controls]
+			for (Control c = control; c != null; c = c.Parent)
+				if (c.Tag is PagePage)
+					return (PagePage)c.Tag;
 			return null;
 		}
 
@@ -458,6 +493,14 @@ namespace Melvanex.ExPageControls
 		protected virtual void OnPropertyChanged(PageControl sender, PageControlProperty property, object newValue, bool isXmlProperty)
 		{
 			if (PropertyChanged != null) PropertyChanged(sender, property, newValue, isXmlProperty);
+			// A page being read from its file (no application yet) is not modified.
+			if (isXmlProperty && updatePage && application != null && property != PageControlProperty.IsModified
+				&& property != PageControlProperty.FileName)
+			{
+				PagePage page = GetPage();
+				if (page != null)
+					page.IsModified = true;
+			}
 		}
 
 		// ------------------------------------------------------------------------
@@ -466,7 +509,36 @@ namespace Melvanex.ExPageControls
 		/// </summary>
 		protected void OnDelete(object sender, EventArgs e)
 		{
-			// TODO [controls]
+			if (!isEditMode)
+				return;
+			PagePage page = GetPage();
+			Control parent = control.Parent;
+			if (parent != null)
+			{
+				if (parent.Tag is PageControl && ((PageControl)parent.Tag).childControls != null)
+					((PageControl)parent.Tag).childControls.Remove(this);
+				parent.Controls.Remove(control);
+			}
+			// While deleting, the containers leave their children to this method.
+			deleting = true;
+			if (childControls != null)
+			{
+				foreach (PageControl pc in childControls)
+					pc.Dispose();
+				childControls.Clear();
+			}
+			Dispose();
+			if (page != null)
+				page.OnPropertyChanged(page, PageControlProperty.ControlRemoved, this, true);
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The text shown when the element is a list item (the design "Control" list): its name.
+		/// </summary>
+		public override string ToString()
+		{
+			return Name;
 		}
 
 		// ------------------------------------------------------------------------
@@ -475,8 +547,13 @@ namespace Melvanex.ExPageControls
 		/// </summary>
 		public static Color ColorFromName(string name)
 		{
-			// TODO [controls]
-			return Color.FromName(name);
+			if (string.IsNullOrEmpty(name))
+				return Color.Empty;
+			Color c = Color.FromName(name);
+			int argb;
+			if (!c.IsKnownColor && int.TryParse(name, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out argb))
+				return Color.FromArgb(argb);
+			return c;
 		}
 
 		// ------------------------------------------------------------------------
@@ -485,8 +562,9 @@ namespace Melvanex.ExPageControls
 		/// </summary>
 		public static bool IsVariableIdString(string text)
 		{
-			// TODO [controls]
-			return false;
+			if (text == null || text.IndexOf(' ') >= 0)
+				return false;
+			return text.StartsWith("Application.") || text.StartsWith("Drive.") || text.StartsWith("Page.");
 		}
 	}
 }

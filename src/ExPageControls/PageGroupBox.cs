@@ -40,7 +40,8 @@ namespace Melvanex.ExPageControls
         {
 			// Unsubscribes the handler added in OnLoad so the application event no longer holds
 			// this control after disposal.
-			application.ui.AppEvent -= new ApplicationEventHandler(OnApplicationEvent);
+			if (application != null)
+				application.ui.AppEvent -= new ApplicationEventHandler(OnApplicationEvent);
 			// While deleting, the base disposal is skipped; the group box and trigger variable are
 			// still disposed either way.
 			if (!deleting)
@@ -129,9 +130,7 @@ namespace Melvanex.ExPageControls
 		public Melvanex.ExSequences.TriggerVariable TriggerVariable
 		{
 			get { return triggerVariable;	}
-			// The setter does not assign the field; the new value only reaches the change
-			// notification.
-			set { OnPropertyChanged(this, PageControlProperty.TriggerVariable, value, true); }
+			set { triggerVariable = value; OnPropertyChanged(this, PageControlProperty.TriggerVariable, value, true); }
 		}
 
 		/// <summary>

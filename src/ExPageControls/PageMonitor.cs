@@ -70,7 +70,8 @@ namespace Melvanex.ExPageControls
 
 		public override void Dispose()
 		{
-			application.ui.AppEvent -= new ApplicationEventHandler(OnApplicationEvent);
+			if (application != null)
+				application.ui.AppEvent -= new ApplicationEventHandler(OnApplicationEvent);
 			// Unregisters the read monitor so the connection stops polling for a disposed element.
 			if (monitoring && variable.Connection != null)
 				variable.Connection.RemoveMonitor(TransactionType.Read, variable);
@@ -260,9 +261,7 @@ namespace Melvanex.ExPageControls
 		public TriggerVariable TriggerVariable
 		{   
 			get {return triggerVariable;} 
-			// The setter only raises the change notification and never replaces the stored
-			// trigger.
-			set { OnPropertyChanged(this,PageControlProperty.TriggerVariable, (Object) value, true);} 
+			set { triggerVariable = value; OnPropertyChanged(this,PageControlProperty.TriggerVariable, (Object) value, true);} 
 		}
 		[XmlIgnore]
 		public bool Enabled{ get{return monitor.Enabled;} set{monitor.Enabled = value;} }
@@ -273,6 +272,7 @@ namespace Melvanex.ExPageControls
 			get {return vartype;}
 			set	
 			{
+				if (vartype == value) return;
 				vartype = value;
 				if (updatePage)
 					OnPropertyChanged(this, PageControlProperty.Variable, (Object) value, true);
@@ -289,6 +289,7 @@ namespace Melvanex.ExPageControls
 			get {return startIndex;}
 			set	
 			{
+				if (startIndex == value) return;
 				startIndex = value;
 				if (updatePage)
 					OnPropertyChanged(this, PageControlProperty.Variable, (Object) value, true);
@@ -305,6 +306,7 @@ namespace Melvanex.ExPageControls
 			get {return endIndex;}
 			set	
 			{
+				if (endIndex == value) return;
 				endIndex = value;
 				if (updatePage)
 					OnPropertyChanged(this, PageControlProperty.Variable, (Object) value, true);
@@ -321,6 +323,7 @@ namespace Melvanex.ExPageControls
 			get {return etherCAT;}
 			set	
 			{
+				if (etherCAT == value) return;
 				etherCAT = value;
 				if (updatePage)
 					OnPropertyChanged(this, PageControlProperty.Variable, (Object) value, true);
@@ -551,9 +554,9 @@ namespace Melvanex.ExPageControls
 				if (property == VariableProperty.Connection)
 				{
 					// When the bound variable moves to a new connection, status events from that
-					// connection are hooked here. The old connection's handler is not removed in
-					// this method.
+					// connection are hooked here; the read monitor is registered again on it.
 					Connection c = obj as Connection;
+					monitoring = false;
 					if (c != null)
 						c.ConnectionEvent += new ConnectionEventHandler(OnConnectionEvent);
 					UpdateMonitorStatus();
@@ -578,6 +581,7 @@ namespace Melvanex.ExPageControls
 			// make sure trigger variable is ready first
 			if (updatePage) 
 				triggerVariable.OnLoad(this);
+			monitor.ForeColor = textColor;
 			
 			// nothing to display
 			if (variable == null)
@@ -804,7 +808,6 @@ namespace Melvanex.ExPageControls
 			{
 				monitor.Text = d.ToString();
 			}
-			monitor.ForeColor = textColor;
 			   		      	
 		}
 		#endregion

@@ -205,10 +205,9 @@ namespace Melvanex.ExPageControls
 			this.monitor.BorderStyle = (BorderStyle)this.borderStyle.SelectedItem;
 			this.monitor.TextAlign = (ContentAlignment)this.textAlign.SelectedItem;
 			this.monitor.VarType = (VarType)this.type.SelectedItem;
-			// ToUInt16 accepts 0 to 65535; a negative value or anything above that throws
-			// OverflowException.
-			this.monitor.StartIndex = System.Convert.ToUInt16(this.start.Text);
-			this.monitor.EndIndex = System.Convert.ToUInt16(this.end.Text);
+			// ToUInt32 matches the uint properties; a negative value throws OverflowException.
+			this.monitor.StartIndex = System.Convert.ToUInt32(this.start.Text);
+			this.monitor.EndIndex = System.Convert.ToUInt32(this.end.Text);
 			this.monitor.EtherCAT = this.ethercat.Checked;
 		}
 

@@ -31,6 +31,12 @@ namespace Melvanex.ExPageControls
 		private int optionType = 0;
 		private bool isWriteable = false;
 
+		/// <summary>
+		/// Raised in edit mode as the mouse moves over the page: the sender is the page control
+		/// under the mouse (the page itself over empty space), X/Y the point on the page.
+		/// </summary>
+		public event MouseEventHandler DesignMouseMove;
+
 		// ------------------------------------------------------------------------
 		/// <summary>
 		/// Creates an empty page.
@@ -41,7 +47,10 @@ namespace Melvanex.ExPageControls
 			vcollection = new Vcollection();
 			toolTipControl = new ToolTip();
 			panel = new Panel();
+			panel.ContextMenu = new ContextMenu();
+			panel.ContextMenu.Popup += new EventHandler(OnContextMenuPopup);
 			SetControl(panel);
+			SetDesignHandlers(panel, false);
 		}
 
 		// ------------------------------------------------------------------------
@@ -187,6 +196,32 @@ namespace Melvanex.ExPageControls
 					startPosition = value;
 					OnPropertyChanged(this, PageControlProperty.StartPosition, value, true);
 				}
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The page's controls, in tab order; the page file keeps each under its own type.
+		/// </summary>
+		public PageControls PageControls
+		{
+			get { return childControls; }
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// True while the page is designed: its controls take drops from the palette, report the
+		/// mouse (DesignMouseMove) and offer Delete in their menus.
+		/// </summary>
+		[XmlIgnore]
+		public override bool IsEditMode
+		{
+			get { return isEditMode; }
+			set
+			{
+				base.IsEditMode = value;
+				SetDesignHandlers(panel, value);
+				SetAllDesignHandlers(this, value);
 			}
 		}
 
@@ -357,6 +392,184 @@ namespace Melvanex.ExPageControls
 			base.OnLoad(application);
 			if (application != null)
 				vcollection.OnLoad(application.ui);
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// A new control of a palette kind (the palette button's text, e.g. "Monitor" or
+		/// "Picture"); null for a kind that is no page control.
+		/// </summary>
+		public static PageControl CreateControl(string kind)
+		{
+			switch (kind)
+			{
+				case "Label":					return new PageLabel();
+				case "GroupBox":				return new PageGroupBox();
+				case "Panel":					return new PagePanel();
+				case "Button":					return new PageButton();
+				case "TabControl":				return new PageTabControl();
+				case "TabPage":					return new PageTabPage();
+				case "Picture":					return new PagePictureBox();
+				case "TreeView":				return new PageTreeView();
+				case "TreeView2":				return new PageTreeView2();
+				case "Led":						return new PageLed();
+				case "Meter":					return new PageMeter();
+				case "EnumMonitor":				return new PageEnumMonitor();
+				case "Scope":					return new PageScope();
+				case "Monitor":					return new PageMonitor();
+				case "TranView":				return new PageTranView();
+				case "SpinBox":					return new PageSpinBox();
+				case "EditBox":					return new PageEditBox();
+				case "EditBar (Horizontal)":
+				case "EditBar (Vertical)":		return new PageEditBar();
+				case "CheckBox":				return new PageCheckBox();
+				case "RadioButton":				return new PageRadioButton();
+				case "SelectBox":				return new PageSelectBox();
+			}
+			return null;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Puts a new control of a palette kind on the page at a point of the page, inside the
+		/// group box or tab page under the point (a tab page goes into the tab control under the
+		/// point); returns it, or null when the kind can't go there.
+		/// </summary>
+		public PageControl AddNewControl(string kind, Point p)
+		{
+			PageControl pc = CreateControl(kind);
+			if (pc == null)
+				return null;
+
+			PageControl parent = this;
+			for (;;)
+			{
+				Control child = parent.Control.GetChildAtPoint(p, GetChildAtPointSkip.Invisible);
+				PageControl cpc = (child == null) ? null : child.Tag as PageControl;
+				if (cpc == null || cpc.ChildControls == null || !(child is GroupBox || child is TabPage || child is TabControl || child is Panel))
+					break;
+				p = child.PointToClient(parent.Control.PointToScreen(p));
+				parent = cpc;
+				if (parent is PageTabControl && pc is PageTabPage)
+					break;
+			}
+			if ((pc is PageTabPage) != (parent is PageTabControl))
+			{
+				pc.Dispose();
+				return null;
+			}
+
+			pc.Name = NewName(pc.TypeName);
+			parent.ChildControls.Add(pc);
+			parent.Control.Controls.Add(pc.Control);
+			if (!(pc is PageTabPage))
+				pc.Location = p;
+			pc.OnLoad(application);
+			pc.IsEditMode = isEditMode;
+			pc.IsVisible = parent.IsVisible;
+			pc.IsTabVisible = parent.IsTabVisible && (!(parent is PageTabControl) || ((TabControl)parent.Control).SelectedTab == pc.Control);
+			SetAllDesignHandlers(parent, isEditMode);
+			OnPropertyChanged(this, PageControlProperty.ControlAdded, pc, true);
+			return pc;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// A control name not yet used on the page: the type name and a number, e.g. "Monitor3".
+		/// </summary>
+		private string NewName(string typeName)
+		{
+			for (int n = 1; ; n++)
+				if (FindControl(this, typeName + n) == null)
+					return typeName + n;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The control with this name in a container or its containers; null if none.
+		/// </summary>
+		public static PageControl FindControl(PageControl container, string name)
+		{
+			if (container.ChildControls != null)
+				foreach (PageControl pc in container.ChildControls)
+				{
+					if (pc.Name == name)
+						return pc;
+					PageControl found = FindControl(pc, name);
+					if (found != null)
+						return found;
+				}
+			return null;
+		}
+
+		// ------------------------------------------------------------------------
+		private void SetAllDesignHandlers(PageControl container, bool on)
+		{
+			if (container.ChildControls != null)
+				foreach (PageControl pc in container.ChildControls)
+				{
+					SetDesignHandlers(pc.Control, on);
+					SetAllDesignHandlers(pc, on);
+				}
+		}
+
+		// ------------------------------------------------------------------------
+		private void SetDesignHandlers(Control c, bool on)
+		{
+			c.DragEnter -= new DragEventHandler(OnDesignDragEnter);
+			c.DragDrop -= new DragEventHandler(OnDesignDragDrop);
+			c.MouseMove -= new MouseEventHandler(OnDesignMouseMove);
+			c.DragEnter += new DragEventHandler(OnDesignDragEnter);
+			c.DragDrop += new DragEventHandler(OnDesignDragDrop);
+			c.MouseMove += new MouseEventHandler(OnDesignMouseMove);
+			c.AllowDrop = on;
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnDesignDragEnter(object sender, DragEventArgs e)
+		{
+			e.Effect = (isEditMode && e.Data.GetDataPresent(typeof(string))) ? DragDropEffects.Copy : DragDropEffects.None;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// A palette button dropped on the page (its text is the drag data).
+		/// </summary>
+		private void OnDesignDragDrop(object sender, DragEventArgs e)
+		{
+			if (isEditMode && e.Data.GetDataPresent(typeof(string)))
+				AddNewControl((string)e.Data.GetData(typeof(string)), panel.PointToClient(new Point(e.X, e.Y)));
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnDesignMouseMove(object sender, MouseEventArgs e)
+		{
+			Control c = (Control)sender;
+			Point p = panel.PointToClient(c.PointToScreen(new Point(e.X, e.Y)));
+			if (isEditMode && DesignMouseMove != null)
+				DesignMouseMove(c.Tag, new MouseEventArgs(e.Button, e.Clicks, p.X, p.Y, e.Delta));
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The page's menu: in edit mode, its properties.
+		/// </summary>
+		private void OnContextMenuPopup(object sender, EventArgs e)
+		{
+			panel.ContextMenu.MenuItems.Clear();
+			if (isEditMode)
+				panel.ContextMenu.MenuItems.Add(new MenuItem("Page Properties", new EventHandler(OnProperties)));
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Opens the page's properties dialog.
+		/// </summary>
+		public void OnProperties(object sender, EventArgs e)
+		{
+			PagePagePropertiesDlg dlg = new PagePagePropertiesDlg(this, application);
+			dlg.ShowDialog();
+			dlg.Dispose();
 		}
 
 		// ------------------------------------------------------------------------

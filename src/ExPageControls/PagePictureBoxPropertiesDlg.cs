@@ -627,6 +627,10 @@ namespace Melvanex.ExPageControls {
 		}
 
 		private bool IsValid() {
+			if (name.Text.Length == 0 || name.Text.IndexOf(' ') >= 0) {
+				PropertyValidationError(sIllegalName);
+				return false;
+			}
 			return true;
 		}
 

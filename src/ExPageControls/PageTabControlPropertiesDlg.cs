@@ -175,12 +175,28 @@ namespace Melvanex.ExPageControls
 			// The control's pages are cleared and re-added in list order, so the list's row order
 			// becomes the tab order. This includes pages added here and leaves out rows not in the
 			// list.
+			System.Collections.ArrayList removed = new System.Collections.ArrayList(tabControl.TabPages);
 			tabControl.TabPages.Clear();
 			foreach (ListViewItem item in tabList.Items) {
 				tabControl.TabPages.Add((PageTabPage)item.Tag);
+				removed.Remove(item.Tag);
 			}
 			// Runs only after all pages are re-added, so it sees the final order.
 			tabControl.RedoTabOrder();
+			foreach (PageTabPage tab in removed) {
+				tab.Dispose();
+			}
+			// A page added here is loaded like one dropped on the page.
+			PagePage page = tabControl.Page;
+			foreach (PageTabPage tab in tabControl.TabPages) {
+				if (tab.application == null) {
+					tab.OnLoad(application);
+					tab.IsVisible = tabControl.IsVisible;
+					tab.IsEditMode = tabControl.IsEditMode;
+					if (page != null)
+						page.IsEditMode = page.IsEditMode;
+				}
+			}
 		}
 
 		private void InitializeComponent()
@@ -839,19 +855,26 @@ namespace Melvanex.ExPageControls
 		}
 
 		/// <summary>
-		/// A new page shows only its Name column; the Title cell stays empty.
+		/// A new page gets a name from its row number and the default title.
 		/// </summary>
 		private void OnAddPage(object sender, System.EventArgs e)
 		{
 			PageTabPage tab = new PageTabPage();
-			ListViewItem item = new ListViewItem(new string[] {tab.Name});
+			tab.Name = "TabPage" + (tabList.Items.Count + 1);
+			ListViewItem item = new ListViewItem(new string[] {tab.Name, tab.Title});
 			item.Tag = tab;
 
 			tabList.Items.Add(item);
 		}
 
+		/// <summary>
+		/// Takes the selected rows out; OK or Apply then deletes their pages.
+		/// </summary>
 		private void OnRemovePage(object sender, System.EventArgs e)
 		{
+			foreach (ListViewItem item in new System.Collections.ArrayList(tabList.SelectedItems)) {
+				tabList.Items.Remove(item);
+			}
 		}
 
 		/// <summary>

@@ -35,7 +35,8 @@ namespace Melvanex.ExPageControls
 		{
 			// The handler is removed before disposing, so a disposed page does not react to drive
 			// events.
-			application.ui.AppEvent -= new ApplicationEventHandler(OnApplicationEvent);
+			if (application != null)
+				application.ui.AppEvent -= new ApplicationEventHandler(OnApplicationEvent);
 			if (!deleting) { base.Dispose(); }
 			tabPage.Dispose();
 		}

@@ -75,7 +75,8 @@ namespace Melvanex.ExPageControls
 		public override void Dispose()
 		{
 			// Dispose unsubscribes from the application event it subscribed to in OnLoad.
-			application.ui.AppEvent -= new ApplicationEventHandler(OnApplicationEvent);
+			if (application != null)
+				application.ui.AppEvent -= new ApplicationEventHandler(OnApplicationEvent);
 			tView.Dispose();
             if (triggerVariable != null) 
                 triggerVariable.Dispose();
@@ -349,7 +350,7 @@ namespace Melvanex.ExPageControls
 			{
 				if (modifiedColor.Name != value)
 				{
-					modifiedColor = Color.FromName(value);
+					modifiedColor = ColorFromName(value);
 					if (updatePage)
 					{
 						OnPropertyChanged(this, PageControlProperty.ModifiedColor, value, true);
@@ -420,7 +421,7 @@ namespace Melvanex.ExPageControls
         public TriggerVariable TriggerVariable
         {
             get { return triggerVariable; }
-            set { OnPropertyChanged(this, PageControlProperty.TriggerVariable, value, true); }
+            set { triggerVariable = value; OnPropertyChanged(this, PageControlProperty.TriggerVariable, value, true); }
         }
 
 		protected override void SetToolTip()
@@ -534,9 +535,9 @@ namespace Melvanex.ExPageControls
 								if (countVar != null)
 								{
 									// The count variable only grows here, so it ends up as the
-									// highest filled slot number seen while filling.
-									if (x > countVar.GetInt16())
-										countVar.SetValue(x);
+									// number of slots up to the highest filled one.
+									if (tvar.Index+1 > countVar.GetInt16())
+										countVar.SetValue(tvar.Index+1);
 								}
 								if (pdo)
 									name= PathTrim(drive.GetVarName(index));
@@ -623,19 +624,12 @@ namespace Melvanex.ExPageControls
 								if (avVar != null)avVar.SetValue(spaceAvail-totalSize);
 							}
 						}
-						// Here name has just been set to "s". A label ending in that text is shown
-						// as unknown, even when the lookup succeeded.
-						if (y >= 0 && !(tv.Text.EndsWith(name)))
+						if (y >= 0)
 						{
-							// Unlike in the initial fill, the count is written as a slot count
-							// (x+1) unless a reserved slot 0 shifts numbering by one.
-							if(countVar != null && x >= countVar.GetInt16())
-							{
-								if (first == true)
-									countVar.SetValue(x);
-								else
-									countVar.SetValue(x+1);
-							}
+							// The count is the number of slots up to the highest filled one, as
+							// in the initial fill and in Add/Remove.
+							if(countVar != null && tv.Index+1 > countVar.GetInt16())
+								countVar.SetValue(tv.Index+1);
 							if (pdo)
 								name= PathTrim(drive.GetVarName(y));
 							else
@@ -1006,9 +1000,9 @@ namespace Melvanex.ExPageControls
 					if (var != null)
 					{
 						name = "n";
-						// The slot number written back is shifted down by one when a reserved or
-						// skipped first entry occupies position 0.
-						if (first == true || pdo == true)
+						// The slot number written back is shifted down by one when a reserved
+						// first entry occupies position 0.
+						if (first == true)
 							this.variable.SetValue(node.Index-1);
 						else
 							this.variable.SetValue(node.Index);
@@ -1427,7 +1421,7 @@ namespace Melvanex.ExPageControls
                 // slots 0 and 3 filled it becomes 4, and it stays 0 when nothing is filled.
                 foreach (TreeNode tv in parent.Nodes)
 				{
-					if (((Variable)tv.Tag).GetInt16() != 0)
+					if (tv.Tag != null && ((Variable)tv.Tag).GetInt16() != 0)
 						countVar.SetValue(tv.Index+1);
 				}
 			}
@@ -1508,7 +1502,7 @@ namespace Melvanex.ExPageControls
 			else if (pdo == true)
 				node.Text = (node.Index+1).ToString()+"-open";
 			else
-				node.Text = ((Variable)node.Tag).DriveId+"-open";
+				node.Text = (Convert.ToInt32(((Variable)node.Tag).DriveId)+400).ToString()+"-open";
 			if (countVar != null)
 			{
 				countVar.SetValue(0);
@@ -1522,7 +1516,7 @@ namespace Melvanex.ExPageControls
 
                 foreach (TreeNode tv in parent.Nodes)
 				{
-					if (((Variable)tv.Tag).GetInt16() != 0)
+					if (tv.Tag != null && ((Variable)tv.Tag).GetInt16() != 0)
 						countVar.SetValue(tv.Index+1);
 				}
 			}

@@ -51,7 +51,8 @@ namespace Melvanex.ExPageControls
         {
             // Removes the application event subscription added in OnLoad so the disposed control
             // stops receiving drive and page events.
-            this.application.ui.AppEvent -= new Melvanex.ExForms.ApplicationEventHandler(this.OnApplicationEvent);
+            if (this.application != null)
+                this.application.ui.AppEvent -= new Melvanex.ExForms.ApplicationEventHandler(this.OnApplicationEvent);
             this.treeView.Dispose();
 
             if (this.triggerVariable != null)
@@ -278,7 +279,7 @@ namespace Melvanex.ExPageControls
                 // causes no repaint.
                 if (this.modifiedColor.Name != value)
                 {
-                    this.modifiedColor = Color.FromName(value);
+                    this.modifiedColor = ColorFromName(value);
 
                     if (this.updatePage)
                     {
@@ -361,9 +362,9 @@ namespace Melvanex.ExPageControls
             {
                 return this.triggerVariable;
             }
-            // The setter only reports the change and never replaces the stored trigger variable.
             set
             {
+                this.triggerVariable = value;
                 this.OnPropertyChanged(this, PageControlProperty.TriggerVariable, value, true);
             }
         }
