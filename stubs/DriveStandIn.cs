@@ -8,11 +8,18 @@
 //   --id N         Modbus id on the serial line (default 1; TCP answers unit id 1)
 //   --name TEXT --type N --ready 1|0   the identity the ping (Report Server ID, 0x11) reports
 //   --mac TEXT     the MAC id the UDP discovery reply reports
+//   --firmware N   the firmware version in register 1 (default 120; the sample drive file takes
+//                  100 to 299)
+//   --current N    the rated continuous current in register 200 (default 250, 0.01 A)
 //   --ramp REG     adds 1 to register REG every 500 ms (a value to watch on a page)
 //   --lifetime S   exits after S seconds (tests pass it so the stand-in never outlives them)
 // It keeps a table of 65536 holding registers (0 at start) that writes change and reads return.
-// Lines on stdin: "set REG VALUE", "get REG" (prints "REG VALUE"), "badcrc N" (the next N RTU
-// replies carry a wrong CRC), "quit". Functions: 03/04 read, 06/16 write, 0x11 ping.
+// The command register 300 and the security key 301 act as the sample drive file's (TYPE_V1):
+// writing 2 to 300 saves the user parameters, 4 the factory parameters, which is refused (an
+// exception reply) unless 301 holds 0x5AA5; a command carried out reads back 0.
+// Lines on stdin: "set REG VALUE", "get REG" (prints "REG VALUE"), "saves" (prints "saves USER
+// FACTORY", the saves carried out), "badcrc N" (the next N RTU replies carry a wrong CRC),
+// "quit". Functions: 03/04 read, 06/16 write, 0x11 ping.
 // Build: mcs -out:stubs/bin/DriveStandIn.exe stubs/DriveStandIn.cs
 using System;
 using System.IO;
@@ -32,10 +39,14 @@ class DriveStandIn
 	static int badCrc;
 	static byte[] config = { 127, 0, 0, 1, 255, 0, 0, 0, 127, 0, 0, 1 };
 	static object sync = new object();
+	const int CommandRegister = 300, SecurityKeyRegister = 301;
+	static int userSaves, factorySaves;
 
 	static int Main(string[] args)
 	{
 		int tcpPort = 0, ramp = -1, lifetime = 0;
+		registers[1] = 120;
+		registers[200] = 250;
 		string rtu = null;
 		for (int i = 0; i + 1 < args.Length; i += 2)
 		{
@@ -48,6 +59,8 @@ class DriveStandIn
 			case "--type": driveType = int.Parse(args[i + 1]); break;
 			case "--ready": ready = args[i + 1] != "0"; break;
 			case "--mac": mac = args[i + 1]; break;
+			case "--firmware": registers[1] = ushort.Parse(args[i + 1]); break;
+			case "--current": registers[200] = ushort.Parse(args[i + 1]); break;
 			case "--ramp": ramp = int.Parse(args[i + 1]); break;
 			case "--lifetime": lifetime = int.Parse(args[i + 1]); break;
 			default: Console.Error.WriteLine("unknown argument " + args[i]); return 2;
@@ -55,7 +68,7 @@ class DriveStandIn
 		}
 		if (tcpPort == 0 && rtu == null)
 		{
-			Console.Error.WriteLine("usage: DriveStandIn [--tcp PORT] [--rtu PTY] [--id N] [--name TEXT] [--type N] [--ready 1|0] [--mac TEXT] [--ramp REG] [--lifetime S]");
+			Console.Error.WriteLine("usage: DriveStandIn [--tcp PORT] [--rtu PTY] [--id N] [--name TEXT] [--type N] [--ready 1|0] [--mac TEXT] [--firmware N] [--current N] [--ramp REG] [--lifetime S]");
 			return 2;
 		}
 		if (tcpPort != 0)
@@ -104,6 +117,8 @@ class DriveStandIn
 					registers[int.Parse(w[1])] = (ushort)int.Parse(w[2]);
 				else if (w[0] == "get" && w.Length == 2)
 					answer = w[1] + " " + registers[int.Parse(w[1])];
+				else if (w[0] == "saves" && w.Length == 1)
+					answer = "saves " + userSaves + " " + factorySaves;
 				else if (w[0] == "badcrc" && w.Length == 2)
 					badCrc = int.Parse(w[1]);
 				else if (w[0] == "quit")
@@ -141,7 +156,13 @@ class DriveStandIn
 			}
 			if (fc == 6 && pdu.Length >= 5)
 			{
-				registers[pdu[1] << 8 | pdu[2]] = (ushort)(pdu[3] << 8 | pdu[4]);
+				int addr = pdu[1] << 8 | pdu[2];
+				ushort value = (ushort)(pdu[3] << 8 | pdu[4]);
+				if (addr == CommandRegister && Refused(value))
+					return new byte[] { (byte)(fc | 0x80), 3 };
+				registers[addr] = value;
+				if (addr == CommandRegister)
+					Execute(value);
 				return (byte[])pdu.Clone();
 			}
 			if (fc == 16 && pdu.Length >= 6)
@@ -149,8 +170,15 @@ class DriveStandIn
 				int addr = pdu[1] << 8 | pdu[2], n = pdu[3] << 8 | pdu[4];
 				if (n < 1 || n > 123 || addr + n > 65536 || pdu.Length < 6 + 2 * n)
 					return new byte[] { (byte)(fc | 0x80), 2 };
+				int at = CommandRegister - addr;
+				bool command = at >= 0 && at < n;
+				ushort value = command ? (ushort)(pdu[6 + 2 * at] << 8 | pdu[7 + 2 * at]) : (ushort)0;
+				if (command && Refused(value))
+					return new byte[] { (byte)(fc | 0x80), 3 };
 				for (int i = 0; i < n; i++)
 					registers[addr + i] = (ushort)(pdu[6 + 2 * i] << 8 | pdu[7 + 2 * i]);
+				if (command)
+					Execute(value);
 				return new byte[] { fc, pdu[1], pdu[2], pdu[3], pdu[4] };
 			}
 			if (fc == 0x11)
@@ -167,6 +195,24 @@ class DriveStandIn
 			}
 		}
 		return new byte[] { (byte)(fc | 0x80), 1 };
+	}
+
+	// A factory save while the security key is not set is refused.
+	static bool Refused(ushort command)
+	{
+		return command == 4 && registers[SecurityKeyRegister] != 0x5AA5;
+	}
+
+	// Carries out a command written to the command register; an unknown one stays there.
+	static void Execute(ushort command)
+	{
+		if (command == 2)
+			userSaves++;
+		else if (command == 4)
+			factorySaves++;
+		else
+			return;
+		registers[CommandRegister] = 0;
 	}
 
 	// ------------------------------------------------------------------------ Modbus TCP

@@ -22,6 +22,7 @@ namespace Melvanex.Tests
 		private static ExApplication App()
 		{
 			ExApplication app = new ExApplication ();
+			app.OnLoad ( new Tritex () );
 			foreach ( string name in new[] { "X", "Y", "A1", "A2", "Z" } )
 			{
 				Variable v = new Variable ();

@@ -678,6 +678,8 @@ namespace Melvanex.BelteTia
 									progressBar.Visible = true;
 								}
 								actionState.index++;
+								// A blob written just before set the bar to its own size.
+								progressBar.Maximum = curDrive.DriveVariables.ParameterCount;
 								progressBar.Value = actionState.index;
 								Refresh();
 								// This is set before the filter, so a skipped variable goes
@@ -831,10 +833,11 @@ namespace Melvanex.BelteTia
 					pop = true;
 					break;
 				}
-				// This marks the connection ACTIVE, then queues in run order a read of the
-				// rated-current variable for this firmware and CheckCurrent, then for ModbusTCP a
-				// read of UDPBlob and ParseUDP. Rated-current handling is skipped when
-				// DriveTypeNumb is 0.
+				// This marks the connection ACTIVE and takes the firmware version just read, which
+				// the read and write steps check against the drive file's limits. It then queues in
+				// run order a read of the rated-current variable for this firmware and
+				// CheckCurrent, then for ModbusTCP a read of UDPBlob and ParseUDP. Rated-current
+				// handling is skipped when DriveTypeNumb is 0.
 				case NetworkAction.ActivateDrive:
 				{
 					actionStack.Pop();
@@ -842,6 +845,14 @@ namespace Melvanex.BelteTia
 					Drive drive;
 					Variable variable;
 					if ((drive = ((Connection)actionState.obj).Drive) != null) {
+						variable = FirmwareVariable(drive);
+						if (variable != null)
+							drive.FirmwareVersion = variable.GetUint32();
+						System.Diagnostics.Trace.WriteLineIf(ui.logSwitch.TraceInfo, drive.Title + " bound to " + ((Connection)actionState.obj).Network.Name +
+							" id " + ((Connection)actionState.obj).Id + ", firmware version " + drive.FirmwareVersion, "INFO");
+						if (drive.FirmwareVersion < drive.MinFwVersion || drive.FirmwareVersion > drive.MaxFwVersion)
+							System.Diagnostics.Trace.WriteLineIf(ui.logSwitch.TraceWarning, "The firmware version " + drive.FirmwareVersion + " of " + drive.Title +
+								" is outside " + drive.MinFwVersion + " to " + drive.MaxFwVersion + ": its parameters are not read or written.", "WARNING");
 						if (((Connection)actionState.obj).Network is ModbusTCPNetwork) {
 							variable = drive.GetVariable("Drive.Communications.ModbusTCP.UDPBlob");
 							if (variable != null) {
@@ -1422,6 +1433,14 @@ namespace Melvanex.BelteTia
 													"Read Variable Error", MessageBoxButtons.OKCancel, MessageBoxIcon.Error) == DialogResult.Cancel)
 									Close();
 							}
+							// The command register of a V1 or XR drive reads back 0 once the
+							// drive has carried out the save command.
+							else if (validateCommand && ((Variable)actionState.obj).GetUint32() != 0)
+							{
+								MessageBox.Show("The " + (ui.IsValveProduct ? "actuator" : "drive") + " did not confirm the save command (" + actionState.obj.ToString() +
+									" reads back " + ((Variable)actionState.obj).GetString() + ").", "Save Not Confirmed", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							}
+							validateCommand = false;
 							pop = true;
 						}
 					}
@@ -1441,6 +1460,7 @@ namespace Melvanex.BelteTia
 													"Write Variable Error", MessageBoxButtons.OKCancel, MessageBoxIcon.Error) == DialogResult.Cancel)
 									Close();
 							}
+							validateCommand = false;
 							pop = true;
 						}
 					}
@@ -1516,6 +1536,22 @@ namespace Melvanex.BelteTia
 				actionStack.Pop();
 				NextAction();
 			}
+		}
+
+		/// <summary>
+		/// The variable that holds the firmware version for the drive's firmware type; null if none.
+		/// </summary>
+		private static Variable FirmwareVariable(Drive drive)
+		{
+			if (drive.FirmwareType == FirmwareType.TYPE_V1)
+				return drive.GetVariable("Drive.Status.Identification.FirmwareVersion");
+			if (drive.FirmwareType == FirmwareType.TYPE_I)
+				return drive.GetVariable("Drive.GIDs.System.ID.Identification.ProductRev");
+			if (drive.FirmwareType == FirmwareType.TYPE_RV)
+				return drive.GetVariable("Drive.ID.Identity.ProductRev");
+			if (drive.FirmwareType == FirmwareType.TYPE_XR)
+				return drive.GetVariable("Drive.identification.firmware_version");
+			return null;
 		}
 
 		/// <summary>

@@ -12,10 +12,17 @@ namespace Melvanex.BelteTia
 	/// </summary>
 	public class NetworkManager
 	{
+		/// <summary>
+		/// Raised on the UI thread when a network connects or disconnects, a connection's status
+		/// changes or a drive is bound to a connection or freed.
+		/// </summary>
+		public event EventHandler StatusChanged;
+
 		private ExForms.Tritex ui;
 		private Connection curConnection;
 		private NetworkProfile networkProfile;
 		private NetworkManagerDlg window;
+		private bool isDownloading;
 
 		/// <summary>
 		/// The networks: column 0 "Network" holds the Network.
@@ -30,9 +37,10 @@ namespace Melvanex.BelteTia
 		/// </summary>
 		public ArrayList drivesList = new ArrayList();
 		/// <summary>
-		/// DownloadOptionFlags a download writes and flashes.
+		/// DownloadOptionFlags a download writes and flashes; all but the special (Connection)
+		/// parameters until the user chooses.
 		/// </summary>
-		public int downloadLevels;
+		public int downloadLevels = (int)(ExDrives.DownloadOptionFlags.Motor | ExDrives.DownloadOptionFlags.User_Tuning | ExDrives.DownloadOptionFlags.Motor_Tuning);
 		/// <summary>
 		/// The panel every serial network shows its traffic in (a tab of the diagnostics panel).
 		/// </summary>
@@ -48,7 +56,51 @@ namespace Melvanex.BelteTia
 			networksTable = new DataTable("Networks");
 			networksTable.Columns.Add("Network", typeof(Network));
 			connectionsTable = new ConnectionsTable();
+			connectionsTable.ColumnChanged += new DataColumnChangeEventHandler(OnConnectionChanged);
+			connectionsTable.RowDeleted += new DataRowChangeEventHandler(OnConnectionDeleted);
 			modbusDiagnostics = new ModbusNetworkDiagnostics();
+			ui.AppEvent += new ExForms.ApplicationEventHandler(OnAppEvent);
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// True while a write of parameters to the drives runs.
+		/// </summary>
+		public bool IsDownloading
+		{
+			get {return isDownloading;}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// True when a network is connected.
+		/// </summary>
+		public bool IsConnected
+		{
+			get
+			{
+				foreach (DataRow row in networksTable.Rows)
+					if (((Network)row[0]).Status == NetworkStatus.CONNECTED)
+						return true;
+				return false;
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// True when a drive of the application is bound to a connection that answers on a
+		/// connected network.
+		/// </summary>
+		public bool IsOnline
+		{
+			get
+			{
+				foreach (ExDrives.Drive drive in drivesList)
+					if (drive.Connection != null && drive.Connection.Status != ConnectionStatus.OFFLINE &&
+						drive.Connection.Network.Status == NetworkStatus.CONNECTED)
+						return true;
+				return false;
+			}
 		}
 
 		// ------------------------------------------------------------------------
@@ -101,6 +153,7 @@ namespace Melvanex.BelteTia
 				network.Status = NetworkStatus.DISCONNECTED;
 			if (curConnection != null && curConnection.Network == network)
 				curConnection = null;
+			network.NetworkEvent -= new NetworkEventHandler(OnNetworkEvent);
 			connectionsTable.RemoveConnections(network);
 			if (networkProfile != null)
 				networkProfile.Networks.Remove(network);
@@ -114,6 +167,7 @@ namespace Melvanex.BelteTia
 		private void AddRow(Network network)
 		{
 			network.ui = ui;
+			network.NetworkEvent += new NetworkEventHandler(OnNetworkEvent);
 			if (network is ModbusNetwork)
 				((ModbusNetwork)network).Diagnostics = modbusDiagnostics;
 			if (network is ModbusTCPNetwork)
@@ -127,8 +181,65 @@ namespace Melvanex.BelteTia
 		/// </summary>
 		public void ExecuteAction(NetworkAction action, object obj)
 		{
-			using (NetworkActionDlg dlg = new NetworkActionDlg(ui, action, obj))
-				dlg.ShowDialog(ui);
+			isDownloading = action == NetworkAction.WriteDrives || action == NetworkAction.WriteParameters ||
+				action == NetworkAction.WriteSystemParameters || action == NetworkAction.WriteActuatorParameters;
+			try
+			{
+				using (NetworkActionDlg dlg = new NetworkActionDlg(ui, action, obj))
+					dlg.ShowDialog(ui);
+			}
+			finally
+			{
+				isDownloading = false;
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Keeps drivesList on the application's drives; a closed drive leaves its connection.
+		/// </summary>
+		private void OnAppEvent(ExForms.ApplicationEvent appEvent, object obj)
+		{
+			if (appEvent == ExForms.ApplicationEvent.OpenedDrive && !drivesList.Contains(obj))
+				drivesList.Add(obj);
+			else if (appEvent == ExForms.ApplicationEvent.ClosedDrive)
+			{
+				drivesList.Remove(obj);
+				foreach (DataRow row in connectionsTable.Rows)
+					if (row["Drive"] == obj)
+					{
+						row["Drive"] = DBNull.Value;
+						if (((Connection)row[0]).Status == ConnectionStatus.ACTIVE)
+							((Connection)row[0]).Status = ConnectionStatus.ONLINE;
+					}
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnNetworkEvent(Network network, NetworkEventID e, object obj)
+		{
+			if (e == NetworkEventID.EndTimeout)
+				OnStatusChanged();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnConnectionChanged(object sender, DataColumnChangeEventArgs e)
+		{
+			if (e.Column.ColumnName == "Status" || e.Column.ColumnName == "Drive")
+				OnStatusChanged();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnConnectionDeleted(object sender, DataRowChangeEventArgs e)
+		{
+			OnStatusChanged();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnStatusChanged()
+		{
+			if (StatusChanged != null)
+				StatusChanged(this, EventArgs.Empty);
 		}
 
 		// ------------------------------------------------------------------------

@@ -188,12 +188,16 @@ namespace Melvanex.ExDrives
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// Number of actuator parameters.
+		/// Number of actuator parameters: the variables of the drive's Actuator collection.
 		/// </summary>
 		[XmlIgnore]
 		public int ActuatorParameterCount
 		{
-			get {return 0;}	// TODO [drive-menu]
+			get
+			{
+				Variables list = GetArray("Drive.Actuator");
+				return list == null ? 0 : list.Count;
+			}
 		}
 
 		// ------------------------------------------------------------------------
@@ -202,7 +206,8 @@ namespace Melvanex.ExDrives
 		/// </summary>
 		public Variable GetActuatorParameter(int i)
 		{
-			return null;	// TODO [drive-menu]
+			Variables list = GetArray("Drive.Actuator");
+			return list != null && i >= 0 && i < list.Count ? list[i] : null;
 		}
 
 		// ------------------------------------------------------------------------
@@ -376,7 +381,7 @@ namespace Melvanex.ExDrives
 		// ------------------------------------------------------------------------
 		private void OnVariablePropertyChanged(object sender, VariableProperty property, object obj)
 		{
-			if (property == VariableProperty.Modified && obj is bool && (bool)obj)
+			if ((property == VariableProperty.Modified && obj is bool && (bool)obj) || property == VariableProperty.InitialValue)
 				isModified = true;
 		}
 	}

@@ -133,10 +133,14 @@ namespace Melvanex.ExForms
 			Closed += new EventHandler ( OnClosed );
 			networkManager = new NetworkManager ( this );
 			networkManager.NetworkProfile = networkProfile;
+			networkManager.StatusChanged += new EventHandler ( OnNetworkStatusChanged );
+			allowQuickConnect = Directory.Exists ( DrivesDirectory ) && Array.Exists ( Directory.GetDirectories ( DrivesDirectory ),
+				delegate ( string series ) { return File.Exists ( Path.Combine ( Path.Combine ( series, "Application Files" ), "Generic.eapp" ) ); } );
 			TabPage modbusTab = new TabPage ( "Modbus" );
 			networkManager.modbusDiagnostics.Dock = DockStyle.Fill;
 			modbusTab.Controls.Add ( networkManager.modbusDiagnostics );
 			diagnosticsTabControl.TabPages.Add ( modbusTab );
+			UpdateStatusBar ();
 		}
 
 		// ------------------------------------------------------------------------
@@ -174,11 +178,12 @@ namespace Melvanex.ExForms
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// True when the application's drive is a valve actuator.
+		/// True for the valve actuator edition; nothing in the program, its drive files or
+		/// settings makes it one.
 		/// </summary>
 		internal bool IsValveProduct
 		{
-			get { return false; } // TODO [drive-menu]
+			get { return false; }
 		}
 
 		// ------------------------------------------------------------------------
@@ -187,7 +192,7 @@ namespace Melvanex.ExForms
 		/// </summary>
 		internal bool IsDownloading
 		{
-			get { return false; } // TODO [drive-menu]
+			get { return networkManager.IsDownloading; }
 		}
 
 		// ------------------------------------------------------------------------
@@ -411,6 +416,34 @@ namespace Melvanex.ExForms
 		private void UpdateStatusBar()
 		{
 			statusBarDrive.Text = "Drive Type: " + ( application != null && application.Drives.Count > 0 ? application.Drives[0].DriveType : "NO DRIVE" );
+			statusBarOnline.Text = networkManager.IsOnline ? "ONLINE" : "OFFLINE";
+			UpdateDriveCommands ();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Enables the Drive menu and the tool bar's drive buttons: an application with a drive, a
+		/// network to scan, a drive online.
+		/// </summary>
+		private void UpdateDriveCommands()
+		{
+			bool drive = application != null && application.Drives.Count > 0;
+			bool online = networkManager.IsOnline;
+			miScanConnections.Enabled = tbbScanDrives.Enabled = drive && networkManager.networksTable.Rows.Count > 0;
+			miReadDriveParameters.Enabled = tbbUpload.Enabled = online;
+			miWriteDriveParameters.Enabled = tbbDownload.Enabled = online;
+			miWriteDriveSystemParameters.Enabled = online && allowCommissioning;
+			miResetDriveParameters.Enabled = drive;
+			miResetDriveSystemParameters.Enabled = drive && allowCommissioning;
+			miRemoteActuator.Enabled = online && allowCommissioning && application.Drives[0].ActuatorParameterCount > 0;
+			miDriveUnits.Enabled = tbbUserUnits.Enabled = drive && application.Drives[0].GetStructure ( "Drive.Display.Units" ) != null;
+			tbbOpenDrive.Enabled = application != null;
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnNetworkStatusChanged(object sender, EventArgs e)
+		{
+			UpdateStatusBar ();
 		}
 
 		// ------------------------------------------------------------------------
@@ -628,6 +661,8 @@ namespace Melvanex.ExForms
 				OnViewWelcome ( this, EventArgs.Empty );
 			else if ( userProfile.AutoLoadApplication && userProfile.ApplicationFiles.Count > 0 )
 				LoadApplication ( (string)userProfile.ApplicationFiles[0] );
+			if ( userProfile.AutoScan && networkManager.drivesList.Count > 0 )
+				OnScanDrives ( this, EventArgs.Empty );
 		}
 
 		// ------------------------------------------------------------------------
@@ -1367,7 +1402,10 @@ namespace Melvanex.ExForms
 				if ( dlg.AppObject != null )
 				{
 					if ( CloseApplication () )
+					{
 						ShowApplication ( dlg.AppObject );
+						networkManager.ExecuteAction ( NetworkAction.ReadDrives, null );
+					}
 				}
 				else if ( dlg.AppFileName != null && dlg.AppFileName.Length > 0 )
 					LoadApplication ( dlg.AppFileName );
@@ -1655,18 +1693,82 @@ namespace Melvanex.ExForms
 		}
 
 		// ------------------------------------------------------------------------
+		private void OnDriveMenuPopup(object sender, System.EventArgs e)
+		{
+			UpdateDriveCommands ();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Drive > Scan: finds the drives online and binds the chosen one to the drive file.
+		/// </summary>
+		private void OnScanDrives(object sender, System.EventArgs e)
+		{
+			networkManager.ExecuteAction ( NetworkAction.ScanDrives, null );
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnReadDrivesParameters(object sender, System.EventArgs e)
+		{
+			networkManager.ExecuteAction ( NetworkAction.ReadDrives, null );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Drive > Write Parameters, after the download options when the profile asks for them.
+		/// </summary>
+		private void OnWriteDrivesParameters(object sender, System.EventArgs e)
+		{
+			if ( userProfile.ShowDownloadOptions )
+				using ( DownloadOptionsDlg dlg = new DownloadOptionsDlg ( networkManager ) )
+					if ( dlg.ShowDialog ( this ) != DialogResult.OK )
+						return;
+			networkManager.ExecuteAction ( NetworkAction.WriteDrives, null );
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnWriteDriveSystemParameters(object sender, System.EventArgs e)
+		{
+			foreach ( Drive drive in application.Drives )
+				networkManager.ExecuteAction ( NetworkAction.WriteSystemParameters, drive );
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnResetDriveParameters(object sender, System.EventArgs e)
+		{
+			foreach ( Drive drive in application.Drives )
+				drive.DriveVariables.ResetParameters ();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnResetDriveSystemParameters(object sender, System.EventArgs e)
+		{
+			foreach ( Drive drive in application.Drives )
+				drive.DriveVariables.ResetSystemParameters ();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Drive > Units: the variables dialog on the drive's display units.
+		/// </summary>
+		private void OnDriveUnits(object sender, System.EventArgs e)
+		{
+			if ( application != null )
+				Melvanex.ExVariables.VariableBrowserDlg.Browse ( application, "Drive.Display.Units" );
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnDriveRemoteActuator(object sender, System.EventArgs e)
+		{
+			foreach ( Drive drive in application.Drives )
+				if ( drive.ActuatorParameterCount > 0 )
+					networkManager.ExecuteAction ( NetworkAction.WriteActuatorParameters, drive );
+		}
+
+		// ------------------------------------------------------------------------
 		// Handlers whose jobs belong to later issues.
 		// ------------------------------------------------------------------------
 
-		private void OnDriveMenuPopup(object sender, System.EventArgs e) { } // TODO [drive-menu]
-		private void OnReadDrivesParameters(object sender, System.EventArgs e) { } // TODO [drive-menu]
-		private void OnWriteDrivesParameters(object sender, System.EventArgs e) { } // TODO [drive-menu]
-		private void OnWriteDriveSystemParameters(object sender, System.EventArgs e) { } // TODO [drive-menu]
-		private void OnResetDriveParameters(object sender, System.EventArgs e) { } // TODO [drive-menu]
-		private void OnResetDriveSystemParameters(object sender, System.EventArgs e) { } // TODO [drive-menu]
-		private void OnScanDrives(object sender, System.EventArgs e) { } // TODO [drive-menu]
-		private void OnDriveUnits(object sender, System.EventArgs e) { } // TODO [drive-menu]
-		private void OnDriveRemoteActuator(object sender, System.EventArgs e) { } // TODO [drive-menu]
 		private void OnOpenDictionary(object sender, System.EventArgs e) { } // TODO [dictionary]
 		private void OnDesignDictionary(object sender, System.EventArgs e) { } // TODO [dictionary]
 	}

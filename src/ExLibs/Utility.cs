@@ -77,11 +77,22 @@ namespace Melvanex.ExLibs
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// The numeric drive type (as devices report it) of a drive-series folder name.
+		/// The numeric drive type (as devices report it) of a drive-series folder name: the
+		/// DriveTypeNumb of the first drive file in the series' "Drive Files" folder beside the
+		/// program; 0 when it has none.
 		/// </summary>
 		public int FindDriveType(string driveSeriesName)
 		{
-			return 0;	// TODO [drive-menu]
+			string folder = Path.Combine(Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Drives"), driveSeriesName), "Drive Files");
+			if (!Directory.Exists(folder))
+				return 0;
+			foreach (string file in Directory.GetFiles(folder, "*.edrv"))
+			{
+				ExDrives.Drive drive = (ExDrives.Drive)OpenXml(typeof(ExDrives.Drive), file);
+				if (drive != null && drive.DriveTypeNumb != 0)
+					return drive.DriveTypeNumb;
+			}
+			return 0;
 		}
 
 		// ------------------------------------------------------------------------

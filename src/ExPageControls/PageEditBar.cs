@@ -1,8 +1,13 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using Melvanex.ExForms;
+using Melvanex.ExInterfaces;
+using Melvanex.ExVariables;
+using Melvanex.BelteTia;
 using Melvanex.ExSequences;
 
 namespace Melvanex.ExPageControls
@@ -14,12 +19,17 @@ namespace Melvanex.ExPageControls
 	[Serializable]
 	public class PageEditBar : PageControl
 	{
+		private TrackBar trackBar;
+		private Variable variable;
+		private Variable minimumVariable;
+		private Variable maximumVariable;
+		private bool monitoring = false;
+		private bool selfModifying = false;
 		private string variableName = "";
 		private string minimum = "0";
 		private string maximum = "100";
 		private int nsegments = 10;
 		private int ticksPerSegment = 1;
-		private TickStyle tickStyle = TickStyle.BottomRight;
 		private bool isAutoUpdate = false;
 		private TriggerVariable triggerVariable = new TriggerVariable();
 
@@ -29,8 +39,45 @@ namespace Melvanex.ExPageControls
 		/// </summary>
 		public PageEditBar()
 		{
-			SetControl(new TrackBar());
-			// TODO [more-controls] show the properties on the control, its context menu, the variable bindings
+			trackBar = new TrackBar();
+			trackBar.Name = "EditBar";
+			trackBar.AutoSize = false;
+			trackBar.Orientation = Orientation.Vertical;
+			trackBar.TickStyle = TickStyle.BottomRight;
+			trackBar.Size = new Size(45, 150);
+			trackBar.ContextMenu = new ContextMenu();
+			trackBar.ContextMenu.Popup += new EventHandler(OnContextMenuPopup);
+			trackBar.Scroll += new EventHandler(OnScroll);
+			SetControl(trackBar);
+			UpdateEditBar();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Releases the slider, its read monitor and its bindings.
+		/// </summary>
+		public override void Dispose()
+		{
+			if (application != null)
+				application.ui.AppEvent -= new ApplicationEventHandler(OnApplicationEvent);
+			SetVariable(null);
+			SetLimitVariable(ref minimumVariable, null);
+			SetLimitVariable(ref maximumVariable, null);
+			trackBar.Dispose();
+			triggerVariable.Dispose();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Binds the slider to the application and shows its variable.
+		/// </summary>
+		public override void OnLoad(ExApplication application)
+		{
+			base.OnLoad(application);
+			application.ui.AppEvent += new ApplicationEventHandler(OnApplicationEvent);
+			triggerVariable.OnLoad(this);
+			CheckOpenedVariables(application);
+			UpdateEditBar();
 		}
 
 		// ------------------------------------------------------------------------
@@ -41,6 +88,36 @@ namespace Melvanex.ExPageControls
 		public override string TypeName
 		{
 			get { return "EditBar"; }
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// True while the page holding the slider is shown.
+		/// </summary>
+		[XmlIgnore]
+		public override bool IsVisible
+		{
+			get { return isVisible; }
+			set
+			{
+				base.IsVisible = value;
+				UpdateStatus();
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// False while the slider sits on a tab page that is not selected.
+		/// </summary>
+		[XmlIgnore]
+		public override bool IsTabVisible
+		{
+			get { return isTabVisible; }
+			set
+			{
+				base.IsTabVisible = value;
+				UpdateStatus();
+			}
 		}
 
 		// ------------------------------------------------------------------------
@@ -58,6 +135,11 @@ namespace Melvanex.ExPageControls
 					variableName = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.Variable, value, true);
+					if (application != null)
+					{
+						SetVariable(application.GetVariable(variableName));
+						UpdateEditBar();
+					}
 				}
 			}
 		}
@@ -77,6 +159,9 @@ namespace Melvanex.ExPageControls
 					minimum = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.Minimum, value, true);
+					if (application != null)
+						SetLimitVariable(ref minimumVariable, application.GetVariable(minimum));
+					UpdateEditBar();
 				}
 			}
 		}
@@ -96,6 +181,9 @@ namespace Melvanex.ExPageControls
 					maximum = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.Maximum, value, true);
+					if (application != null)
+						SetLimitVariable(ref maximumVariable, application.GetVariable(maximum));
+					UpdateEditBar();
 				}
 			}
 		}
@@ -115,6 +203,7 @@ namespace Melvanex.ExPageControls
 					nsegments = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.Nsegments, value, true);
+					UpdateEditBar();
 				}
 			}
 		}
@@ -134,6 +223,7 @@ namespace Melvanex.ExPageControls
 					ticksPerSegment = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.TicksPerSegment, value, true);
+					UpdateEditBar();
 				}
 			}
 		}
@@ -145,14 +235,37 @@ namespace Melvanex.ExPageControls
 		[DefaultValue(TickStyle.BottomRight)]
 		public TickStyle TickStyle
 		{
-			get { return tickStyle; }
+			get { return trackBar.TickStyle; }
 			set
 			{
-				if (tickStyle != value)
+				if (trackBar.TickStyle != value)
 				{
-					tickStyle = value;
+					trackBar.TickStyle = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.TickStyle, value, true);
+				}
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// If true, the slider runs from left to right ("EditBar (Horizontal)"), otherwise from
+		/// bottom to top.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool Horizontal
+		{
+			get { return trackBar.Orientation == Orientation.Horizontal; }
+			set
+			{
+				if (Horizontal != value)
+				{
+					trackBar.Orientation = value ? Orientation.Horizontal : Orientation.Vertical;
+					// a bar of the new-control size turns with it; a page file sets its own size
+					if (trackBar.Size == new Size(45, 150) || trackBar.Size == new Size(150, 45))
+						trackBar.Size = new Size(trackBar.Height, trackBar.Width);
+					if (updatePage)
+						OnPropertyChanged(this, PageControlProperty.Horizontal, value, true);
 				}
 			}
 		}
@@ -225,6 +338,210 @@ namespace Melvanex.ExPageControls
 						OnPropertyChanged(this, PageControlProperty.TriggerVariable, value, true);
 				}
 			}
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnApplicationEvent(ApplicationEvent appEvent, object obj)
+		{
+			switch (appEvent)
+			{
+				case ApplicationEvent.OpenedDrive:
+				case ApplicationEvent.OpenedPage:
+					CheckOpenedVariables((IVariableOwner)obj);
+					UpdateEditBar();
+					break;
+				case ApplicationEvent.ClosedDrive:
+				case ApplicationEvent.ClosedPage:
+					IVariableOwner owner = (IVariableOwner)obj;
+					if (minimumVariable != null && owner.HasVariable(minimumVariable))
+						SetLimitVariable(ref minimumVariable, null);
+					if (maximumVariable != null && owner.HasVariable(maximumVariable))
+						SetLimitVariable(ref maximumVariable, null);
+					if (variable != null && owner.HasVariable(variable))
+						SetVariable(null);
+					UpdateEditBar();
+					break;
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		private void CheckOpenedVariables(IVariableOwner owner)
+		{
+			if (minimumVariable == null)
+				SetLimitVariable(ref minimumVariable, owner.GetVariable(minimum));
+			if (maximumVariable == null)
+				SetLimitVariable(ref maximumVariable, owner.GetVariable(maximum));
+			if (variable == null)
+				SetVariable(owner.GetVariable(variableName));
+		}
+
+		// ------------------------------------------------------------------------
+		private void SetVariable(Variable v)
+		{
+			if (variable != null)
+			{
+				variable.ValueChanged -= new VariableValueChangedEventHandler(OnVariableValueChanged);
+				if (variable.Connection != null)
+					variable.Connection.ConnectionEvent -= new ConnectionEventHandler(OnConnectionEvent);
+				if (monitoring && variable.Connection != null)
+					variable.Connection.RemoveMonitor(TransactionType.Read, variable);
+				monitoring = false;
+			}
+			variable = v;
+			if (variable != null)
+			{
+				variable.ValueChanged += new VariableValueChangedEventHandler(OnVariableValueChanged);
+				if (variable.Connection != null)
+					variable.Connection.ConnectionEvent += new ConnectionEventHandler(OnConnectionEvent);
+			}
+			UpdateStatus();
+			IsEnabled = variable != null && variable.Access != VarAccess.READ_ONLY;
+		}
+
+		// ------------------------------------------------------------------------
+		private void SetLimitVariable(ref Variable limit, Variable v)
+		{
+			if (limit != null)
+				limit.ValueChanged -= new VariableValueChangedEventHandler(OnLimitValueChanged);
+			limit = v;
+			if (limit != null)
+				limit.ValueChanged += new VariableValueChangedEventHandler(OnLimitValueChanged);
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnVariableValueChanged(Variable v, string newValue)
+		{
+			UpdateEditBar();
+			// only a move of this slider is written, and only with auto update
+			if (selfModifying && isAutoUpdate)
+				variable.WriteToDrive();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnLimitValueChanged(Variable v, string newValue)
+		{
+			UpdateEditBar();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnConnectionEvent(Connection dc, ConnectionEventID e, object obj)
+		{
+			if (e == ConnectionEventID.Status)
+				UpdateStatus();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Keeps a read monitor on the variable while it is on screen and its link is up.
+		/// </summary>
+		private void UpdateStatus()
+		{
+			if (monitoring && variable != null && variable.Connection != null)
+				variable.Connection.RemoveMonitor(TransactionType.Read, variable);
+			monitoring = false;
+			if (variable == null || variable.Connection == null || !isVisible || !isTabVisible)
+				return;
+			ConnectionStatus status = variable.Connection.Status;
+			if (status == ConnectionStatus.ONLINE || status == ConnectionStatus.ACTIVE)
+				monitoring = variable.Connection.AddMonitor(TransactionType.Read, variable);
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// A limit's value: its variable's, else its text as a number (def when it is none).
+		/// </summary>
+		private static int Limit(Variable v, string text, int def)
+		{
+			if (v != null)
+				return (int)v.GetDouble();
+			int n;
+			return int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out n) ? n : def;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Sets the slider's range and scale from the limits and puts the thumb at the value,
+		/// held at the ends outside them.
+		/// </summary>
+		private void UpdateEditBar()
+		{
+			if (updatePage && application != null)
+				triggerVariable.OnLoad(this);
+
+			int min = Limit(minimumVariable, minimum, 0);
+			int max = Math.Max(min, Limit(maximumVariable, maximum, 100));
+			trackBar.SetRange(min, max);
+			int segment = Math.Max(1, (max - min) / Math.Max(1, nsegments));
+			trackBar.LargeChange = segment;
+			trackBar.TickFrequency = Math.Max(1, segment / Math.Max(1, ticksPerSegment));
+			if (variable != null)
+				trackBar.Value = (int)Math.Max(min, Math.Min(max, variable.GetDouble()));
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Sets the variable to where the user moved the thumb.
+		/// </summary>
+		private void OnScroll(object sender, EventArgs e)
+		{
+			if (variable == null || isEditMode)
+				return;
+			selfModifying = true;
+			variable.Updating = true;
+			try
+			{
+				variable.SetValue(trackBar.Value);
+			}
+			catch (Exception ex)
+			{
+				System.Diagnostics.Trace.WriteLineIf(application.ui.logSwitch.TraceInfo, variable.Name + ": value refused: " + ex.Message, "INFO");
+			}
+			variable.Updating = false;
+			selfModifying = false;
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnReadFromDrive(object sender, EventArgs e)
+		{
+			variable.ReadFromDrive();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnWriteToDrive(object sender, EventArgs e)
+		{
+			variable.WriteToDrive();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Builds the menu: the drive read and write at run time, Delete and the properties
+		/// dialog in design mode.
+		/// </summary>
+		protected void OnContextMenuPopup(object sender, EventArgs e)
+		{
+			trackBar.ContextMenu.MenuItems.Clear();
+			if (isEditMode)
+				trackBar.ContextMenu.MenuItems.AddRange(new MenuItem[] {
+					new MenuItem("Delete EditBar", new EventHandler(OnDelete)),
+					new MenuItem("-") });
+			else if (variable != null && variable.IsDriveVariable)
+				trackBar.ContextMenu.MenuItems.AddRange(new MenuItem[] {
+					new MenuItem("Write current value to connected drive", new EventHandler(OnWriteToDrive)),
+					new MenuItem("Read value from connected drive", new EventHandler(OnReadFromDrive)),
+					new MenuItem("-") });
+			if (application.ui.allowDesignMode || isEditMode)
+				trackBar.ContextMenu.MenuItems.Add(new MenuItem("EditBar Properties", new EventHandler(OnProperties)));
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Opens the slider's properties dialog.
+		/// </summary>
+		public void OnProperties(object sender, EventArgs e)
+		{
+			PageEditBarPropertiesDlg dlg = new PageEditBarPropertiesDlg(this, application);
+			dlg.ShowDialog();
+			dlg.Dispose();
 		}
 	}
 }

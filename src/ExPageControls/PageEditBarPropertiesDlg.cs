@@ -15,6 +15,7 @@ namespace Melvanex.ExPageControls
         private const string sInvalidCaption       = "Invalid EditBar Property";
         private const string sIllegalName          = "Please provide a Name for the control that does not contain any spaces.";
         private const string sIllegalNsegments     = "The number of segments must be in the range 1..100.";
+        private const string sIllegalTicks         = "The number of ticks per segment must be in the range 1..10.";
 
         private PageEditBar editBar;
         private Melvanex.ExForms.ExApplication application;
@@ -883,8 +884,8 @@ namespace Melvanex.ExPageControls
         }
 
         /// <summary>
-        /// Only the name and the segment count are checked here; the other numeric fields are
-        /// converted in UnLoad.
+        /// The name, the segment count and the ticks per segment are checked here; the other
+        /// numeric fields are converted in UnLoad.
         /// </summary>
         private bool IsValid()
         {
@@ -894,13 +895,20 @@ namespace Melvanex.ExPageControls
                 return false;
             }
 
-            int nseg = Convert.ToInt32(nSegments.Text);
+            int nseg;
 
             // Range is inclusive, so 1 and 100 are both accepted, as the help text for the field
             // states.
-            if (nseg < 1 || nseg > 100)
+            if (!int.TryParse(nSegments.Text, out nseg) || nseg < 1 || nseg > 100)
             {
                 PropertyValidationError(sIllegalNsegments);
+                return false;
+            }
+
+            int nticks;
+            if (!int.TryParse(ticksPerSegment.Text, out nticks) || nticks < 1 || nticks > 10)
+            {
+                PropertyValidationError(sIllegalTicks);
                 return false;
             }
 

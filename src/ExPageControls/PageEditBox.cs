@@ -1,25 +1,35 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using Melvanex.ExForms;
+using Melvanex.ExInterfaces;
+using Melvanex.ExVariables;
+using Melvanex.BelteTia;
 using Melvanex.ExSequences;
 
 namespace Melvanex.ExPageControls
 {
 	// ------------------------------------------------------------------------
 	/// <summary>
-	/// A page control that shows and edits its variable's value as text.
+	/// A page control that shows its variable's value as text and lets the user type a new one.
 	/// </summary>
 	[Serializable]
 	public class PageEditBox : PageControl
 	{
+		private TextBox textBox;
+		private Variable variable;
+		private Variable scaleVariable;
+		private Variable formatVariable;
+		private bool monitoring = false;
+		private bool selfModifying = false;
+		private bool showing = false;
+		private bool pending = false;
 		private string modifiedColor = "Red";
 		private string variableName = "";
-		private bool readOnly = false;
 		private bool isAutoUpdate = false;
-		private BorderStyle borderStyle = BorderStyle.Fixed3D;
-		private HorizontalAlignment textAlign = HorizontalAlignment.Left;
 		private string displayFormat = "";
 		private string displayScale = "";
 		private TriggerVariable triggerVariable = new TriggerVariable();
@@ -30,8 +40,43 @@ namespace Melvanex.ExPageControls
 		/// </summary>
 		public PageEditBox()
 		{
-			SetControl(new TextBox());
-			// TODO [more-controls] show the properties on the control, its context menu, the variable bindings
+			textBox = new TextBox();
+			textBox.Name = "EditBox";
+			textBox.ContextMenu = new ContextMenu();
+			textBox.ContextMenu.Popup += new EventHandler(OnContextMenuPopup);
+			textBox.KeyPress += new KeyPressEventHandler(OnKeyPress);
+			textBox.Leave += new EventHandler(OnLeave);
+			textBox.TextChanged += new EventHandler(OnTextChanged);
+			SetControl(textBox);
+			BackColor = "Window";
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Releases the box, its read monitor and its bindings.
+		/// </summary>
+		public override void Dispose()
+		{
+			if (application != null)
+				application.ui.AppEvent -= new ApplicationEventHandler(OnApplicationEvent);
+			SetVariable(null);
+			SetScaleVariable(null);
+			SetFormatVariable(null);
+			textBox.Dispose();
+			triggerVariable.Dispose();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Binds the box to the application and shows its variable.
+		/// </summary>
+		public override void OnLoad(ExApplication application)
+		{
+			base.OnLoad(application);
+			application.ui.AppEvent += new ApplicationEventHandler(OnApplicationEvent);
+			triggerVariable.OnLoad(this);
+			CheckOpenedVariables(application);
+			UpdateEditBox();
 		}
 
 		// ------------------------------------------------------------------------
@@ -46,7 +91,37 @@ namespace Melvanex.ExPageControls
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// The colour name of the text while an edit is not yet written.
+		/// True while the page holding the box is shown.
+		/// </summary>
+		[XmlIgnore]
+		public override bool IsVisible
+		{
+			get { return isVisible; }
+			set
+			{
+				base.IsVisible = value;
+				UpdateStatus();
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// False while the box sits on a tab page that is not selected.
+		/// </summary>
+		[XmlIgnore]
+		public override bool IsTabVisible
+		{
+			get { return isTabVisible; }
+			set
+			{
+				base.IsTabVisible = value;
+				UpdateStatus();
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The colour name of the text while a change is not yet entered or written.
 		/// </summary>
 		[DefaultValue("Red")]
 		public string ModifiedColor
@@ -78,6 +153,11 @@ namespace Melvanex.ExPageControls
 					variableName = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.Variable, value, true);
+					if (application != null)
+					{
+						SetVariable(application.GetVariable(variableName));
+						UpdateEditBox();
+					}
 				}
 			}
 		}
@@ -89,12 +169,12 @@ namespace Melvanex.ExPageControls
 		[DefaultValue(false)]
 		public bool ReadOnly
 		{
-			get { return readOnly; }
+			get { return textBox.ReadOnly; }
 			set
 			{
-				if (readOnly != value)
+				if (textBox.ReadOnly != value)
 				{
-					readOnly = value;
+					textBox.ReadOnly = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.ReadOnly, value, true);
 				}
@@ -103,7 +183,7 @@ namespace Melvanex.ExPageControls
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// If true, a new value is written to the drive at once when a connection is active.
+		/// If true, an entered value is written to the drive at once.
 		/// </summary>
 		[DefaultValue(false)]
 		public bool IsAutoUpdate
@@ -122,17 +202,17 @@ namespace Melvanex.ExPageControls
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// The border drawn around the edit box.
+		/// The border drawn around the box.
 		/// </summary>
 		[DefaultValue(BorderStyle.Fixed3D)]
 		public BorderStyle BorderStyle
 		{
-			get { return borderStyle; }
+			get { return textBox.BorderStyle; }
 			set
 			{
-				if (borderStyle != value)
+				if (textBox.BorderStyle != value)
 				{
-					borderStyle = value;
+					textBox.BorderStyle = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.BorderStyle, value, true);
 				}
@@ -141,17 +221,17 @@ namespace Melvanex.ExPageControls
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// The alignment of the text in the edit box.
+		/// The horizontal alignment of the text.
 		/// </summary>
 		[DefaultValue(HorizontalAlignment.Left)]
 		public HorizontalAlignment TextAlign
 		{
-			get { return textAlign; }
+			get { return textBox.TextAlign; }
 			set
 			{
-				if (textAlign != value)
+				if (textBox.TextAlign != value)
 				{
-					textAlign = value;
+					textBox.TextAlign = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.TextAlign, value, true);
 				}
@@ -160,7 +240,8 @@ namespace Melvanex.ExPageControls
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// The display precision: a constant or a variable's design name such as Drive.Display.Precision.x.
+		/// The number format of the shown value (e.g. "0.00"), or the design name of a variable
+		/// that holds it.
 		/// </summary>
 		[DefaultValue("")]
 		public string DisplayFormat
@@ -173,13 +254,17 @@ namespace Melvanex.ExPageControls
 					displayFormat = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.DisplayFormat, value, true);
+					if (application != null)
+						SetFormatVariable(application.GetVariable(displayFormat));
+					UpdateEditBox();
 				}
 			}
 		}
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// The display scale: a constant or a variable's design name such as Drive.Display.Units.x.
+		/// The factor the value is shown multiplied by (an entry is divided by it); a number or
+		/// the design name of a variable that holds it.
 		/// </summary>
 		[DefaultValue("")]
 		public string DisplayScale
@@ -192,6 +277,9 @@ namespace Melvanex.ExPageControls
 					displayScale = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.DisplayScale, value, true);
+					if (application != null)
+						SetScaleVariable(application.GetVariable(displayScale));
+					UpdateEditBox();
 				}
 			}
 		}
@@ -245,6 +333,295 @@ namespace Melvanex.ExPageControls
 						OnPropertyChanged(this, PageControlProperty.TriggerVariable, value, true);
 				}
 			}
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnApplicationEvent(ApplicationEvent appEvent, object obj)
+		{
+			switch (appEvent)
+			{
+				case ApplicationEvent.OpenedDrive:
+				case ApplicationEvent.OpenedPage:
+					CheckOpenedVariables((IVariableOwner)obj);
+					UpdateEditBox();
+					break;
+				case ApplicationEvent.ClosedDrive:
+				case ApplicationEvent.ClosedPage:
+					IVariableOwner owner = (IVariableOwner)obj;
+					if (scaleVariable != null && owner.HasVariable(scaleVariable))
+						SetScaleVariable(null);
+					if (formatVariable != null && owner.HasVariable(formatVariable))
+						SetFormatVariable(null);
+					if (variable != null && owner.HasVariable(variable))
+						SetVariable(null);
+					UpdateEditBox();
+					break;
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		private void CheckOpenedVariables(IVariableOwner owner)
+		{
+			if (scaleVariable == null)
+				SetScaleVariable(owner.GetVariable(displayScale));
+			if (formatVariable == null)
+				SetFormatVariable(owner.GetVariable(displayFormat));
+			if (variable == null)
+				SetVariable(owner.GetVariable(variableName));
+		}
+
+		// ------------------------------------------------------------------------
+		private void SetVariable(Variable v)
+		{
+			if (variable != null)
+			{
+				variable.ValueChanged -= new VariableValueChangedEventHandler(OnVariableValueChanged);
+				variable.PropertyChanged -= new VariablePropertyChangedEventHandler(OnVariablePropertyChanged);
+				if (variable.Connection != null)
+					variable.Connection.ConnectionEvent -= new ConnectionEventHandler(OnConnectionEvent);
+				if (monitoring && variable.Connection != null)
+					variable.Connection.RemoveMonitor(TransactionType.Read, variable);
+				monitoring = false;
+			}
+			variable = v;
+			if (variable != null)
+			{
+				variable.ValueChanged += new VariableValueChangedEventHandler(OnVariableValueChanged);
+				variable.PropertyChanged += new VariablePropertyChangedEventHandler(OnVariablePropertyChanged);
+				if (variable.Connection != null)
+					variable.Connection.ConnectionEvent += new ConnectionEventHandler(OnConnectionEvent);
+			}
+			UpdateStatus();
+			IsEnabled = variable != null && variable.Access != VarAccess.READ_ONLY;
+		}
+
+		// ------------------------------------------------------------------------
+		private void SetScaleVariable(Variable v)
+		{
+			if (scaleVariable != null)
+				scaleVariable.ValueChanged -= new VariableValueChangedEventHandler(OnOtherValueChanged);
+			scaleVariable = v;
+			if (scaleVariable != null)
+				scaleVariable.ValueChanged += new VariableValueChangedEventHandler(OnOtherValueChanged);
+		}
+
+		// ------------------------------------------------------------------------
+		private void SetFormatVariable(Variable v)
+		{
+			if (formatVariable != null)
+				formatVariable.ValueChanged -= new VariableValueChangedEventHandler(OnOtherValueChanged);
+			formatVariable = v;
+			if (formatVariable != null)
+				formatVariable.ValueChanged += new VariableValueChangedEventHandler(OnOtherValueChanged);
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnVariableValueChanged(Variable v, string newValue)
+		{
+			UpdateEditBox();
+			// only an entry made here is written, and only with auto update
+			if (selfModifying && isAutoUpdate)
+				variable.WriteToDrive();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnOtherValueChanged(Variable v, string newValue)
+		{
+			UpdateEditBox();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnVariablePropertyChanged(object sender, VariableProperty property, object obj)
+		{
+			if (property == VariableProperty.Connection)
+			{
+				monitoring = false;
+				if (obj is Connection)
+					((Connection)obj).ConnectionEvent += new ConnectionEventHandler(OnConnectionEvent);
+				UpdateStatus();
+			}
+			UpdateEditBox();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnConnectionEvent(Connection dc, ConnectionEventID e, object obj)
+		{
+			if (e == ConnectionEventID.Status)
+				UpdateStatus();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Keeps a read monitor on the variable while it is on screen and its link is up.
+		/// </summary>
+		private void UpdateStatus()
+		{
+			if (monitoring && variable != null && variable.Connection != null)
+				variable.Connection.RemoveMonitor(TransactionType.Read, variable);
+			monitoring = false;
+			if (variable == null || variable.Connection == null || !isVisible || !isTabVisible)
+				return;
+			ConnectionStatus status = variable.Connection.Status;
+			if (status == ConnectionStatus.ONLINE || status == ConnectionStatus.ACTIVE)
+				monitoring = variable.Connection.AddMonitor(TransactionType.Read, variable);
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The display scale: its variable's value, else its text as a number, else 1.
+		/// </summary>
+		private double Scale()
+		{
+			if (scaleVariable != null)
+				return scaleVariable.GetDouble();
+			double d;
+			return double.TryParse(displayScale, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? d : 1;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Shows the value times the scale in the display format, in the text colour (the
+		/// modified colour while the variable holds a change not yet written).
+		/// </summary>
+		private void UpdateEditBox()
+		{
+			if (updatePage && application != null)
+				triggerVariable.OnLoad(this);
+
+			showing = true;
+			if (variable == null)
+				textBox.Text = "";
+			else if (variable.VarType == VarType.STRING || variable.VarType == VarType.BLOB)
+				textBox.Text = variable.GetString();
+			else
+			{
+				double d = variable.GetDouble() * Scale();
+				string format = (formatVariable != null) ? formatVariable.GetString() : displayFormat;
+				try
+				{
+					textBox.Text = d.ToString(format);
+				}
+				catch (FormatException)
+				{
+					textBox.Text = d.ToString();
+				}
+			}
+			showing = false;
+			pending = false;
+			textBox.ForeColor = (variable != null && variable.Modified) ? ColorFromName(modifiedColor) : ColorFromName(ForeColor);
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnTextChanged(object sender, EventArgs e)
+		{
+			if (!showing)
+			{
+				pending = true;
+				textBox.ForeColor = ColorFromName(modifiedColor);
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnKeyPress(object sender, KeyPressEventArgs e)
+		{
+			if (e.KeyChar == '\r')
+			{
+				Enter();
+				e.Handled = true;
+			}
+			else if (e.KeyChar == (char)Keys.Escape)
+			{
+				UpdateEditBox();
+				e.Handled = true;
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnLeave(object sender, EventArgs e)
+		{
+			if (pending)
+				Enter();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Sets the variable from the typed text divided by the scale. A text that is no number
+		/// (or that the variable's type refuses) leaves the variable as it was and shows its
+		/// value again.
+		/// </summary>
+		public void Enter()
+		{
+			if (variable == null || textBox.ReadOnly || isEditMode)
+				return;
+			selfModifying = true;
+			variable.Updating = true;
+			try
+			{
+				if (variable.VarType == VarType.STRING || variable.VarType == VarType.BLOB)
+					variable.SetValue(textBox.Text);
+				else
+				{
+					double d;
+					if (!double.TryParse(textBox.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out d)
+						&& !double.TryParse(textBox.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
+						throw new FormatException("\"" + textBox.Text + "\" is not a number.");
+					d /= Scale();
+					if (variable.VarType != VarType.DOUBLE)
+						d = Math.Round(d);
+					variable.SetValue(d);
+				}
+			}
+			catch (Exception ex)
+			{
+				System.Diagnostics.Trace.WriteLineIf(application.ui.logSwitch.TraceInfo, variable.Name + ": entry refused: " + ex.Message, "INFO");
+			}
+			variable.Updating = false;
+			selfModifying = false;
+			UpdateEditBox();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnReadFromDrive(object sender, EventArgs e)
+		{
+			variable.ReadFromDrive();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnWriteToDrive(object sender, EventArgs e)
+		{
+			variable.WriteToDrive();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Builds the menu: the drive read and write at run time, Delete and the properties
+		/// dialog in design mode.
+		/// </summary>
+		protected void OnContextMenuPopup(object sender, EventArgs e)
+		{
+			textBox.ContextMenu.MenuItems.Clear();
+			if (isEditMode)
+				textBox.ContextMenu.MenuItems.AddRange(new MenuItem[] {
+					new MenuItem("Delete EditBox", new EventHandler(OnDelete)),
+					new MenuItem("-") });
+			else if (variable != null && variable.IsDriveVariable)
+				textBox.ContextMenu.MenuItems.AddRange(new MenuItem[] {
+					new MenuItem("Write current value to connected drive", new EventHandler(OnWriteToDrive)),
+					new MenuItem("Read value from connected drive", new EventHandler(OnReadFromDrive)),
+					new MenuItem("-") });
+			if (application.ui.allowDesignMode || isEditMode)
+				textBox.ContextMenu.MenuItems.Add(new MenuItem("EditBox Properties", new EventHandler(OnProperties)));
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Opens the box's properties dialog.
+		/// </summary>
+		public void OnProperties(object sender, EventArgs e)
+		{
+			PageEditBoxPropertiesDlg dlg = new PageEditBoxPropertiesDlg(this, application);
+			dlg.ShowDialog();
+			dlg.Dispose();
 		}
 	}
 }

@@ -3,6 +3,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using Melvanex.ExForms;
+using Melvanex.ExInterfaces;
+using Melvanex.ExVariables;
+using Melvanex.BelteTia;
 
 namespace Melvanex.ExPageControls
 {
@@ -13,6 +17,11 @@ namespace Melvanex.ExPageControls
 	[Serializable]
 	public class PageEnumMonitor : PageControl
 	{
+		private Label label;
+		private Variable variable;
+		private Variable maskVariable;
+		private Vcollection list;
+		private bool monitoring = false;
 		private string variableName = "";
 		private string variablesList = "";
 		private string mask = "";
@@ -23,8 +32,39 @@ namespace Melvanex.ExPageControls
 		/// </summary>
 		public PageEnumMonitor()
 		{
-			SetControl(new Label());
-			// TODO [more-controls] show the properties on the control, its context menu, the variable bindings
+			label = new Label();
+			label.Name = "EnumMonitor";
+			label.BorderStyle = BorderStyle.Fixed3D;
+			label.TextAlign = ContentAlignment.MiddleLeft;
+			label.ContextMenu = new ContextMenu();
+			label.ContextMenu.Popup += new EventHandler(OnContextMenuPopup);
+			SetControl(label);
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Releases the monitor, its read monitor and its bindings.
+		/// </summary>
+		public override void Dispose()
+		{
+			if (application != null)
+				application.ui.AppEvent -= new ApplicationEventHandler(OnApplicationEvent);
+			SetVariable(null);
+			SetMaskVariable(null);
+			SetList(null);
+			label.Dispose();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Binds the monitor to the application and shows its variable's entry.
+		/// </summary>
+		public override void OnLoad(ExApplication application)
+		{
+			base.OnLoad(application);
+			application.ui.AppEvent += new ApplicationEventHandler(OnApplicationEvent);
+			CheckOpenedVariables(application);
+			UpdateEnumMonitor();
 		}
 
 		// ------------------------------------------------------------------------
@@ -35,6 +75,36 @@ namespace Melvanex.ExPageControls
 		public override string TypeName
 		{
 			get { return "EnumMonitor"; }
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// True while the page holding the monitor is shown.
+		/// </summary>
+		[XmlIgnore]
+		public override bool IsVisible
+		{
+			get { return isVisible; }
+			set
+			{
+				base.IsVisible = value;
+				UpdateStatus();
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// False while the monitor sits on a tab page that is not selected.
+		/// </summary>
+		[XmlIgnore]
+		public override bool IsTabVisible
+		{
+			get { return isTabVisible; }
+			set
+			{
+				base.IsTabVisible = value;
+				UpdateStatus();
+			}
 		}
 
 		// ------------------------------------------------------------------------
@@ -52,6 +122,11 @@ namespace Melvanex.ExPageControls
 					variableName = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.Variable, value, true);
+					if (application != null)
+					{
+						SetVariable(application.GetVariable(variableName));
+						UpdateEnumMonitor();
+					}
 				}
 			}
 		}
@@ -71,6 +146,11 @@ namespace Melvanex.ExPageControls
 					variablesList = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.VariableList, value, true);
+					if (application != null)
+					{
+						SetList(application.GetStructure(variablesList));
+						UpdateEnumMonitor();
+					}
 				}
 			}
 		}
@@ -90,6 +170,9 @@ namespace Melvanex.ExPageControls
 					mask = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.Mask, value, true);
+					if (application != null)
+						SetMaskVariable(application.GetVariable(mask));
+					UpdateEnumMonitor();
 				}
 			}
 		}
@@ -125,6 +208,154 @@ namespace Melvanex.ExPageControls
 		{
 			get { return updatePage; }
 			set { updatePage = value; }
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnApplicationEvent(ApplicationEvent appEvent, object obj)
+		{
+			switch (appEvent)
+			{
+				case ApplicationEvent.OpenedDrive:
+				case ApplicationEvent.OpenedPage:
+					CheckOpenedVariables((IVariableOwner)obj);
+					UpdateEnumMonitor();
+					break;
+				case ApplicationEvent.ClosedDrive:
+				case ApplicationEvent.ClosedPage:
+					IVariableOwner owner = (IVariableOwner)obj;
+					if (list != null && owner.HasStructure(list))
+						SetList(null);
+					if (maskVariable != null && owner.HasVariable(maskVariable))
+						SetMaskVariable(null);
+					if (variable != null && owner.HasVariable(variable))
+						SetVariable(null);
+					UpdateEnumMonitor();
+					break;
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		private void CheckOpenedVariables(IVariableOwner owner)
+		{
+			if (maskVariable == null)
+				SetMaskVariable(owner.GetVariable(mask));
+			if (list == null)
+				SetList(owner.GetStructure(variablesList));
+			if (variable == null)
+				SetVariable(owner.GetVariable(variableName));
+		}
+
+		// ------------------------------------------------------------------------
+		private void SetVariable(Variable v)
+		{
+			if (variable != null)
+			{
+				variable.ValueChanged -= new VariableValueChangedEventHandler(OnValueChanged);
+				if (variable.Connection != null)
+					variable.Connection.ConnectionEvent -= new ConnectionEventHandler(OnConnectionEvent);
+				if (monitoring && variable.Connection != null)
+					variable.Connection.RemoveMonitor(TransactionType.Read, variable);
+				monitoring = false;
+			}
+			variable = v;
+			if (variable != null)
+			{
+				variable.ValueChanged += new VariableValueChangedEventHandler(OnValueChanged);
+				if (variable.Connection != null)
+					variable.Connection.ConnectionEvent += new ConnectionEventHandler(OnConnectionEvent);
+			}
+			UpdateStatus();
+		}
+
+		// ------------------------------------------------------------------------
+		private void SetMaskVariable(Variable v)
+		{
+			if (maskVariable != null)
+				maskVariable.ValueChanged -= new VariableValueChangedEventHandler(OnValueChanged);
+			maskVariable = v;
+			if (maskVariable != null)
+				maskVariable.ValueChanged += new VariableValueChangedEventHandler(OnValueChanged);
+		}
+
+		// ------------------------------------------------------------------------
+		private void SetList(Vcollection vc)
+		{
+			if (list != null)
+				list.PropertyChanged -= new VariablePropertyChangedEventHandler(OnListPropertyChanged);
+			list = vc;
+			if (list != null)
+				list.PropertyChanged += new VariablePropertyChangedEventHandler(OnListPropertyChanged);
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnValueChanged(Variable v, string newValue)
+		{
+			UpdateEnumMonitor();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnListPropertyChanged(object sender, VariableProperty property, object obj)
+		{
+			UpdateEnumMonitor();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnConnectionEvent(Connection dc, ConnectionEventID e, object obj)
+		{
+			if (e == ConnectionEventID.Status)
+				UpdateStatus();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Keeps a read monitor on the variable while it is on screen and its link is up.
+		/// </summary>
+		private void UpdateStatus()
+		{
+			if (monitoring && variable != null && variable.Connection != null)
+				variable.Connection.RemoveMonitor(TransactionType.Read, variable);
+			monitoring = false;
+			if (variable == null || variable.Connection == null || !isVisible || !isTabVisible)
+				return;
+			ConnectionStatus status = variable.Connection.Status;
+			if (status == ConnectionStatus.ONLINE || status == ConnectionStatus.ACTIVE)
+				monitoring = variable.Connection.AddMonitor(TransactionType.Read, variable);
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Shows the display name of the list's first variable whose value matches the
+		/// variable's in the masked bits (in the whole value without a mask); nothing when none
+		/// matches.
+		/// </summary>
+		private void UpdateEnumMonitor()
+		{
+			label.Text = "";
+			if (variable == null || list == null)
+				return;
+			uint m = 0xFFFFFFFF;
+			bool masked = maskVariable != null || (mask.Length != 0 && uint.TryParse(mask, out m));
+			if (maskVariable != null)
+				m = maskVariable.GetUint32();
+			foreach (Variable v in list.Variables)
+				if (masked ? (variable.GetUint32() & m) == (v.GetUint32() & m)
+					: variable.VarType == VarType.STRING ? variable.GetString() == v.GetString()
+					: variable.GetDouble() == v.GetDouble())
+				{
+					label.Text = v.DisplayName;
+					return;
+				}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Builds the menu: Delete in design mode.
+		/// </summary>
+		protected void OnContextMenuPopup(object sender, EventArgs e)
+		{
+			label.ContextMenu.MenuItems.Clear();
+			if (isEditMode)
+				label.ContextMenu.MenuItems.Add(new MenuItem("Delete EnumMonitor", new EventHandler(OnDelete)));
 		}
 	}
 }

@@ -3,6 +3,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using Melvanex.ExForms;
+using Melvanex.ExInterfaces;
+using Melvanex.ExVariables;
 using Melvanex.ExSequences;
 
 namespace Melvanex.ExPageControls
@@ -14,13 +17,14 @@ namespace Melvanex.ExPageControls
 	[Serializable]
 	public class PageLabel : PageControl
 	{
+		private Label label;
+		private Variable variable;
+		private Vcollection collection;
 		private bool isVariableText = false;
 		private bool isGroupList = false;
 		private bool isDescription = false;
 		private string text = "";
 		private string textCollection = "";
-		private BorderStyle borderStyle = BorderStyle.None;
-		private ContentAlignment textAlign = ContentAlignment.TopLeft;
 		private TriggerVariable triggerVariable = new TriggerVariable();
 
 		// ------------------------------------------------------------------------
@@ -29,8 +33,38 @@ namespace Melvanex.ExPageControls
 		/// </summary>
 		public PageLabel()
 		{
-			SetControl(new Label());
-			// TODO [more-controls] show the properties on the control, its context menu, the variable bindings
+			label = new Label();
+			label.Name = "Label";
+			label.ContextMenu = new ContextMenu();
+			label.ContextMenu.Popup += new EventHandler(OnContextMenuPopup);
+			SetControl(label);
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Releases the label and its bindings.
+		/// </summary>
+		public override void Dispose()
+		{
+			if (application != null)
+				application.ui.AppEvent -= new ApplicationEventHandler(OnApplicationEvent);
+			SetVariable(null);
+			SetCollection(null);
+			label.Dispose();
+			triggerVariable.Dispose();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Binds the label to the application and shows its text.
+		/// </summary>
+		public override void OnLoad(ExApplication application)
+		{
+			base.OnLoad(application);
+			application.ui.AppEvent += new ApplicationEventHandler(OnApplicationEvent);
+			triggerVariable.OnLoad(this);
+			CheckOpenedVariables(application);
+			UpdateLabel();
 		}
 
 		// ------------------------------------------------------------------------
@@ -58,6 +92,7 @@ namespace Melvanex.ExPageControls
 					isVariableText = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.IsVariableText, value, true);
+					Rebind();
 				}
 			}
 		}
@@ -77,6 +112,7 @@ namespace Melvanex.ExPageControls
 					isGroupList = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.IsGroupList, value, true);
+					UpdateLabel();
 				}
 			}
 		}
@@ -96,13 +132,15 @@ namespace Melvanex.ExPageControls
 					isDescription = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.IsDescription, value, true);
+					UpdateLabel();
 				}
 			}
 		}
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// The text shown, or a variable's design name when IsVariableText is set.
+		/// The text shown, or a variable's design name when IsVariableText is set. A plain text
+		/// may hold one "&lt;*design name*&gt;" marker, shown as that variable's current value.
 		/// </summary>
 		[DefaultValue("")]
 		public string Text
@@ -115,6 +153,7 @@ namespace Melvanex.ExPageControls
 					text = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.Text, value, true);
+					Rebind();
 				}
 			}
 		}
@@ -134,6 +173,11 @@ namespace Melvanex.ExPageControls
 					textCollection = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.VariableList, value, true);
+					if (application != null)
+					{
+						SetCollection(application.GetStructure(textCollection));
+						UpdateLabel();
+					}
 				}
 			}
 		}
@@ -145,12 +189,12 @@ namespace Melvanex.ExPageControls
 		[DefaultValue(BorderStyle.None)]
 		public BorderStyle BorderStyle
 		{
-			get { return borderStyle; }
+			get { return label.BorderStyle; }
 			set
 			{
-				if (borderStyle != value)
+				if (label.BorderStyle != value)
 				{
-					borderStyle = value;
+					label.BorderStyle = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.BorderStyle, value, true);
 				}
@@ -164,12 +208,12 @@ namespace Melvanex.ExPageControls
 		[DefaultValue(ContentAlignment.TopLeft)]
 		public ContentAlignment TextAlign
 		{
-			get { return textAlign; }
+			get { return label.TextAlign; }
 			set
 			{
-				if (textAlign != value)
+				if (label.TextAlign != value)
 				{
-					textAlign = value;
+					label.TextAlign = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.TextAlign, value, true);
 				}
@@ -225,6 +269,174 @@ namespace Melvanex.ExPageControls
 						OnPropertyChanged(this, PageControlProperty.TriggerVariable, value, true);
 				}
 			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The design name of the variable the label shows: Text itself with IsVariableText,
+		/// else the name inside the text's first "&lt;*...*&gt;" marker ("" when there is none).
+		/// </summary>
+		private string VariableName
+		{
+			get
+			{
+				if (isVariableText)
+					return text;
+				int i = text.IndexOf("<*");
+				int j = (i < 0) ? -1 : text.IndexOf("*>", i + 2);
+				return (j < 0) ? "" : text.Substring(i + 2, j - i - 2);
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Binds the variable that Text names again and shows the label.
+		/// </summary>
+		private void Rebind()
+		{
+			if (application != null)
+				SetVariable(application.GetVariable(VariableName));
+			UpdateLabel();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnApplicationEvent(ApplicationEvent appEvent, object obj)
+		{
+			switch (appEvent)
+			{
+				case ApplicationEvent.OpenedDrive:
+				case ApplicationEvent.OpenedPage:
+					CheckOpenedVariables((IVariableOwner)obj);
+					UpdateLabel();
+					break;
+				case ApplicationEvent.ClosedDrive:
+				case ApplicationEvent.ClosedPage:
+					IVariableOwner owner = (IVariableOwner)obj;
+					if (variable != null && owner.HasVariable(variable))
+						SetVariable(null);
+					if (collection != null && owner.HasStructure(collection))
+						SetCollection(null);
+					UpdateLabel();
+					break;
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		private void CheckOpenedVariables(IVariableOwner owner)
+		{
+			if (variable == null)
+				SetVariable(owner.GetVariable(VariableName));
+			if (collection == null)
+				SetCollection(owner.GetStructure(textCollection));
+		}
+
+		// ------------------------------------------------------------------------
+		private void SetVariable(Variable v)
+		{
+			if (variable != null)
+			{
+				variable.ValueChanged -= new VariableValueChangedEventHandler(OnVariableValueChanged);
+				variable.PropertyChanged -= new VariablePropertyChangedEventHandler(OnVariablePropertyChanged);
+			}
+			variable = v;
+			if (variable != null)
+			{
+				variable.ValueChanged += new VariableValueChangedEventHandler(OnVariableValueChanged);
+				variable.PropertyChanged += new VariablePropertyChangedEventHandler(OnVariablePropertyChanged);
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		private void SetCollection(Vcollection vc)
+		{
+			if (collection != null)
+				collection.PropertyChanged -= new VariablePropertyChangedEventHandler(OnVariablePropertyChanged);
+			collection = vc;
+			if (collection != null)
+				collection.PropertyChanged += new VariablePropertyChangedEventHandler(OnVariablePropertyChanged);
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnVariableValueChanged(Variable v, string newValue)
+		{
+			UpdateLabel();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnVariablePropertyChanged(object sender, VariableProperty property, object obj)
+		{
+			UpdateLabel();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The shown name of a variable: its description with IsDescription, else its display name.
+		/// </summary>
+		private string Shown(Variable v)
+		{
+			return isDescription ? v.Description : v.DisplayName;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Shows the text: a variable's name (or the list entry matching its value), or the
+		/// plain text with its marker replaced by the variable's value.
+		/// </summary>
+		private void UpdateLabel()
+		{
+			if (updatePage && application != null)
+				triggerVariable.OnLoad(this);
+
+			if (!isVariableText)
+			{
+				string name = VariableName;
+				label.Text = (variable == null) ? text : text.Replace("<*" + name + "*>", variable.GetString());
+			}
+			else if (variable == null)
+				label.Text = IsVariableIdString(text) ? "" : text;
+			else if (!isGroupList)
+				label.Text = Shown(variable);
+			else
+			{
+				// the entry whose value equals the variable's value; none shows nothing
+				label.Text = "";
+				if (collection != null)
+					foreach (Variable v in collection.Variables)
+						if (v.GetString() == variable.GetString()
+							|| (variable.VarType != VarType.STRING && v.GetDouble() == variable.GetDouble()))
+						{
+							label.Text = Shown(v);
+							break;
+						}
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Builds the menu: in design mode, Delete and the properties dialog.
+		/// </summary>
+		protected void OnContextMenuPopup(object sender, EventArgs e)
+		{
+			label.ContextMenu.MenuItems.Clear();
+			if (application.ui.allowDesignMode || isEditMode)
+			{
+				if (isEditMode)
+					label.ContextMenu.MenuItems.AddRange(new MenuItem[] {
+						new MenuItem("Delete Label", new EventHandler(OnDelete)),
+						new MenuItem("-") });
+				label.ContextMenu.MenuItems.Add(new MenuItem("Label Properties", new EventHandler(OnProperties)));
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Opens the label's properties dialog.
+		/// </summary>
+		public void OnProperties(object sender, EventArgs e)
+		{
+			PageLabelPropertiesDlg dlg = new PageLabelPropertiesDlg(this, application);
+			dlg.ShowDialog();
+			dlg.Dispose();
 		}
 	}
 }

@@ -346,6 +346,7 @@ namespace Melvanex.ExPageControls
 			// 
 			this.helpProvider.SetHelpString(this.isGroupList, "If checked, the label will show the variable from the assigned list that matches t" +
 				"he value of the control variable");
+			this.isGroupList.Enabled = false;
 			this.isGroupList.Location = new System.Drawing.Point(126, 254);
 			this.isGroupList.Name = "isGroupList";
 			this.helpProvider.SetShowHelp(this.isGroupList, true);
@@ -830,6 +831,7 @@ namespace Melvanex.ExPageControls
 			// 
 			this.helpProvider.SetHelpString(this.isDescription, "If checked, the label will display the variables\' descriptions rather than the di" +
 				"splay name");
+			this.isDescription.Enabled = false;
 			this.isDescription.Location = new System.Drawing.Point(8, 283);
 			this.isDescription.Name = "isDescription";
 			this.helpProvider.SetShowHelp(this.isDescription, true);
@@ -905,10 +907,11 @@ namespace Melvanex.ExPageControls
 
 		private void OnIsVariableTextChanged(object sender, System.EventArgs e)
 		{
-			// All four variable controls follow the checkbox, so they are usable only while
+			// All five variable controls follow the checkbox, so they are usable only while
 			// Variable Text is checked.
 			btnVarSelect.Enabled = isVariableText.Checked;
 			isGroupList.Enabled = isVariableText.Checked;
+			isDescription.Enabled = isVariableText.Checked;
 			collectionText.Enabled = isVariableText.Checked;
 			btnColSelect.Enabled = isVariableText.Checked;
 		}

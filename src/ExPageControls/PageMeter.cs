@@ -4,6 +4,10 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using Melvanex.ExForms;
+using Melvanex.ExInterfaces;
+using Melvanex.ExVariables;
+using Melvanex.BelteTia;
 using Melvanex.ExSequences;
 
 namespace Melvanex.ExPageControls
@@ -15,15 +19,15 @@ namespace Melvanex.ExPageControls
 	[Serializable]
 	public class PageMeter : PageControl
 	{
+		private ExMeter meter;
+		private Variable variable;
+		private Variable minimumVariable;
+		private Variable maximumVariable;
+		private bool monitoring = false;
 		private string variableName = "";
 		private string minimum = "0";
 		private string maximum = "100";
 		private bool isRefreshable = false;
-		private bool horizontal = false;
-		private bool centered = false;
-		private int nsegments = 1;
-		private BorderStyle borderStyle = BorderStyle.None;
-		private LinearGradientMode gradientMode = LinearGradientMode.Horizontal;
 		private string startColor = "Green";
 		private string endColor = "Red";
 		private TriggerVariable triggerVariable = new TriggerVariable();
@@ -34,8 +38,40 @@ namespace Melvanex.ExPageControls
 		/// </summary>
 		public PageMeter()
 		{
-			SetControl(new Panel());
-			// TODO [more-controls] show the properties on the control, its context menu, the variable bindings
+			meter = new ExMeter();
+			meter.StartColor = ColorFromName(startColor);
+			meter.EndColor = ColorFromName(endColor);
+			meter.ContextMenu = new ContextMenu();
+			meter.ContextMenu.Popup += new EventHandler(OnContextMenuPopup);
+			SetControl(meter);
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Releases the meter, its read monitor and its bindings.
+		/// </summary>
+		public override void Dispose()
+		{
+			if (application != null)
+				application.ui.AppEvent -= new ApplicationEventHandler(OnApplicationEvent);
+			SetVariable(null);
+			SetLimitVariable(ref minimumVariable, null);
+			SetLimitVariable(ref maximumVariable, null);
+			meter.Dispose();
+			triggerVariable.Dispose();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Binds the meter to the application and shows its variable.
+		/// </summary>
+		public override void OnLoad(ExApplication application)
+		{
+			base.OnLoad(application);
+			application.ui.AppEvent += new ApplicationEventHandler(OnApplicationEvent);
+			triggerVariable.OnLoad(this);
+			CheckOpenedVariables(application);
+			UpdateMeter();
 		}
 
 		// ------------------------------------------------------------------------
@@ -46,6 +82,36 @@ namespace Melvanex.ExPageControls
 		public override string TypeName
 		{
 			get { return "Meter"; }
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// True while the page holding the meter is shown.
+		/// </summary>
+		[XmlIgnore]
+		public override bool IsVisible
+		{
+			get { return isVisible; }
+			set
+			{
+				base.IsVisible = value;
+				UpdateStatus();
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// False while the meter sits on a tab page that is not selected.
+		/// </summary>
+		[XmlIgnore]
+		public override bool IsTabVisible
+		{
+			get { return isTabVisible; }
+			set
+			{
+				base.IsTabVisible = value;
+				UpdateStatus();
+			}
 		}
 
 		// ------------------------------------------------------------------------
@@ -63,6 +129,11 @@ namespace Melvanex.ExPageControls
 					variableName = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.Variable, value, true);
+					if (application != null)
+					{
+						SetVariable(application.GetVariable(variableName));
+						UpdateMeter();
+					}
 				}
 			}
 		}
@@ -82,6 +153,9 @@ namespace Melvanex.ExPageControls
 					minimum = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.Minimum, value, true);
+					if (application != null)
+						SetLimitVariable(ref minimumVariable, application.GetVariable(minimum));
+					UpdateMeter();
 				}
 			}
 		}
@@ -101,6 +175,9 @@ namespace Melvanex.ExPageControls
 					maximum = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.Maximum, value, true);
+					if (application != null)
+						SetLimitVariable(ref maximumVariable, application.GetVariable(maximum));
+					UpdateMeter();
 				}
 			}
 		}
@@ -120,6 +197,7 @@ namespace Melvanex.ExPageControls
 					isRefreshable = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.Refreshable, value, true);
+					UpdateStatus();
 				}
 			}
 		}
@@ -131,12 +209,12 @@ namespace Melvanex.ExPageControls
 		[DefaultValue(false)]
 		public bool Horizontal
 		{
-			get { return horizontal; }
+			get { return meter.Horizontal; }
 			set
 			{
-				if (horizontal != value)
+				if (meter.Horizontal != value)
 				{
-					horizontal = value;
+					meter.Horizontal = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.Horizontal, value, true);
 				}
@@ -150,12 +228,12 @@ namespace Melvanex.ExPageControls
 		[DefaultValue(false)]
 		public bool Centered
 		{
-			get { return centered; }
+			get { return meter.Centered; }
 			set
 			{
-				if (centered != value)
+				if (meter.Centered != value)
 				{
-					centered = value;
+					meter.Centered = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.Centered, value, true);
 				}
@@ -169,12 +247,12 @@ namespace Melvanex.ExPageControls
 		[DefaultValue(1)]
 		public int Nsegments
 		{
-			get { return nsegments; }
+			get { return meter.Nsegments; }
 			set
 			{
-				if (nsegments != value)
+				if (meter.Nsegments != value)
 				{
-					nsegments = value;
+					meter.Nsegments = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.Nsegments, value, true);
 				}
@@ -188,12 +266,12 @@ namespace Melvanex.ExPageControls
 		[DefaultValue(BorderStyle.None)]
 		public BorderStyle BorderStyle
 		{
-			get { return borderStyle; }
+			get { return meter.BorderStyle; }
 			set
 			{
-				if (borderStyle != value)
+				if (meter.BorderStyle != value)
 				{
-					borderStyle = value;
+					meter.BorderStyle = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.BorderStyle, value, true);
 				}
@@ -207,12 +285,12 @@ namespace Melvanex.ExPageControls
 		[DefaultValue(LinearGradientMode.Horizontal)]
 		public LinearGradientMode GradientMode
 		{
-			get { return gradientMode; }
+			get { return meter.GradientMode; }
 			set
 			{
-				if (gradientMode != value)
+				if (meter.GradientMode != value)
 				{
-					gradientMode = value;
+					meter.GradientMode = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.GradientMode, value, true);
 				}
@@ -232,6 +310,7 @@ namespace Melvanex.ExPageControls
 				if (startColor != value)
 				{
 					startColor = value;
+					meter.StartColor = ColorFromName(value);
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.StartColor, value, true);
 				}
@@ -251,6 +330,7 @@ namespace Melvanex.ExPageControls
 				if (endColor != value)
 				{
 					endColor = value;
+					meter.EndColor = ColorFromName(value);
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.EndColor, value, true);
 				}
@@ -306,6 +386,289 @@ namespace Melvanex.ExPageControls
 						OnPropertyChanged(this, PageControlProperty.TriggerVariable, value, true);
 				}
 			}
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnApplicationEvent(ApplicationEvent appEvent, object obj)
+		{
+			switch (appEvent)
+			{
+				case ApplicationEvent.OpenedDrive:
+				case ApplicationEvent.OpenedPage:
+					CheckOpenedVariables((IVariableOwner)obj);
+					UpdateMeter();
+					break;
+				case ApplicationEvent.ClosedDrive:
+				case ApplicationEvent.ClosedPage:
+					IVariableOwner owner = (IVariableOwner)obj;
+					if (minimumVariable != null && owner.HasVariable(minimumVariable))
+						SetLimitVariable(ref minimumVariable, null);
+					if (maximumVariable != null && owner.HasVariable(maximumVariable))
+						SetLimitVariable(ref maximumVariable, null);
+					if (variable != null && owner.HasVariable(variable))
+						SetVariable(null);
+					UpdateMeter();
+					break;
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		private void CheckOpenedVariables(IVariableOwner owner)
+		{
+			if (minimumVariable == null)
+				SetLimitVariable(ref minimumVariable, owner.GetVariable(minimum));
+			if (maximumVariable == null)
+				SetLimitVariable(ref maximumVariable, owner.GetVariable(maximum));
+			if (variable == null)
+				SetVariable(owner.GetVariable(variableName));
+		}
+
+		// ------------------------------------------------------------------------
+		private void SetVariable(Variable v)
+		{
+			if (variable != null)
+			{
+				variable.ValueChanged -= new VariableValueChangedEventHandler(OnValueChanged);
+				if (variable.Connection != null)
+					variable.Connection.ConnectionEvent -= new ConnectionEventHandler(OnConnectionEvent);
+				if (monitoring && variable.Connection != null)
+					variable.Connection.RemoveMonitor(TransactionType.Read, variable);
+				monitoring = false;
+			}
+			variable = v;
+			if (variable != null)
+			{
+				variable.ValueChanged += new VariableValueChangedEventHandler(OnValueChanged);
+				if (variable.Connection != null)
+					variable.Connection.ConnectionEvent += new ConnectionEventHandler(OnConnectionEvent);
+			}
+			UpdateStatus();
+		}
+
+		// ------------------------------------------------------------------------
+		private void SetLimitVariable(ref Variable limit, Variable v)
+		{
+			if (limit != null)
+				limit.ValueChanged -= new VariableValueChangedEventHandler(OnValueChanged);
+			limit = v;
+			if (limit != null)
+				limit.ValueChanged += new VariableValueChangedEventHandler(OnValueChanged);
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnValueChanged(Variable v, string newValue)
+		{
+			UpdateMeter();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnConnectionEvent(Connection dc, ConnectionEventID e, object obj)
+		{
+			if (e == ConnectionEventID.Status)
+				UpdateStatus();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Keeps a read monitor on the variable while it is refreshable, on screen and its link is
+		/// up, and none otherwise.
+		/// </summary>
+		private void UpdateStatus()
+		{
+			if (monitoring && variable != null && variable.Connection != null)
+				variable.Connection.RemoveMonitor(TransactionType.Read, variable);
+			monitoring = false;
+			if (variable == null || variable.Connection == null || !isRefreshable || !isVisible || !isTabVisible)
+				return;
+			ConnectionStatus status = variable.Connection.Status;
+			if (status == ConnectionStatus.ONLINE || status == ConnectionStatus.ACTIVE)
+				monitoring = variable.Connection.AddMonitor(TransactionType.Read, variable);
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// A limit's value: its variable's, else its text as a number (def when it is none).
+		/// </summary>
+		private static double Limit(Variable v, string text, double def)
+		{
+			if (v != null)
+				return v.GetDouble();
+			double d;
+			return double.TryParse(text, System.Globalization.NumberStyles.Float,
+				System.Globalization.CultureInfo.InvariantCulture, out d) ? d : def;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Fills the bar to where the value lies between the minimum (empty) and the maximum
+		/// (full), held at the ends outside them.
+		/// </summary>
+		private void UpdateMeter()
+		{
+			if (updatePage && application != null)
+				triggerVariable.OnLoad(this);
+
+			double min = Limit(minimumVariable, minimum, 0);
+			double max = Limit(maximumVariable, maximum, 100);
+			double f = 0;
+			if (variable != null && max != min)
+				f = Math.Max(0, Math.Min(1, (variable.GetDouble() - min) / (max - min)));
+			meter.Level = f;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Builds the menu: in design mode, Delete and the properties dialog.
+		/// </summary>
+		protected void OnContextMenuPopup(object sender, EventArgs e)
+		{
+			meter.ContextMenu.MenuItems.Clear();
+			if (application.ui.allowDesignMode || isEditMode)
+			{
+				if (isEditMode)
+					meter.ContextMenu.MenuItems.AddRange(new MenuItem[] {
+						new MenuItem("Delete Meter", new EventHandler(OnDelete)),
+						new MenuItem("-") });
+				meter.ContextMenu.MenuItems.Add(new MenuItem("Meter Properties", new EventHandler(OnProperties)));
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Opens the meter's properties dialog.
+		/// </summary>
+		public void OnProperties(object sender, EventArgs e)
+		{
+			PageMeterPropertiesDlg dlg = new PageMeterPropertiesDlg(this, application);
+			dlg.ShowDialog();
+			dlg.Dispose();
+		}
+	}
+
+	// ------------------------------------------------------------------------
+	/// <summary>
+	/// The meter's drawing: the filled part of the bar shows the gradient, in segments, the
+	/// rest the background colour.
+	/// </summary>
+	public class ExMeter : Panel
+	{
+		private double level = 0;
+		private bool horizontal = false;
+		private bool centered = false;
+		private int nsegments = 1;
+		private LinearGradientMode gradientMode = LinearGradientMode.Horizontal;
+		private Color startColor, endColor;
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Constructor.
+		/// </summary>
+		public ExMeter()
+		{
+			Name = "Meter";
+			Size = new Size(30, 100);
+			SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// How full the bar is, 0 (the minimum) to 1 (the maximum).
+		/// </summary>
+		public double Level
+		{
+			get { return level; }
+			set { level = value; Invalidate(); }
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// True to fill from left to right, false from bottom to top.
+		/// </summary>
+		public bool Horizontal
+		{
+			get { return horizontal; }
+			set { horizontal = value; Invalidate(); }
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// True to fill from the centre (a level of 0.5 is empty).
+		/// </summary>
+		public bool Centered
+		{
+			get { return centered; }
+			set { centered = value; Invalidate(); }
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The number of segments the bar is divided into.
+		/// </summary>
+		public int Nsegments
+		{
+			get { return nsegments; }
+			set { nsegments = value; Invalidate(); }
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The direction of the gradient.
+		/// </summary>
+		public LinearGradientMode GradientMode
+		{
+			get { return gradientMode; }
+			set { gradientMode = value; Invalidate(); }
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The gradient's first colour.
+		/// </summary>
+		public Color StartColor
+		{
+			get { return startColor; }
+			set { startColor = value; Invalidate(); }
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The gradient's last colour.
+		/// </summary>
+		public Color EndColor
+		{
+			get { return endColor; }
+			set { endColor = value; Invalidate(); }
+		}
+
+		// ------------------------------------------------------------------------
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			Rectangle r = ClientRectangle;
+			if (r.Width <= 0 || r.Height <= 0)
+				return;
+			int length = horizontal ? r.Width : r.Height;
+			// the filled stretch, in pixels from the empty end
+			double from = centered ? Math.Min(0.5, level) : 0;
+			double to = centered ? Math.Max(0.5, level) : level;
+			int a = (int)(from * length), b = (int)(to * length);
+			Rectangle fill = horizontal ? new Rectangle(r.X + a, r.Y, b - a, r.Height)
+				: new Rectangle(r.X, r.Bottom - b, r.Width, b - a);
+			if (fill.Width <= 0 || fill.Height <= 0)
+				return;
+			using (LinearGradientBrush brush = new LinearGradientBrush(r, startColor, endColor, gradientMode))
+				e.Graphics.FillRectangle(brush, fill);
+			// gaps between the segments
+			if (nsegments > 1)
+				using (Pen pen = new Pen(BackColor))
+					for (int i = 1; i < nsegments; i++)
+					{
+						int p = i * length / nsegments;
+						if (horizontal)
+							e.Graphics.DrawLine(pen, r.X + p, r.Y, r.X + p, r.Bottom);
+						else
+							e.Graphics.DrawLine(pen, r.X, r.Bottom - p, r.Right, r.Bottom - p);
+					}
 		}
 	}
 }

@@ -1010,8 +1010,8 @@ namespace Melvanex.ExPageControls
                 return false;
             }
 
-            int n = Convert.ToInt32(nSegments.Text);
-            if (n < 1 || n > 100)
+            int n;
+            if (!int.TryParse(nSegments.Text, out n) || n < 1 || n > 100)
             {
                 PropertyValidationError(sIllegalNsegments);
                 return false;

@@ -47,6 +47,8 @@ namespace Melvanex.ExPageControls
 			vcollection = new Vcollection();
 			toolTipControl = new ToolTip();
 			panel = new Panel();
+			panel.Dock = DockStyle.Fill;
+			panel.AutoScroll = true;
 			panel.ContextMenu = new ContextMenu();
 			panel.ContextMenu.Popup += new EventHandler(OnContextMenuPopup);
 			SetControl(panel);
@@ -420,7 +422,7 @@ namespace Melvanex.ExPageControls
 				case "TranView":				return new PageTranView();
 				case "SpinBox":					return new PageSpinBox();
 				case "EditBox":					return new PageEditBox();
-				case "EditBar (Horizontal)":
+				case "EditBar (Horizontal)":	{ PageEditBar bar = new PageEditBar(); bar.Horizontal = true; return bar; }
 				case "EditBar (Vertical)":		return new PageEditBar();
 				case "CheckBox":				return new PageCheckBox();
 				case "RadioButton":				return new PageRadioButton();

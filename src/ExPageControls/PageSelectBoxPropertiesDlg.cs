@@ -694,6 +694,7 @@ namespace Melvanex.ExPageControls
 			// flatStyle
 			// 
 			this.flatStyle.Location = new System.Drawing.Point(8, 69);
+			this.flatStyle.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.flatStyle.Name = "flatStyle";
 			this.flatStyle.Size = new System.Drawing.Size(152, 21);
 			this.flatStyle.TabIndex = 45;
@@ -710,6 +711,7 @@ namespace Melvanex.ExPageControls
 			// dropDownStyle
 			// 
 			this.dropDownStyle.Location = new System.Drawing.Point(8, 24);
+			this.dropDownStyle.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.dropDownStyle.Name = "dropDownStyle";
 			this.dropDownStyle.Size = new System.Drawing.Size(152, 21);
 			this.dropDownStyle.TabIndex = 20;

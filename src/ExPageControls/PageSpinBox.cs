@@ -1,8 +1,13 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using Melvanex.ExForms;
+using Melvanex.ExInterfaces;
+using Melvanex.ExVariables;
+using Melvanex.BelteTia;
 using Melvanex.ExSequences;
 
 namespace Melvanex.ExPageControls
@@ -14,15 +19,18 @@ namespace Melvanex.ExPageControls
 	[Serializable]
 	public class PageSpinBox : PageControl
 	{
+		private NumericUpDown spinBox;
+		private Variable variable;
+		private Variable scaleVariable;
+		private bool monitoring = false;
+		private bool selfModifying = false;
+		private bool showing = false;
 		private int minimum = 0;
 		private int maximum = 100;
 		private int increment = 1;
 		private string modifiedColor = "Red";
 		private string variableName = "";
-		private bool readOnly = false;
 		private bool isAutoUpdate = false;
-		private BorderStyle borderStyle = BorderStyle.Fixed3D;
-		private HorizontalAlignment textAlign = HorizontalAlignment.Left;
 		private string displayScale = "";
 		private TriggerVariable triggerVariable = new TriggerVariable();
 
@@ -32,8 +40,41 @@ namespace Melvanex.ExPageControls
 		/// </summary>
 		public PageSpinBox()
 		{
-			SetControl(new NumericUpDown());
-			// TODO [more-controls] show the properties on the control, its context menu, the variable bindings
+			spinBox = new NumericUpDown();
+			spinBox.Name = "SpinBox";
+			spinBox.ContextMenu = new ContextMenu();
+			spinBox.ContextMenu.Popup += new EventHandler(OnContextMenuPopup);
+			spinBox.ValueChanged += new EventHandler(OnSpinBoxValueChanged);
+			SetControl(spinBox);
+			BackColor = "Window";
+			UpdateSpinBox();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Releases the spin box, its read monitor and its bindings.
+		/// </summary>
+		public override void Dispose()
+		{
+			if (application != null)
+				application.ui.AppEvent -= new ApplicationEventHandler(OnApplicationEvent);
+			SetVariable(null);
+			SetScaleVariable(null);
+			spinBox.Dispose();
+			triggerVariable.Dispose();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Binds the spin box to the application and shows its variable.
+		/// </summary>
+		public override void OnLoad(ExApplication application)
+		{
+			base.OnLoad(application);
+			application.ui.AppEvent += new ApplicationEventHandler(OnApplicationEvent);
+			triggerVariable.OnLoad(this);
+			CheckOpenedVariables(application);
+			UpdateSpinBox();
 		}
 
 		// ------------------------------------------------------------------------
@@ -48,7 +89,37 @@ namespace Melvanex.ExPageControls
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// The lowest value.
+		/// True while the page holding the spin box is shown.
+		/// </summary>
+		[XmlIgnore]
+		public override bool IsVisible
+		{
+			get { return isVisible; }
+			set
+			{
+				base.IsVisible = value;
+				UpdateStatus();
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// False while the spin box sits on a tab page that is not selected.
+		/// </summary>
+		[XmlIgnore]
+		public override bool IsTabVisible
+		{
+			get { return isTabVisible; }
+			set
+			{
+				base.IsTabVisible = value;
+				UpdateStatus();
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The lowest value, as shown (after the display scale).
 		/// </summary>
 		[DefaultValue(0)]
 		public int Minimum
@@ -61,13 +132,14 @@ namespace Melvanex.ExPageControls
 					minimum = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.Minimum, value, true);
+					UpdateSpinBox();
 				}
 			}
 		}
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// The highest value.
+		/// The highest value, as shown (after the display scale).
 		/// </summary>
 		[DefaultValue(100)]
 		public int Maximum
@@ -80,6 +152,7 @@ namespace Melvanex.ExPageControls
 					maximum = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.Maximum, value, true);
+					UpdateSpinBox();
 				}
 			}
 		}
@@ -99,6 +172,7 @@ namespace Melvanex.ExPageControls
 					increment = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.Increment, value, true);
+					UpdateSpinBox();
 				}
 			}
 		}
@@ -118,6 +192,7 @@ namespace Melvanex.ExPageControls
 					modifiedColor = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.ModifiedColor, value, true);
+					UpdateSpinBox();
 				}
 			}
 		}
@@ -137,6 +212,11 @@ namespace Melvanex.ExPageControls
 					variableName = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.Variable, value, true);
+					if (application != null)
+					{
+						SetVariable(application.GetVariable(variableName));
+						UpdateSpinBox();
+					}
 				}
 			}
 		}
@@ -148,12 +228,13 @@ namespace Melvanex.ExPageControls
 		[DefaultValue(false)]
 		public bool ReadOnly
 		{
-			get { return readOnly; }
+			get { return spinBox.ReadOnly; }
 			set
 			{
-				if (readOnly != value)
+				if (spinBox.ReadOnly != value)
 				{
-					readOnly = value;
+					spinBox.ReadOnly = value;
+					spinBox.InterceptArrowKeys = !value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.ReadOnly, value, true);
 				}
@@ -186,12 +267,12 @@ namespace Melvanex.ExPageControls
 		[DefaultValue(BorderStyle.Fixed3D)]
 		public BorderStyle BorderStyle
 		{
-			get { return borderStyle; }
+			get { return spinBox.BorderStyle; }
 			set
 			{
-				if (borderStyle != value)
+				if (spinBox.BorderStyle != value)
 				{
-					borderStyle = value;
+					spinBox.BorderStyle = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.BorderStyle, value, true);
 				}
@@ -205,12 +286,12 @@ namespace Melvanex.ExPageControls
 		[DefaultValue(HorizontalAlignment.Left)]
 		public HorizontalAlignment TextAlign
 		{
-			get { return textAlign; }
+			get { return spinBox.TextAlign; }
 			set
 			{
-				if (textAlign != value)
+				if (spinBox.TextAlign != value)
 				{
-					textAlign = value;
+					spinBox.TextAlign = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.TextAlign, value, true);
 				}
@@ -232,6 +313,9 @@ namespace Melvanex.ExPageControls
 					displayScale = value;
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.DisplayScale, value, true);
+					if (application != null)
+						SetScaleVariable(application.GetVariable(displayScale));
+					UpdateSpinBox();
 				}
 			}
 		}
@@ -285,6 +369,230 @@ namespace Melvanex.ExPageControls
 						OnPropertyChanged(this, PageControlProperty.TriggerVariable, value, true);
 				}
 			}
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnApplicationEvent(ApplicationEvent appEvent, object obj)
+		{
+			switch (appEvent)
+			{
+				case ApplicationEvent.OpenedDrive:
+				case ApplicationEvent.OpenedPage:
+					CheckOpenedVariables((IVariableOwner)obj);
+					UpdateSpinBox();
+					break;
+				case ApplicationEvent.ClosedDrive:
+				case ApplicationEvent.ClosedPage:
+					IVariableOwner owner = (IVariableOwner)obj;
+					if (scaleVariable != null && owner.HasVariable(scaleVariable))
+						SetScaleVariable(null);
+					if (variable != null && owner.HasVariable(variable))
+						SetVariable(null);
+					UpdateSpinBox();
+					break;
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		private void CheckOpenedVariables(IVariableOwner owner)
+		{
+			if (scaleVariable == null)
+				SetScaleVariable(owner.GetVariable(displayScale));
+			if (variable == null)
+				SetVariable(owner.GetVariable(variableName));
+		}
+
+		// ------------------------------------------------------------------------
+		private void SetVariable(Variable v)
+		{
+			if (variable != null)
+			{
+				variable.ValueChanged -= new VariableValueChangedEventHandler(OnVariableValueChanged);
+				variable.PropertyChanged -= new VariablePropertyChangedEventHandler(OnVariablePropertyChanged);
+				if (variable.Connection != null)
+					variable.Connection.ConnectionEvent -= new ConnectionEventHandler(OnConnectionEvent);
+				if (monitoring && variable.Connection != null)
+					variable.Connection.RemoveMonitor(TransactionType.Read, variable);
+				monitoring = false;
+			}
+			variable = v;
+			if (variable != null)
+			{
+				variable.ValueChanged += new VariableValueChangedEventHandler(OnVariableValueChanged);
+				variable.PropertyChanged += new VariablePropertyChangedEventHandler(OnVariablePropertyChanged);
+				if (variable.Connection != null)
+					variable.Connection.ConnectionEvent += new ConnectionEventHandler(OnConnectionEvent);
+			}
+			UpdateStatus();
+			IsEnabled = variable != null && variable.Access != VarAccess.READ_ONLY;
+		}
+
+		// ------------------------------------------------------------------------
+		private void SetScaleVariable(Variable v)
+		{
+			if (scaleVariable != null)
+				scaleVariable.ValueChanged -= new VariableValueChangedEventHandler(OnScaleValueChanged);
+			scaleVariable = v;
+			if (scaleVariable != null)
+				scaleVariable.ValueChanged += new VariableValueChangedEventHandler(OnScaleValueChanged);
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnVariableValueChanged(Variable v, string newValue)
+		{
+			UpdateSpinBox();
+			// only a change made here is written, and only with auto update
+			if (selfModifying && isAutoUpdate)
+				variable.WriteToDrive();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnScaleValueChanged(Variable v, string newValue)
+		{
+			UpdateSpinBox();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnVariablePropertyChanged(object sender, VariableProperty property, object obj)
+		{
+			if (property == VariableProperty.Connection)
+			{
+				monitoring = false;
+				if (obj is Connection)
+					((Connection)obj).ConnectionEvent += new ConnectionEventHandler(OnConnectionEvent);
+				UpdateStatus();
+			}
+			UpdateSpinBox();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnConnectionEvent(Connection dc, ConnectionEventID e, object obj)
+		{
+			if (e == ConnectionEventID.Status)
+				UpdateStatus();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Keeps a read monitor on the variable while it is on screen and its link is up.
+		/// </summary>
+		private void UpdateStatus()
+		{
+			if (monitoring && variable != null && variable.Connection != null)
+				variable.Connection.RemoveMonitor(TransactionType.Read, variable);
+			monitoring = false;
+			if (variable == null || variable.Connection == null || !isVisible || !isTabVisible)
+				return;
+			ConnectionStatus status = variable.Connection.Status;
+			if (status == ConnectionStatus.ONLINE || status == ConnectionStatus.ACTIVE)
+				monitoring = variable.Connection.AddMonitor(TransactionType.Read, variable);
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The display scale: its variable's value, else its text as a number, else 1.
+		/// </summary>
+		private double Scale()
+		{
+			if (scaleVariable != null)
+				return scaleVariable.GetDouble();
+			double d;
+			return double.TryParse(displayScale, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? d : 1;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Sets the limits and step and shows the value times the scale, held within the limits.
+		/// </summary>
+		private void UpdateSpinBox()
+		{
+			if (updatePage && application != null)
+				triggerVariable.OnLoad(this);
+
+			showing = true;
+			spinBox.Minimum = minimum;
+			spinBox.Maximum = Math.Max(minimum, maximum);
+			spinBox.Increment = increment;
+			double scale = Scale();
+			// as many decimals as a fractional scale needs (0.1 shows one)
+			spinBox.DecimalPlaces = (scale > 0 && scale < 1) ? Math.Min(10, (int)Math.Ceiling(-Math.Log10(scale) - 1e-9)) : 0;
+			if (variable != null)
+			{
+				decimal d = (decimal)(variable.GetDouble() * scale);
+				spinBox.Value = Math.Max(spinBox.Minimum, Math.Min(spinBox.Maximum, d));
+			}
+			showing = false;
+			spinBox.ForeColor = (variable != null && variable.Modified) ? ColorFromName(modifiedColor) : ColorFromName(ForeColor);
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Sets the variable from the value the user stepped to or typed, divided by the scale.
+		/// </summary>
+		private void OnSpinBoxValueChanged(object sender, EventArgs e)
+		{
+			if (showing || variable == null || isEditMode)
+				return;
+			selfModifying = true;
+			variable.Updating = true;
+			try
+			{
+				double d = (double)spinBox.Value / Scale();
+				if (variable.VarType != VarType.DOUBLE)
+					d = Math.Round(d);
+				variable.SetValue(d);
+			}
+			catch (Exception ex)
+			{
+				System.Diagnostics.Trace.WriteLineIf(application.ui.logSwitch.TraceInfo, variable.Name + ": value refused: " + ex.Message, "INFO");
+			}
+			variable.Updating = false;
+			selfModifying = false;
+			UpdateSpinBox();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnReadFromDrive(object sender, EventArgs e)
+		{
+			variable.ReadFromDrive();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnWriteToDrive(object sender, EventArgs e)
+		{
+			variable.WriteToDrive();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Builds the menu: the drive read and write at run time, Delete and the properties
+		/// dialog in design mode.
+		/// </summary>
+		protected void OnContextMenuPopup(object sender, EventArgs e)
+		{
+			spinBox.ContextMenu.MenuItems.Clear();
+			if (isEditMode)
+				spinBox.ContextMenu.MenuItems.AddRange(new MenuItem[] {
+					new MenuItem("Delete SpinBox", new EventHandler(OnDelete)),
+					new MenuItem("-") });
+			else if (variable != null && variable.IsDriveVariable)
+				spinBox.ContextMenu.MenuItems.AddRange(new MenuItem[] {
+					new MenuItem("Write current value to connected drive", new EventHandler(OnWriteToDrive)),
+					new MenuItem("Read value from connected drive", new EventHandler(OnReadFromDrive)),
+					new MenuItem("-") });
+			if (application.ui.allowDesignMode || isEditMode)
+				spinBox.ContextMenu.MenuItems.Add(new MenuItem("SpinBox Properties", new EventHandler(OnProperties)));
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Opens the spin box's properties dialog.
+		/// </summary>
+		public void OnProperties(object sender, EventArgs e)
+		{
+			PageSpinBoxPropertiesDlg dlg = new PageSpinBoxPropertiesDlg(this, application);
+			dlg.ShowDialog();
+			dlg.Dispose();
 		}
 	}
 }

@@ -14,7 +14,7 @@ namespace Melvanex.ExPageControls
 	public class PageSpinBoxPropertiesDlg : Form
 	{
 		//----------------------------------------------------------------------
-		const string sInvalidCaption = "Invalid EditBox Property";
+		const string sInvalidCaption = "Invalid SpinBox Property";
 		const string sIllegalName = "Please provide a Name for the control that does not contain any spaces.";
 
 		//----------------------------------------------------------------------
@@ -636,6 +636,16 @@ namespace Melvanex.ExPageControls
 			// increment
 			// 
 			this.increment.Location = new System.Drawing.Point(239, 272);
+			this.increment.Maximum = new decimal(new int[] {
+            100000000,
+            0,
+            0,
+            0});
+			this.increment.Minimum = new decimal(new int[] {
+            100000000,
+            0,
+            0,
+            -2147483648});
 			this.increment.Name = "increment";
 			this.increment.Size = new System.Drawing.Size(63, 20);
 			this.increment.TabIndex = 37;
@@ -893,7 +903,7 @@ namespace Melvanex.ExPageControls
 			this.MinimizeBox = false;
 			this.Name = "PageSpinBoxPropertiesDlg";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-			this.Text = "EditBox Properties";
+			this.Text = "SpinBox Properties";
 			this.Load += new System.EventHandler(this.OnLoad);
 			this.tabAppearance.ResumeLayout(false);
 			this.tabLayout.ResumeLayout(false);

@@ -85,6 +85,7 @@ namespace Melvanex.ExVariables
 		private bool updating;
 		private int blobIndex;
 		private uint blobTrans;
+		private int blobField;
 
 		// ------------------------------------------------------------------------
 		/// <summary>
@@ -453,12 +454,12 @@ namespace Melvanex.ExVariables
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// Number of segments of a TYPE_RV blob.
+		/// Number of segments of a TYPE_RV blob: its size in chunks of at most 120 bytes.
 		/// </summary>
 		[System.Xml.Serialization.XmlIgnore]
 		public int BlobSegments
 		{
-			get {return 0;}	// TODO [drive-menu]
+			get {return (int)((BlobSize + 119) / 120);}
 		}
 
 		// ------------------------------------------------------------------------
@@ -701,20 +702,48 @@ namespace Melvanex.ExVariables
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// Rewinds the blob cursor.
+		/// Rewinds the blob's transfer cursor and the one GetVariableBlob reads fields at; "True"
+		/// also empties the blob, before it is read afresh.
 		/// </summary>
 		public void ResetBlob(string flag)
 		{
-			// TODO [drive-menu]
+			blobIndex = 0;
+			blobTrans = 0;
+			blobField = 0;
+			if (flag == "True")
+				Store("");
 		}
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// Copies the next field of this UDP blob into target (which may be null).
+		/// Copies the next field of this UDP blob into target (which may be null) and moves past
+		/// it: as many bytes as target's type holds (4 for a DOUBLE, a float), most significant
+		/// first. Bytes the blob lacks read as 0.
 		/// </summary>
 		public void GetVariableBlob(Variable target)
 		{
-			// TODO [drive-menu]
+			if (target == null)
+				return;
+			int size = 4;
+			switch (target.VarType)
+			{
+			case VarType.INT8: case VarType.UINT8: size = 1; break;
+			case VarType.INT16: case VarType.UINT16: size = 2; break;
+			case VarType.STRING: case VarType.BLOB: return;
+			}
+			byte[] blob = GetBlob();
+			uint u = 0;
+			for (int i = 0; i < size; i++)
+				u = u << 8 | (blob != null && blobField + i < blob.Length ? blob[blobField + i] : (uint)0);
+			blobField += size;
+			if (target.VarType == VarType.DOUBLE)
+				target.SetValue((double)BitConverter.ToSingle(BitConverter.GetBytes(u), 0));
+			else if (size == 1)
+				target.SetValue(target.VarType == VarType.INT8 ? (uint)(sbyte)u : u);
+			else if (size == 2)
+				target.SetValue(target.VarType == VarType.INT16 ? (uint)(short)u : u);
+			else
+				target.SetValue(u);
 		}
 
 		// ------------------------------------------------------------------------

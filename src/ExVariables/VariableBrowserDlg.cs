@@ -100,7 +100,17 @@ namespace Melvanex.ExVariables
 		/// </summary>
 		public static void Browse(ExApplication application)
 		{
-			using (VariableBrowserDlg dlg = new VariableBrowserDlg(application, false, ""))
+			Browse(application, "");
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Shows the variables opened at current, a full variable or collection name (Drive >
+		/// Units opens "Drive.Display.Units"); the user may set the selected one's value.
+		/// </summary>
+		public static void Browse(ExApplication application, string current)
+		{
+			using (VariableBrowserDlg dlg = new VariableBrowserDlg(application, false, current))
 			{
 				dlg.ShowDialog(application.ui);
 			}
@@ -319,8 +329,8 @@ namespace Melvanex.ExVariables
 			ShowVariable(null);
 			treeView.InitRoot((IVariableOwner)owners[ownerComboBox.SelectedIndex]);
 
-			if (current.Length > 0)
-				treeView.SelectVariable(current);
+			if (current.Length > 0 && treeView.SelectVariable(current) && treeView.SelectedNode.Tag is Vcollection)
+				treeView.SelectedNode.Expand();
 		}
 
 		// ------------------------------------------------------------------------
