@@ -62,13 +62,14 @@ namespace Melvanex.ESI
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// The data type's sub-items (SubItem elements, written without a wrapper as in ESI).
+		/// The data type's sub-items (SubItem elements, written without a wrapper as in ESI);
+		/// empty, not null, when the file has none.
 		/// </summary>
 		[XmlElement("SubItem")]
 		public SubItem[] SubItems
 		{
 			get {return subItems;}
-			set {subItems = value;}
+			set {subItems = value != null ? value : new SubItem[0];}
 		}
 
 		// ------------------------------------------------------------------------

@@ -15,7 +15,26 @@ namespace Melvanex.ESI
 		/// </summary>
 		public override void InitRoot(Dictionary dictionary)
 		{
-			// TODO [dictionary]
+			BeginUpdate();
+			Nodes.Clear();
+
+			TreeNode root = new TreeNode("DataTypes");
+			foreach (DataType dataType in dictionary.DataTypes)
+			{
+				TreeNode node = new TreeNode(dataType.Name);
+				node.Tag = dataType;
+				foreach (SubItem sub in dataType.SubItems)
+				{
+					TreeNode child = new TreeNode(sub.Name);
+					child.Tag = sub;
+					node.Nodes.Add(child);
+				}
+				root.Nodes.Add(node);
+			}
+			Nodes.Add(root);
+			root.Expand();
+
+			EndUpdate();
 		}
 	}
 }

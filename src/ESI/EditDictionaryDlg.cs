@@ -663,6 +663,7 @@ namespace Melvanex.ESI
 			this.type.Size = new System.Drawing.Size(200, 20);
 			this.type.TabIndex = 57;
 			this.type.Visible = false;
+			this.type.Validated += new System.EventHandler(this.OnValidatedType);
 			// 
 			// access
 			// 
@@ -674,6 +675,7 @@ namespace Melvanex.ESI
 			this.access.Size = new System.Drawing.Size(200, 20);
 			this.access.TabIndex = 58;
 			this.access.Visible = false;
+			this.access.Validated += new System.EventHandler(this.OnValidatedAccess);
 			// 
 			// bitSize
 			// 
@@ -1270,6 +1272,9 @@ namespace Melvanex.ESI
 				// Set for every newly selected node, whatever its Tag. The visibility block below
 				// therefore shows the same fields for objects, data types and sub-items.
 				objectNode = true;
+				// New adds under the Objects node; Delete removes an object. Only when editing.
+				tbbNewVariable.Enabled = editMode && node.Tag is Objects;
+				tbbDelete.Enabled = editMode && node.Tag is Object;
 				if (node.Tag is Object)
 				{
 					// Only Object nodes update designName, so DesignName keeps the last object's
@@ -1389,11 +1394,12 @@ namespace Melvanex.ESI
 		}
 
 		/// <summary>
-		/// Subscribed for objects, data types and sub-items. It currently takes no action.
+		/// Subscribed for objects, data types and sub-items. A new name becomes the node's text.
 		/// </summary>
 		private void OnDictionaryPropertyChanged(object sender, DictionaryProperty property, object obj)
 		{
-			
+			if (property == DictionaryProperty.Name && node != null && node.Tag == sender)
+				node.Text = (string)obj;
 		}
 
 
@@ -1437,9 +1443,9 @@ namespace Melvanex.ESI
 			if (node!=null)
 			{
 				Object newObj = new Object();
-				// Direct cast: the selected node's Tag must be an Objects collection or this
-				// throws. The null check below only covers a node with no Tag.
-				Objects objs = (Objects)node.Tag;
+				newObj.Name = "NewObject";
+				// Only a node whose Tag is an Objects collection takes a new object.
+				Objects objs = node.Tag as Objects;
 				if (objs != null)
 				{
 					TreeNode newNode = new TreeNode("NewObject");
@@ -1466,7 +1472,7 @@ namespace Melvanex.ESI
 					DeleteObject(node);
 				}
 				node.Nodes.Clear();
-				node.Nodes.Remove(node);
+				node.Remove();
 			}
 		}
 
@@ -1494,7 +1500,10 @@ namespace Melvanex.ESI
 		private void OnValidatingDesignName(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			// Spaces are rejected before emptiness. Cancelling keeps focus in the box until the
-			// name is valid.
+			// name is valid. Only an object's name is checked: with none selected the box is
+			// empty, and leaving it (closing the dialog) must not complain.
+			if (node == null || !(node.Tag is Object))
+				return;
 			if (((TextBox)sender).Text.IndexOf(' ', 0) >= 0)
 			{
 				ErrorMessage("Please enter a design name that does not contain any spaces", (Control)sender);
@@ -1587,9 +1596,11 @@ namespace Melvanex.ESI
 		private void OnValidatedIndex(object sender, System.EventArgs e)
 		{
 			// Runs only after OnValidatingCANIndex has accepted the text, so the parse below
-			// cannot throw. The selected node's Tag must be an Object or the cast fails. A
-			// non-empty index is normalized to at least four upper-case hex digits: "1a" becomes
-			// 26, then "001A"; "1a00" becomes "1A00"; "12345" stays five digits.
+			// cannot throw. Only an Object node takes an index. A non-empty index is normalized
+			// to at least four upper-case hex digits: "1a" becomes 26, then "001A"; "1a00"
+			// becomes "1A00"; "12345" stays five digits.
+			if (node == null || !(node.Tag is Object))
+				return;
 			if (index.Text == "")
 			{
 				((Object)node.Tag).Index = "";
@@ -1605,6 +1616,8 @@ namespace Melvanex.ESI
 		/***********************/
 		private void OnValidatedType(object sender, System.EventArgs e)
 		{
+			if (node == null || !(node.Tag is Object))
+				return;
 			((Object)node.Tag).Type = type.Text;
 		}
 
@@ -1614,6 +1627,8 @@ namespace Melvanex.ESI
 		{
 			// Flags is read, changed and assigned back, so the change reaches the object through
 			// the Flags setter.
+			if (node == null || !(node.Tag is Object))
+				return;
 			Object.fla flags = ((Object)node.Tag).Flags;
 			flags.Access = access.Text;
 			((Object)node.Tag).Flags = flags;
@@ -1630,6 +1645,8 @@ namespace Melvanex.ESI
 		private void OnValidatedPDOMapping(object sender, System.EventArgs e)
 		{
 			// The flag is stored as the string "T" or "F". AfterSelect treats only "T" as checked.
+			if (node == null || !(node.Tag is Object))
+				return;
 			Object.fla flags = ((Object)node.Tag).Flags;
 			flags.PdoMapping = "F";
 			if (this.PDOMapping.Checked)

@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 
 namespace Melvanex.ESI
 {
@@ -78,6 +79,7 @@ namespace Melvanex.ESI
 		private int bitSize;
 		private inf info;
 		private fla flags;
+		private string value;
 
 		// ------------------------------------------------------------------------
 		/// <summary>
@@ -185,6 +187,25 @@ namespace Melvanex.ESI
 				{
 					flags = value;
 					OnPropertyChanged(DictionaryProperty.Flags, flags);
+				}
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The object's live value as text, null until one arrives; a change raises ValueChanged.
+		/// </summary>
+		[XmlIgnore]
+		public string Value
+		{
+			get {return this.value;}
+			set
+			{
+				if (this.value != value)
+				{
+					this.value = value;
+					if (ValueChanged != null)
+						ValueChanged(this, value);
 				}
 			}
 		}

@@ -42,6 +42,7 @@ namespace Melvanex.ExForms
 		private List<PagePage> pages = new List<PagePage>();
 		private Vcollection vcollection = new Vcollection();
 		private ESI.ECD ecd = new ESI.ECD();
+		private string esiFile = "";
 
 		// ------------------------------------------------------------------------
 		/// <summary>
@@ -238,12 +239,24 @@ namespace Melvanex.ExForms
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// The EtherCAT device description with its object dictionary.
+		/// The EtherCAT device description with its object dictionary, read from EsiFile.
 		/// </summary>
+		[XmlIgnore]
 		public ESI.ECD ECD
 		{
 			get {return ecd;}
 			set {ecd = value;}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The ESI file that holds the object dictionary, relative to the application file or rooted.
+		/// </summary>
+		[DefaultValue("")]
+		public string EsiFile
+		{
+			get {return esiFile;}
+			set {esiFile = value;}
 		}
 
 		// ------------------------------------------------------------------------
@@ -369,8 +382,12 @@ namespace Melvanex.ExForms
 			pageFiles.Clear();
 			foreach (PagePage page in pages)
 				pageFiles.Add(RelativePath(folder, page.FileName));
+			string esiPath = esiFile;
+			if (esiFile != "")
+				esiFile = RelativePath(folder, esiFile);
 
 			DialogResult rc = ExLibs.Utility.SaveXml(this, path);
+			esiFile = esiPath;
 			if (rc == DialogResult.OK)
 			{
 				fileName = path;

@@ -290,6 +290,8 @@ namespace Melvanex.ExForms
 				if ( page != null )
 					app.Pages.Add ( page );
 			}
+			if ( app.EsiFile != "" )
+				OpenDictionary ( app, FindFile ( app, app.EsiFile ) );
 			ShowApplication ( app );
 			userProfile.AddApplicationFile ( fileName );
 			return app;
@@ -875,7 +877,9 @@ namespace Melvanex.ExForms
 		/// </summary>
 		public static void OnUnknownAttribute(object sender, XmlAttributeEventArgs e)
 		{
-			Trace.WriteLine ( "Ignored unknown attribute " + e.Attr.Name + " at line " + e.LineNumber, "WARNING" );
+			// Mono reports the xsi:type of a derived element here though it reads it.
+			if ( e.Attr.NamespaceURI != "http://www.w3.org/2001/XMLSchema-instance" )
+				Trace.WriteLine ( "Ignored unknown attribute " + e.Attr.Name + " at line " + e.LineNumber, "WARNING" );
 		}
 
 		// ------------------------------------------------------------------------
@@ -1526,6 +1530,7 @@ namespace Melvanex.ExForms
 			miDesignMode.Checked = designMode;
 			miNewOption.Enabled = allowDesignMode;
 			miDesignVariables.Enabled = application != null;
+			miDesignDictionary.Enabled = allowDesignMode && application != null;
 		}
 
 		// ------------------------------------------------------------------------
@@ -1766,10 +1771,64 @@ namespace Melvanex.ExForms
 		}
 
 		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Reads an application's object dictionary from its ESI file.
+		/// </summary>
+		private static void OpenDictionary( ExApplication app, string path )
+		{
+			Melvanex.ESI.ECD ecd = Melvanex.ESI.ECD.Open ( path );
+			if ( ecd != null )
+			{
+				app.ECD = ecd;
+				app.EsiFile = path;
+			}
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The application's dictionary, after choosing its ESI file when it has none.
+		/// </summary>
+		private bool HasDictionary()
+		{
+			if ( application == null )
+				return false;
+			if ( application.EsiFile == "" )
+			{
+				if ( !AskFileName ( "Open Dictionary", "ESI files (*.xml)|*.xml" ) )
+					return false;
+				OpenDictionary ( application, openFileDialog.FileName );
+				application.IsModified = application.EsiFile != "";
+			}
+			return application.EsiFile != "";
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// File > Open > Dictionary: views the application's object dictionary.
+		/// </summary>
+		private void OnOpenDictionary(object sender, System.EventArgs e)
+		{
+			if ( HasDictionary () )
+				using ( Melvanex.ESI.EditDictionaryDlg dlg = new Melvanex.ESI.EditDictionaryDlg ( application, false, "" ) )
+					dlg.ShowDialog ( this );
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Design > Dictionary: edits the object dictionary and saves it back to its ESI file.
+		/// </summary>
+		private void OnDesignDictionary(object sender, System.EventArgs e)
+		{
+			if ( !HasDictionary () )
+				return;
+			using ( Melvanex.ESI.EditDictionaryDlg dlg = new Melvanex.ESI.EditDictionaryDlg ( application, true, "" ) )
+				dlg.ShowDialog ( this );
+			application.ECD.Save ( application.EsiFile );
+		}
+
+		// ------------------------------------------------------------------------
 		// Handlers whose jobs belong to later issues.
 		// ------------------------------------------------------------------------
 
-		private void OnOpenDictionary(object sender, System.EventArgs e) { } // TODO [dictionary]
-		private void OnDesignDictionary(object sender, System.EventArgs e) { } // TODO [dictionary]
 	}
 }
