@@ -615,7 +615,7 @@ namespace Melvanex.ExControls
             this.tbbModeAuto.Name = "tbbModeAuto";
             this.tbbModeAuto.Style = System.Windows.Forms.ToolBarButtonStyle.ToggleButton;
             this.tbbModeAuto.Tag = "AutoMode";
-            this.tbbModeAuto.ToolTipText = "Retriggerable sweep dsiplay (if trigger is inactive operates the same as Normal M" +
+            this.tbbModeAuto.ToolTipText = "Retriggerable sweep display (if trigger is inactive operates the same as Normal M" +
                 "ode).";
             // 
             // tbbModeSingle
