@@ -41,6 +41,26 @@ namespace Melvanex.Tests
 			o.GetType ().GetMethod ( method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public ).Invoke ( o, args );
 		}
 
+		private static Timer Answer<T>( Action<T> user ) where T : Form
+		{
+			Timer answer = new Timer ();
+			answer.Interval = 50;
+			answer.Tick += delegate
+			{
+				foreach ( Form f in Application.OpenForms )
+				{
+					if ( f is T && f.Visible )
+					{
+						answer.Stop ();
+						user ( (T)f );
+						return;
+					}
+				}
+			};
+			answer.Start ();
+			return answer;
+		}
+
 		[Fact]
 		public void PageKeepsItsControlsWhenSavedAndOpened()
 		{
@@ -245,6 +265,47 @@ namespace Melvanex.Tests
 				Assert.Empty ( group.PageControls );
 				Assert.Empty ( group.Control.Controls );
 				Assert.True ( page.IsModified );
+			}
+		}
+
+		[Fact]
+		public void MonitorPropertiesDialogKeepsItsButtonsInsideTheirTabPage()
+		{
+			using ( Tritex ui = new Tritex () )
+			{
+				ExApplication app = new ExApplication ();
+				app.OnLoad ( ui );
+				PageMonitor monitor = (PageMonitor)NewPage ( app ).AddNewControl ( "Monitor", new Point ( 5, 5 ) );
+				bool inside = false;
+				using ( Answer<PageMonitorPropertiesDlg> ( delegate ( PageMonitorPropertiesDlg dlg )
+				{
+					Button select = MainFormTests.Field<Button> ( dlg, "btnVarSelect" );
+					inside = select.Parent is TabPage && select.Parent.ClientRectangle.Contains ( select.Bounds );
+					MainFormTests.Field<Button> ( dlg, "btnCancel" ).PerformClick ();
+				} ) )
+					Call ( monitor, "OnProperties", null, EventArgs.Empty );
+				Assert.True ( inside );
+			}
+		}
+
+		[Fact]
+		public void GroupBoxPropertiesOkLeavesAnEnabledGroupBoxEnabled()
+		{
+			using ( Tritex ui = new Tritex () )
+			{
+				ui.Show ();
+				ExApplication app = new ExApplication ();
+				app.OnLoad ( ui );
+				PagePage page = NewPage ( app );
+				PageGroupBox group = (PageGroupBox)page.AddNewControl ( "GroupBox", new Point ( 10, 10 ) );
+				ui.ShowPage ( page );
+				using ( Answer<PageGroupBoxPropertiesDlg> ( delegate ( PageGroupBoxPropertiesDlg dlg )
+				{
+					MainFormTests.Field<Button> ( dlg, "btnOK" ).PerformClick ();
+				} ) )
+					group.OnProperties ( null, EventArgs.Empty );
+				Assert.True ( group.Enabled );
+				Assert.True ( group.Control.Enabled );
 			}
 		}
 	}

@@ -109,6 +109,10 @@ namespace Melvanex.ExForms
 		{
 			Tritex ui = new Tritex ();
 			ui.startUp = true;
+			Application.ThreadException += delegate ( object sender, System.Threading.ThreadExceptionEventArgs e )
+			{
+				Trace.WriteLineIf ( ui.logSwitch.TraceError, e.Exception.Message, "ERROR" );
+			};
 			Application.Run ( ui );
 		}
 
@@ -118,6 +122,8 @@ namespace Melvanex.ExForms
 		/// </summary>
 		public Tritex()
 		{
+			// Mono rescales every form from AutoScaleBaseSize and moves right-anchored buttons out of their tab pages.
+			Environment.SetEnvironmentVariable ( "MONO_MWF_SCALING", "disable" );
 			InitializeComponent ();
 			diagnosticsTabControl.ShowToolTips = true;
 			pageSelectTree.AfterSelect += new TreeViewEventHandler ( OnPageSelectTreeAfterSelect );

@@ -18,6 +18,7 @@ namespace Melvanex.ExPageControls
     {
 		private ExGroupBox groupBox;
 		private Melvanex.ExSequences.TriggerVariable triggerVariable;
+		private bool enabled = true;
         
 		/// <summary>
 		/// Default constructor
@@ -103,10 +104,10 @@ namespace Melvanex.ExPageControls
 		[ DefaultValue(true)]
 		public bool Enabled
 		{
-			get { return groupBox.Enabled; }
-			set { if (groupBox.Enabled != value) 
+			get { return enabled; }
+			set { if (enabled != value) 
 			      { 
-					  groupBox.Enabled = value; 
+					  enabled = groupBox.Enabled = value; 
 				      if (updatePage)
 						  OnPropertyChanged(this,PageControlProperty.IsEnabled, value, true); 
 					} 
