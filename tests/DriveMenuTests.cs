@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -11,6 +12,7 @@ using System.Windows.Forms;
 using Melvanex.BelteTia;
 using Melvanex.ExDrives;
 using Melvanex.ExForms;
+using Melvanex.ExPageControls;
 using Melvanex.ExVariables;
 using Xunit;
 
@@ -258,6 +260,34 @@ namespace Melvanex.Tests
 			user.Dispose ();
 			Assert.Equal ( "Units", shown.Text );
 			Assert.True ( shown.IsExpanded );
+		}
+
+		[Fact]
+		public void MonitorWithPrecisionFormatShowsTwoDecimals()
+		{
+			Drive drive = OpenSample ();
+			PagePage page = ui.application.Pages[0];
+			page.IsEditMode = true;
+			PageMonitor monitor = (PageMonitor)page.AddNewControl ( "Monitor", new Point ( 10, 50 ) );
+			monitor.VariableName = "Drive.Status.Current";
+			monitor.DisplayScale = "Drive.Display.Units.Current2";
+			monitor.DisplayFormat = "Drive.Display.Precision.Current2";
+			drive.GetVariable ( "Drive.Status.Current" ).SetValue ( 1234 );
+			Assert.Equal ( 12.34.ToString ( "0.00" ), ( (Label)monitor.Control ).Text );
+		}
+
+		[Fact]
+		public void RemoteActuatorInitializationWritesActuatorRegisters()
+		{
+			ScanSample ( "" );
+			ui.allowCommissioning = true;
+			typeof ( Tritex ).GetMethod ( "OnDriveMenuPopup", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke ( ui, new object[] { ui, EventArgs.Empty } );
+			MenuItem remote = MainFormTests.Field<MenuItem> ( ui, "miRemoteActuator" );
+			Assert.True ( remote.Enabled );
+			Play ( "Remote Actuator Initialization", delegate { remote.PerformClick (); } );
+			Assert.Equal ( "500 100", Command ( "get 500" ) );
+			Assert.Equal ( "501 500", Command ( "get 501" ) );
+			Assert.Empty ( boxes );
 		}
 
 		[Fact]
