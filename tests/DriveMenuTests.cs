@@ -294,6 +294,7 @@ namespace Melvanex.Tests
 		public void QuickConnectBuildsGenericApplicationOfDriveType()
 		{
 			StartStandIn ( "" );
+			ui.defaultApplicationsDirectory = Path.Combine ( Path.GetTempPath (), "tritex-quick" );
 			using ( WelcomeDlg welcome = new WelcomeDlg ( ui ) )
 			{
 				ExApplication app = null;
@@ -304,7 +305,16 @@ namespace Melvanex.Tests
 				Assert.True ( app.IsQuickConnect );
 				Assert.Equal ( "TX Servo", app.Drives[0].DriveType );
 				Assert.Equal ( Path.Combine ( ui.defaultApplicationsDirectory, "Generic", "Generic.eapp" ), app.FileName );
+
+				// File > Save > Application writes it where it was put; it opens again from there
+				ui.ShowApplication ( app );
+				typeof ( Tritex ).GetMethod ( "OnSaveApplication", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke ( ui, new object[] { null, EventArgs.Empty } );
+				ExApplication read = ui.LoadApplication ( app.FileName );
+				Assert.Equal ( new[] { 1, 2 }, new[] { read.Drives.Count, read.Pages.Count } );
+				Assert.NotNull ( read.ECD );
+				Assert.Equal ( Path.Combine ( ui.defaultApplicationsDirectory, "Generic", "Drive Files", "TX Servo.edrv" ), read.Drives[0].FileName );
 			}
+			Directory.Delete ( ui.defaultApplicationsDirectory, true );
 		}
 	}
 }

@@ -92,5 +92,21 @@ namespace Melvanex.Tests
 				Assert.True ( ui.IsPageShown ( detail ) );
 			}
 		}
+
+		[Fact]
+		public void HostModeChangedInDesignModeMovesTheShownPage()
+		{
+			using ( Tritex ui = new Tritex () )
+			{
+				ExApplication app = new ExApplication ();
+				PagePage page = AddPage ( app, "Main", HostMode.Tabbed );
+				ui.ShowApplication ( app );
+				ui.allowDesignMode = true;
+				MainFormTests.Field<MenuItem> ( ui, "miDesignMode" ).PerformClick ();
+				page.HostMode = HostMode.Floating;
+				Assert.IsType<PageWindowHost> ( page.Control.Parent );
+				Assert.True ( page.IsEditMode );
+			}
+		}
 	}
 }

@@ -1291,7 +1291,7 @@ namespace Melvanex.ESI
 					// offset.
 					bitsOff.Text = "0";
 					access.Text = obj.Flags.Access;
-					name.Text = obj.Name;
+					name.Text = displayName.Text = obj.Name;
 					// Shows the object's default data as the starting value. OnObjectValueChanged
 					// overwrites it whenever the object reports a new value.
 					currentValue.Text = obj.Info.DefaultData;

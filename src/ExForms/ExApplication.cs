@@ -376,6 +376,15 @@ namespace Melvanex.ExForms
 			// The file names are taken from the open drives and pages, relative to the
 			// application's folder where they lie under it.
 			string folder = Path.GetDirectoryName(Path.GetFullPath(path)) + Path.DirectorySeparatorChar;
+			// Quick-Connect's drives and pages lie only in memory until the application is first saved.
+			if (isQuickConnect)
+			{
+				foreach (Drive drive in drives)
+					drive.SaveAs(drive.FileName, true);
+				foreach (PagePage page in pages)
+					page.SaveAs(page.FileName);
+				isQuickConnect = false;
+			}
 			driveFiles.Clear();
 			foreach (Drive drive in drives)
 				driveFiles.Add(RelativePath(folder, drive.FileName));

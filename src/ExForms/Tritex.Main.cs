@@ -352,7 +352,7 @@ namespace Melvanex.ExForms
 			foreach ( Drive drive in application.Drives )
 				if ( !AskToSave ( drive.IsModified, "drive file", drive.FileName, delegate { return drive.SaveAs ( drive.FileName, true ); } ) )
 					return false;
-			if ( !AskToSave ( application.IsModified, "application " + application.Title, application.FileName, delegate { return application.SaveAs ( application.FileName ); } ) )
+			if ( !AskToSave ( application.IsModified || application.IsQuickConnect, "application " + application.Title, application.FileName, delegate { return application.SaveAs ( application.FileName ); } ) )
 				return false;
 
 			foreach ( PagePage page in application.Pages.ToArray () )
@@ -1090,7 +1090,10 @@ namespace Melvanex.ExForms
 		private void OnSaveApplicationAs(object sender, System.EventArgs e)
 		{
 			if ( application != null && application.Drives.Count > 0 && new SaveApplicationDlg ( this, application ).ShowDialog ( this ) == DialogResult.OK )
+			{
 				userProfile.AddApplicationFile ( application.FileName );
+				RefreshResourceTree ();
+			}
 		}
 
 		// ------------------------------------------------------------------------
@@ -1590,6 +1593,11 @@ namespace Melvanex.ExForms
 		{
 			if ( property == PageControlProperty.ControlAdded || property == PageControlProperty.ControlRemoved )
 				FillDesignControls ();
+			else if ( property == PageControlProperty.HostMode && IsPageShown ( (PagePage)sender ) )
+			{
+				HidePage ( (PagePage)sender );
+				ShowPage ( (PagePage)sender );
+			}
 		}
 
 		// ------------------------------------------------------------------------
@@ -1780,7 +1788,7 @@ namespace Melvanex.ExForms
 		/// <summary>
 		/// Reads an application's object dictionary from its ESI file.
 		/// </summary>
-		private static void OpenDictionary( ExApplication app, string path )
+		internal static void OpenDictionary( ExApplication app, string path )
 		{
 			Melvanex.ESI.ECD ecd = Melvanex.ESI.ECD.Open ( path );
 			if ( ecd != null )

@@ -568,6 +568,8 @@ namespace Melvanex.ExForms
 								if(page != null)
 									app.Pages.Add(page);
 							}
+							if(app.EsiFile != "")
+								Tritex.OpenDictionary(app, Path.Combine(quickName, app.EsiFile));
 							break;		// only processes the first .eapp found
 						}
 					}

@@ -57,6 +57,7 @@ namespace Melvanex.ExLibs
 			StreamWriter sw = null;
 			try
 			{
+				Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(fileName)));
 				sw = new StreamWriter(fileName);
 				new XmlSerializer(obj.GetType()).Serialize(sw, obj);
 				return DialogResult.OK;
