@@ -101,6 +101,54 @@ namespace Melvanex.Tests
 		}
 
 		[Fact]
+		public void LoadedTraceTakesTheTablesTimeBase()
+		{
+			string trace = Path.Combine ( Path.GetTempPath (), "scope-timebase-test.csv" );
+			using ( Tritex ui = new Tritex () )
+			{
+				ExApplication app = new ExApplication ();
+				app.OnLoad ( ui );
+				Variable pos = AppVar ( app, "Pos" );
+				PagePage page;
+				PageScope scope = NewScope ( app, out page );
+				scope.Channels[0].VariableName = "Application.Pos";
+				scope.Timebase = 0.5;
+				scope.DataBufferSize = PageScope.ScreenSamples;
+				FeedFlat ( scope, pos, PageScope.ScreenSamples + 10 );	// times 0.5, 0.55, ... give 0.5000000000000004
+				scope.SaveTrace ( trace );
+				scope.Timebase = 0.1;
+				scope.LoadTrace ( trace );
+				Assert.Equal ( 0.5, scope.Timebase );
+
+				scope.Timebase = 0.49999999999999972;	// as the unrounded load left it in a page
+				using ( PageScopePropertiesDlg dlg = new PageScopePropertiesDlg ( scope, app ) )
+					Assert.Equal ( "0.5", MainFormTests.Field<System.Windows.Forms.ComboBox> ( dlg, "timebase" ).Text );
+			}
+			File.Delete ( trace );
+		}
+
+		[Fact]
+		public void TimeBaseChangeWhileRunningStartsTheSamplesAfresh()
+		{
+			using ( Tritex ui = new Tritex () )
+			{
+				ExApplication app = new ExApplication ();
+				app.OnLoad ( ui );
+				Variable pos = AppVar ( app, "Pos" );
+				PagePage page;
+				PageScope scope = NewScope ( app, out page );
+				scope.Channels[0].VariableName = "Application.Pos";
+				scope.ScopeAuto ();
+				FeedFlat ( scope, pos, 150 );
+				scope.Timebase = 0.2;
+				Feed ( scope, pos, 7 );
+				Assert.Equal ( 1, scope.sampleCount );
+				Assert.Equal ( 7.0, scope.Channels[0].buffer[0] );
+				scope.ScopeStop ();
+			}
+		}
+
+		[Fact]
 		public void TriggerFiresOnceInSingleOnEitherEdgeAndRearmsInNormal()
 		{
 			using ( Tritex ui = new Tritex () )

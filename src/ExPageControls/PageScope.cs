@@ -293,7 +293,8 @@ namespace Melvanex.ExPageControls
 
 		// ------------------------------------------------------------------------
 		/// <summary>
-		/// Seconds per division; a screen of ten divisions takes ScreenSamples samples.
+		/// Seconds per division; a screen of ten divisions takes ScreenSamples samples. A change
+		/// clears the samples, whose times follow from it.
 		/// </summary>
 		[DefaultValue(0.1)]
 		public double Timebase
@@ -304,6 +305,11 @@ namespace Melvanex.ExPageControls
 				if (timebase != value && value > 0)
 				{
 					timebase = value;
+					sampleCount = 0;
+					sweepStart = 0;
+					armedAt = 0;
+					viewStart = mode == ScopeMode.STOP ? 0 : -1;
+					RefreshPlot();
 					RestartClock();
 					UpdateControls();
 					if (updatePage) OnPropertyChanged(this, PageControlProperty.Timebase, value, true);
@@ -616,6 +622,7 @@ namespace Melvanex.ExPageControls
 		{
 			if (m == ScopeMode.STOP)
 			{
+				armed = false;
 				timer.Stop();
 				clock.Stop();
 				if (mode != ScopeMode.STOP)
@@ -829,7 +836,7 @@ namespace Melvanex.ExPageControls
 				if (count == 0)
 					t0 = t;
 				else if (count == 1 && t > t0)
-					Timebase = (t - t0) * SamplesPerDivision;
+					Timebase = timebases[TimebaseIndex(Math.Round((t - t0) * SamplesPerDivision, 6))];
 				for (int ch = 0; ch < 4; ch++)
 					channels[ch].buffer[count % dataBufferSize] = double.Parse(f[ch + 1], CultureInfo.InvariantCulture);
 				count++;
@@ -953,13 +960,22 @@ namespace Melvanex.ExPageControls
 				s.scale.Value = (int)Math.Max(1, Math.Min(50, Math.Round(c.vScale / factor)));
 			}
 			s.offset.Value = (int)Math.Max(-100, Math.Min(100, Math.Round(c.vOffset * 20)));
-			int t = 0;
-			while (t < timebases.Length - 1 && timebases[t] < timebase)
-				t++;
-			s.tbTime.Value = t;
+			s.tbTime.Value = TimebaseIndex(timebase);
 			updatingControls = false;
 			UpdateStatus();
 			grid.Invalidate();
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// The index of the first table time base not below a time base (the last one above all).
+		/// </summary>
+		internal static int TimebaseIndex(double value)
+		{
+			int t = 0;
+			while (t < timebases.Length - 1 && timebases[t] < value)
+				t++;
+			return t;
 		}
 
 		// ------------------------------------------------------------------------

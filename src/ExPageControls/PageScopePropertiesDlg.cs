@@ -100,7 +100,7 @@ namespace Melvanex.ExPageControls
 			fallingEdge.Checked = scope.FallingEdge;
 			foreach (double t in PageScope.timebases)
 				timebase.Items.Add(t.ToString());
-			timebase.SelectedIndex = Math.Max(0, Array.IndexOf(PageScope.timebases, scope.Timebase));
+			timebase.SelectedIndex = PageScope.TimebaseIndex(scope.Timebase);
 			bufferSize.Value = Math.Max(bufferSize.Minimum, Math.Min(bufferSize.Maximum, scope.DataBufferSize));
 			initialMode.SelectedIndex = (int)scope.InitialMode;
 			SetColor(btnPlotColor, PageControl.ColorFromName(scope.PlotBackgroundColor));
