@@ -24,7 +24,7 @@ namespace Melvanex.Tests
 	/// </summary>
 	public class DriveMenuTests : IDisposable
 	{
-		private Tritex ui;
+		internal Tritex ui;
 		private Process standIn;
 		private int port;
 		private List<string> boxes = new List<string> ();
@@ -53,7 +53,7 @@ namespace Melvanex.Tests
 			}
 		}
 
-		private static bool WaitFor( Func<bool> done, int ms )
+		internal static bool WaitFor( Func<bool> done, int ms )
 		{
 			DateTime end = DateTime.Now.AddMilliseconds ( ms );
 			while ( !done () && DateTime.Now < end )
@@ -84,7 +84,7 @@ namespace Melvanex.Tests
 		}
 
 		// Starts the stand-in as a TX Servo on a free loopback port and adds its network.
-		private void StartStandIn( string more )
+		internal void StartStandIn( string more )
 		{
 			TcpListener l = new TcpListener ( IPAddress.Loopback, 0 );
 			l.Start ();
@@ -106,7 +106,7 @@ namespace Melvanex.Tests
 			return line.Result;
 		}
 
-		private string Command( string line )
+		internal string Command( string line )
 		{
 			standIn.StandardInput.WriteLine ( line );
 			standIn.StandardInput.Flush ();
@@ -118,7 +118,7 @@ namespace Melvanex.Tests
 			return Path.Combine ( Path.GetDirectoryName ( here ), "..", "src", "Drives", "TX Servo", "Application Files", "TX Servo.eapp" );
 		}
 
-		private Drive OpenSample()
+		internal Drive OpenSample()
 		{
 			ExApplication app = ui.LoadApplication ( SampleApplication () );
 			Assert.NotNull ( app );
@@ -128,7 +128,7 @@ namespace Melvanex.Tests
 		// Runs an action as the Drive menu does. The user's part is played meanwhile: the
 		// connection list is taken with OK, and each message box is noted by its title and
 		// closed. A watchdog closes whatever is still open after 30 s.
-		private void Execute( NetworkAction action, object obj )
+		internal void Execute( NetworkAction action, object obj )
 		{
 			Play ( action.ToString (), delegate { ui.networkManager.ExecuteAction ( action, obj ); } );
 		}
@@ -164,7 +164,7 @@ namespace Melvanex.Tests
 			Assert.False ( stuck, what + " did not end" );
 		}
 
-		private Drive ScanSample( string more )
+		internal Drive ScanSample( string more )
 		{
 			StartStandIn ( more );
 			Drive drive = OpenSample ();

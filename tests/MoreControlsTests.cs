@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Melvanex.ExForms;
 using Melvanex.ExPageControls;
+using Melvanex.ExSequences;
 using Melvanex.ExVariables;
 using Xunit;
 
@@ -312,6 +314,45 @@ namespace Melvanex.Tests
 				flags.SetValue ( 0x0E );
 				Assert.True ( box.Checked );
 			}
+		}
+
+		[Fact]
+		public void SequencerShowsTheExecutingStepsStatusText()
+		{
+			string file = Path.Combine ( Path.GetTempPath (), "sequencer-test.epag" );
+			using ( Tritex ui = new Tritex () )
+			{
+				ExApplication app = new ExApplication ();
+				app.OnLoad ( ui );
+				PagePage page = NewPage ( app );
+				PageButton button = (PageButton)page.AddNewControl ( "Button", new Point ( 10, 10 ) );
+				foreach ( string text in new[] { "First", "Second" } )
+				{
+					SequenceStep step = new SequenceStep ();
+					step.Action = StepAction.WaitTime;
+					step.Op1 = "300";
+					step.Text = text;
+					button.Sequence.Add ( step );
+				}
+				page.AddNewControl ( "Sequencer", new Point ( 10, 40 ) );
+				Assert.Equal ( DialogResult.OK, page.SaveAs ( file ) );
+
+				// opened again, it follows the button's sequence
+				PagePage read = ui.OpenPage ( file, app );
+				Sequence seq = ( (PageButton)read.PageControls[0] ).Sequence;
+				Control shown = read.PageControls[1].Control;
+				List<string> seen = new List<string> ();
+				seq.StartSequence ();
+				DateTime end = DateTime.Now.AddSeconds ( 5 );
+				while ( seq.Status == SequenceStatus.Executing && DateTime.Now < end )
+				{
+					Application.DoEvents ();
+					if ( shown.Text.Length > 0 && ( seen.Count == 0 || seen[seen.Count - 1] != shown.Text ) )
+						seen.Add ( shown.Text );
+				}
+				Assert.Equal ( new[] { "First", "Second", "Sequence completed" }, seen );
+			}
+			File.Delete ( file );
 		}
 	}
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using Melvanex.BelteTia;
 using Melvanex.ExForms;
 using Melvanex.ExPageControls;
 using Melvanex.ExSequences;
@@ -224,6 +225,29 @@ namespace Melvanex.Tests
 			Assert.Equal ( "5", app.GetVariable ( "Application.Z" ).GetString () );
 		}
 
+		[Fact]
+		public void TriggerLoadedBeforeItsDriveIsBoundFollowsTheDrive()
+		{
+			using ( DriveMenuTests drive = new DriveMenuTests () )
+			{
+				drive.StartStandIn ( "" );
+				drive.OpenSample ();
+				TriggerPattern p = new TriggerPattern ();
+				p.Op1 = "Drive.Status.Velocity";
+				p.Match = TriggerMatch.V_Greater;
+				p.Op2 = "40";
+				p.Monitor = true;
+				p.Actions.Add ( Act ( TriggerAct.PC_ChangeColor1, "Red" ) );
+				PageLabel label = new PageLabel ();
+				label.TriggerVariable.Items.Add ( p );
+				Loaded ( label, drive.ui.application, label.TriggerVariable );
+
+				drive.Execute ( NetworkAction.ScanDrives, null );
+				Assert.Equal ( "ok", drive.Command ( "set 10 41" ) );
+				Assert.True ( DriveMenuTests.WaitFor ( () => label.ForeColor == "Red", 5000 ) );
+			}
+		}
+
 		private static SequenceStep Step( StepAction action, string op1, string op2 = "" )
 		{
 			SequenceStep s = new SequenceStep ();
@@ -262,6 +286,23 @@ namespace Melvanex.Tests
 			Assert.Equal ( "7", app.GetVariable ( "Application.Y" ).GetString () );
 			Assert.Equal ( "0", app.GetVariable ( "Application.Z" ).GetString () );
 			Assert.Equal ( new[] { "Started", "Application.X", "Application.X=7", "100", "Application.Y", "Application.Y>7", "Faulted" }, seen );
+		}
+
+		[Fact]
+		public void WaitConditionReadsItsDriveVariableUntilItHolds()
+		{
+			using ( DriveMenuTests drive = new DriveMenuTests () )
+			{
+				drive.ScanSample ( "" );
+				PageButton button = new PageButton ();
+				button.OnLoad ( drive.ui.application );
+				Sequence seq = button.Sequence;
+				seq.Add ( Step ( StepAction.WaitCondition, "Drive.Status.Velocity>60", "10000" ) );
+				seq.StartSequence ();
+				Assert.Equal ( "ok", drive.Command ( "set 10 61" ) );
+				Assert.True ( DriveMenuTests.WaitFor ( () => seq.Status != SequenceStatus.Executing, 12000 ) );
+				Assert.Equal ( SequenceStatus.Inactive, seq.Status );
+			}
 		}
 
 		[Fact]

@@ -84,7 +84,8 @@ namespace Melvanex.ExPageControls
 	 XmlInclude(typeof(PageMonitor)), XmlInclude(typeof(PagePanel)), XmlInclude(typeof(PagePictureBox)),
 	 XmlInclude(typeof(PageRadioButton)), XmlInclude(typeof(PageScope)), XmlInclude(typeof(PageSelectBox)),
 	 XmlInclude(typeof(PageSpinBox)), XmlInclude(typeof(PageTabControl)), XmlInclude(typeof(PageTabPage)),
-	 XmlInclude(typeof(PageTranView)), XmlInclude(typeof(PageTreeView)), XmlInclude(typeof(PageTreeView2))]
+	 XmlInclude(typeof(PageTranView)), XmlInclude(typeof(PageTreeView)), XmlInclude(typeof(PageTreeView2)),
+	 XmlInclude(typeof(PageSequencer))]
 	public abstract class PageControl : IDisposable
 	{
 		/// <summary>

@@ -409,6 +409,7 @@ namespace Melvanex.ExPageControls
 				case "GroupBox":				return new PageGroupBox();
 				case "Panel":					return new PagePanel();
 				case "Button":					return new PageButton();
+				case "Sequencer":				return new PageSequencer();
 				case "TabControl":				return new PageTabControl();
 				case "TabPage":					return new PageTabPage();
 				case "Picture":					return new PagePictureBox();

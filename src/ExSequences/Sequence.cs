@@ -63,6 +63,8 @@ namespace Melvanex.ExSequences
         private int index;                  // the running step
         private bool stepStarted;           // ExecutingStep was raised for it
         private int stepStart;              // Environment.TickCount when it started
+        private ExVariables.Variable polled;    // read from the drive while a WaitCondition waits on it
+        private BelteTia.Connection polling;    // the connection that reads it
 
         /// <summary>
         /// Raised when the sequence starts, runs a step (obj: the step), completes or faults
@@ -171,6 +173,7 @@ namespace Melvanex.ExSequences
             if (timer != null)
                 timer.Dispose();
             timer = null;
+            StopPolling();
             status = SequenceStatus.Inactive;
         }
 
@@ -275,6 +278,7 @@ namespace Melvanex.ExSequences
                 else
                     index++;
                 stepStarted = false;
+                StopPolling();
             }
         }
 
@@ -326,7 +330,8 @@ namespace Melvanex.ExSequences
         /// <summary>
         /// True when the condition "variable", "variable=value", "!=", "&gt;" or "&lt;" holds; a
         /// variable alone holds when it is not 0. value may name a variable. Numbers compare as
-        /// numbers, other text as text.
+        /// numbers, other text as text. A variable of a connected drive is read from the drive
+        /// until the step ends.
         /// </summary>
         private bool Condition(string condition, out string fault)
         {
@@ -347,6 +352,11 @@ namespace Melvanex.ExSequences
             {
                 fault = "no variable " + name;
                 return false;
+            }
+            if (polled == null && v.Connection != null && v.Connection.AddMonitor(BelteTia.TransactionType.Read, v))
+            {
+                polled = v;
+                polling = v.Connection;
             }
 
             string value = v.GetString();
@@ -373,9 +383,21 @@ namespace Melvanex.ExSequences
         {
             if (timer != null)
                 timer.Stop();
+            StopPolling();
             status = newStatus;
             Log(e == SequenceNotification.Faulted ? "Sequence faulted: " + obj : "Sequence completed", e == SequenceNotification.Faulted ? "WARNING" : "INFO");
             Notify(e, obj);
+        }
+
+        // ------------------------------------------------------------------------
+        /// <summary>
+        /// Removes the read monitor of the variable a WaitCondition step waited on.
+        /// </summary>
+        private void StopPolling()
+        {
+            if (polled != null)
+                polling.RemoveMonitor(BelteTia.TransactionType.Read, polled);
+            polled = null;
         }
 
         // ------------------------------------------------------------------------

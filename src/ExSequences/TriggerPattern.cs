@@ -48,8 +48,8 @@ namespace Melvanex.ExSequences
 		private PageControl pageControl;
 		private Variable[] variables = new Variable[0];		// main condition, one per instance
 		private Variable[] aVariables = new Variable[0];	// A condition, one per instance
-		private bool[] monitored = new bool[0];
-		private bool[] aMonitored = new bool[0];
+		private Connection[] monitored = new Connection[0];	// the connection polling each, or null
+		private Connection[] aMonitored = new Connection[0];
 		private bool[] wasEqual;							// V_ChangeTo: last state per instance
 		private bool aStatus;								// result of UpdateATriggerStatus
 
@@ -274,13 +274,13 @@ namespace Melvanex.ExSequences
 				Unbind();
 				variables = v;
 				aVariables = av;
-				monitored = new bool[v.Length];
-				aMonitored = new bool[av.Length];
+				monitored = new Connection[v.Length];
+				aMonitored = new Connection[av.Length];
 				wasEqual = null;
 				foreach (Variable x in variables)
-					if (x != null) x.ValueChanged += new VariableValueChangedEventHandler(OnValueChanged);
+					if (x != null) { x.ValueChanged += new VariableValueChangedEventHandler(OnValueChanged); x.PropertyChanged += new VariablePropertyChangedEventHandler(OnVariablePropertyChanged); }
 				foreach (Variable x in aVariables)
-					if (x != null) x.ValueChanged += new VariableValueChangedEventHandler(OnValueChanged);
+					if (x != null) { x.ValueChanged += new VariableValueChangedEventHandler(OnValueChanged); x.PropertyChanged += new VariablePropertyChangedEventHandler(OnVariablePropertyChanged); }
 			}
 			// a monitor that the link refused (offline) is tried again on the next load
 			AddMonitors(variables, monitored, monitor);
@@ -301,8 +301,8 @@ namespace Melvanex.ExSequences
 			Unbind();
 			variables = new Variable[0];
 			aVariables = new Variable[0];
-			monitored = new bool[0];
-			aMonitored = new bool[0];
+			monitored = new Connection[0];
+			aMonitored = new Connection[0];
 			foreach (TriggerAction action in actions)
 				action.Dispose();
 			pageControl = null;
@@ -473,11 +473,36 @@ namespace Melvanex.ExSequences
 		}
 
 		// ------------------------------------------------------------------------
-		private static void AddMonitors(Variable[] v, bool[] done, bool wanted)
+		private static void AddMonitors(Variable[] v, Connection[] done, bool wanted)
 		{
 			for (int i = 0; i < v.Length; i++)
-				if (wanted && !done[i] && v[i] != null && v[i].Connection != null)
-					done[i] = v[i].Connection.AddMonitor(TransactionType.Read, v[i]);
+				if (wanted && done[i] == null && v[i] != null && v[i].Connection != null && v[i].Connection.AddMonitor(TransactionType.Read, v[i]))
+					done[i] = v[i].Connection;
+		}
+
+		// ------------------------------------------------------------------------
+		/// <summary>
+		/// A variable moved to another connection (a drive bound or unbound): its monitor moves
+		/// with it.
+		/// </summary>
+		private void OnVariablePropertyChanged(object sender, VariableProperty property, object obj)
+		{
+			if (property != VariableProperty.Connection)
+				return;
+			MoveMonitors(variables, monitored, monitor, sender);
+			MoveMonitors(aVariables, aMonitored, aMonitor, sender);
+		}
+
+		// ------------------------------------------------------------------------
+		private static void MoveMonitors(Variable[] v, Connection[] done, bool wanted, object moved)
+		{
+			for (int i = 0; i < v.Length; i++)
+				if (v[i] == moved && done[i] != null)
+				{
+					done[i].RemoveMonitor(TransactionType.Read, v[i]);
+					done[i] = null;
+				}
+			AddMonitors(v, done, wanted);
 		}
 
 		// ------------------------------------------------------------------------
@@ -488,16 +513,18 @@ namespace Melvanex.ExSequences
 				if (variables[i] == null)
 					continue;
 				variables[i].ValueChanged -= new VariableValueChangedEventHandler(OnValueChanged);
-				if (monitored[i] && variables[i].Connection != null)
-					variables[i].Connection.RemoveMonitor(TransactionType.Read, variables[i]);
+				variables[i].PropertyChanged -= new VariablePropertyChangedEventHandler(OnVariablePropertyChanged);
+				if (monitored[i] != null)
+					monitored[i].RemoveMonitor(TransactionType.Read, variables[i]);
 			}
 			for (int i = 0; i < aVariables.Length; i++)
 			{
 				if (aVariables[i] == null)
 					continue;
 				aVariables[i].ValueChanged -= new VariableValueChangedEventHandler(OnValueChanged);
-				if (aMonitored[i] && aVariables[i].Connection != null)
-					aVariables[i].Connection.RemoveMonitor(TransactionType.Read, aVariables[i]);
+				aVariables[i].PropertyChanged -= new VariablePropertyChangedEventHandler(OnVariablePropertyChanged);
+				if (aMonitored[i] != null)
+					aMonitored[i].RemoveMonitor(TransactionType.Read, aVariables[i]);
 			}
 		}
 
