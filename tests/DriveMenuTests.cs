@@ -239,6 +239,32 @@ namespace Melvanex.Tests
 		}
 
 		[Fact]
+		public void LedPlacedOfflineFollowsDriveOnceBound()
+		{
+			StartStandIn ( "" );
+			OpenSample ();
+			PagePage page = ui.application.Pages[0];
+			ui.ShowPage ( page );
+			PageLed led = (PageLed)page.AddNewControl ( "Led", new Point ( 5, 5 ) );
+			led.VariableName = "Drive.Status.State";
+			led.Pattern = "2";
+			led.IsRefreshable = true;
+			Execute ( NetworkAction.ScanDrives, null );
+			Assert.Equal ( "ok", Command ( "set 12 3" ) );
+			Assert.True ( WaitFor ( () => led.IsActive, 5000 ), "the Led did not follow the drive" );
+		}
+
+		[Fact]
+		public void CheckBoxClickOnlineWritesDriveRegister()
+		{
+			ScanSample ( "" );
+			PageCheckBox check = (PageCheckBox)ui.application.Pages[0].AddNewControl ( "CheckBox", new Point ( 5, 5 ) );
+			check.VariableName = "Drive.Motion.Enable";
+			( (CheckBox)check.Control ).Checked = true;
+			Assert.True ( WaitFor ( () => Command ( "get 99" ) == "99 1", 5000 ), "the click did not reach the drive" );
+		}
+
+		[Fact]
 		public void UnitsOpenAtDriveDisplayUnits()
 		{
 			OpenSample ();

@@ -134,6 +134,24 @@ namespace Melvanex.Tests
 		}
 
 		[Fact]
+		public void HorizontalEditBarKeepsItsSizeWhenSavedAndOpened()
+		{
+			string file = Path.Combine ( Path.GetTempPath (), "editbar-test.epag" );
+			using ( Tritex ui = new Tritex () )
+			{
+				ExApplication app = new ExApplication ();
+				app.OnLoad ( ui );
+				PagePage page = NewPage ( app );
+				page.AddNewControl ( "EditBar (Horizontal)", new Point ( 5, 5 ) );
+				Assert.Equal ( DialogResult.OK, page.SaveAs ( file ) );
+
+				PageEditBar bar = (PageEditBar)ui.OpenPage ( file, app ).PageControls[0];
+				Assert.Equal ( new object[] { true, new Size ( 150, 45 ) }, new object[] { bar.Horizontal, bar.Size } );
+			}
+			File.Delete ( file );
+		}
+
+		[Fact]
 		public void LedLightsWhenEveryPatternBitIsSetAndBlinks()
 		{
 			using ( Tritex ui = new Tritex () )

@@ -260,6 +260,7 @@ namespace Melvanex.ExPageControls
 			if (variable != null)
 			{
 				variable.ValueChanged -= new VariableValueChangedEventHandler(OnValueChanged);
+				variable.PropertyChanged -= new VariablePropertyChangedEventHandler(OnVariablePropertyChanged);
 				if (variable.Connection != null)
 					variable.Connection.ConnectionEvent -= new ConnectionEventHandler(OnConnectionEvent);
 				if (monitoring && variable.Connection != null)
@@ -270,6 +271,7 @@ namespace Melvanex.ExPageControls
 			if (variable != null)
 			{
 				variable.ValueChanged += new VariableValueChangedEventHandler(OnValueChanged);
+				variable.PropertyChanged += new VariablePropertyChangedEventHandler(OnVariablePropertyChanged);
 				if (variable.Connection != null)
 					variable.Connection.ConnectionEvent += new ConnectionEventHandler(OnConnectionEvent);
 			}
@@ -315,6 +317,19 @@ namespace Melvanex.ExPageControls
 		// ------------------------------------------------------------------------
 		private void OnValueChanged(Variable v, string newValue)
 		{
+			UpdateCheckBox();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnVariablePropertyChanged(object sender, VariableProperty property, object obj)
+		{
+			if (property == VariableProperty.Connection)
+			{
+				monitoring = false;
+				if (obj is Connection)
+					((Connection)obj).ConnectionEvent += new ConnectionEventHandler(OnConnectionEvent);
+				UpdateStatus();
+			}
 			UpdateCheckBox();
 		}
 
@@ -378,7 +393,7 @@ namespace Melvanex.ExPageControls
 		// ------------------------------------------------------------------------
 		/// <summary>
 		/// Sets the pattern's bits in the variable when checked and clears them when not,
-		/// keeping the other bits.
+		/// keeping the other bits; a bound drive is written at once.
 		/// </summary>
 		private void Write(bool check)
 		{
@@ -390,6 +405,7 @@ namespace Melvanex.ExPageControls
 			try
 			{
 				variable.SetValue(check ? val | pat : val & ~pat);
+				variable.WriteToDrive();
 			}
 			catch (Exception ex)
 			{

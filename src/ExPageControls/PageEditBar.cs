@@ -261,9 +261,6 @@ namespace Melvanex.ExPageControls
 				if (Horizontal != value)
 				{
 					trackBar.Orientation = value ? Orientation.Horizontal : Orientation.Vertical;
-					// a bar of the new-control size turns with it; a page file sets its own size
-					if (trackBar.Size == new Size(45, 150) || trackBar.Size == new Size(150, 45))
-						trackBar.Size = new Size(trackBar.Height, trackBar.Width);
 					if (updatePage)
 						OnPropertyChanged(this, PageControlProperty.Horizontal, value, true);
 				}
@@ -381,6 +378,7 @@ namespace Melvanex.ExPageControls
 			if (variable != null)
 			{
 				variable.ValueChanged -= new VariableValueChangedEventHandler(OnVariableValueChanged);
+				variable.PropertyChanged -= new VariablePropertyChangedEventHandler(OnVariablePropertyChanged);
 				if (variable.Connection != null)
 					variable.Connection.ConnectionEvent -= new ConnectionEventHandler(OnConnectionEvent);
 				if (monitoring && variable.Connection != null)
@@ -391,6 +389,7 @@ namespace Melvanex.ExPageControls
 			if (variable != null)
 			{
 				variable.ValueChanged += new VariableValueChangedEventHandler(OnVariableValueChanged);
+				variable.PropertyChanged += new VariablePropertyChangedEventHandler(OnVariablePropertyChanged);
 				if (variable.Connection != null)
 					variable.Connection.ConnectionEvent += new ConnectionEventHandler(OnConnectionEvent);
 			}
@@ -420,6 +419,19 @@ namespace Melvanex.ExPageControls
 		// ------------------------------------------------------------------------
 		private void OnLimitValueChanged(Variable v, string newValue)
 		{
+			UpdateEditBar();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnVariablePropertyChanged(object sender, VariableProperty property, object obj)
+		{
+			if (property == VariableProperty.Connection)
+			{
+				monitoring = false;
+				if (obj is Connection)
+					((Connection)obj).ConnectionEvent += new ConnectionEventHandler(OnConnectionEvent);
+				UpdateStatus();
+			}
 			UpdateEditBar();
 		}
 

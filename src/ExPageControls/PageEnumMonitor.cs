@@ -251,6 +251,7 @@ namespace Melvanex.ExPageControls
 			if (variable != null)
 			{
 				variable.ValueChanged -= new VariableValueChangedEventHandler(OnValueChanged);
+				variable.PropertyChanged -= new VariablePropertyChangedEventHandler(OnVariablePropertyChanged);
 				if (variable.Connection != null)
 					variable.Connection.ConnectionEvent -= new ConnectionEventHandler(OnConnectionEvent);
 				if (monitoring && variable.Connection != null)
@@ -261,6 +262,7 @@ namespace Melvanex.ExPageControls
 			if (variable != null)
 			{
 				variable.ValueChanged += new VariableValueChangedEventHandler(OnValueChanged);
+				variable.PropertyChanged += new VariablePropertyChangedEventHandler(OnVariablePropertyChanged);
 				if (variable.Connection != null)
 					variable.Connection.ConnectionEvent += new ConnectionEventHandler(OnConnectionEvent);
 			}
@@ -296,6 +298,19 @@ namespace Melvanex.ExPageControls
 		// ------------------------------------------------------------------------
 		private void OnListPropertyChanged(object sender, VariableProperty property, object obj)
 		{
+			UpdateEnumMonitor();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnVariablePropertyChanged(object sender, VariableProperty property, object obj)
+		{
+			if (property == VariableProperty.Connection)
+			{
+				monitoring = false;
+				if (obj is Connection)
+					((Connection)obj).ConnectionEvent += new ConnectionEventHandler(OnConnectionEvent);
+				UpdateStatus();
+			}
 			UpdateEnumMonitor();
 		}
 

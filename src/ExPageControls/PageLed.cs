@@ -442,6 +442,7 @@ namespace Melvanex.ExPageControls
 			if (variable != null)
 			{
 				variable.ValueChanged -= new VariableValueChangedEventHandler(OnValueChanged);
+				variable.PropertyChanged -= new VariablePropertyChangedEventHandler(OnVariablePropertyChanged);
 				if (variable.Connection != null)
 					variable.Connection.ConnectionEvent -= new ConnectionEventHandler(OnConnectionEvent);
 				if (monitoring && variable.Connection != null)
@@ -452,6 +453,7 @@ namespace Melvanex.ExPageControls
 			if (variable != null)
 			{
 				variable.ValueChanged += new VariableValueChangedEventHandler(OnValueChanged);
+				variable.PropertyChanged += new VariablePropertyChangedEventHandler(OnVariablePropertyChanged);
 				if (variable.Connection != null)
 					variable.Connection.ConnectionEvent += new ConnectionEventHandler(OnConnectionEvent);
 			}
@@ -471,6 +473,19 @@ namespace Melvanex.ExPageControls
 		// ------------------------------------------------------------------------
 		private void OnValueChanged(Variable v, string newValue)
 		{
+			UpdateLed();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnVariablePropertyChanged(object sender, VariableProperty property, object obj)
+		{
+			if (property == VariableProperty.Connection)
+			{
+				monitoring = false;
+				if (obj is Connection)
+					((Connection)obj).ConnectionEvent += new ConnectionEventHandler(OnConnectionEvent);
+				UpdateStatus();
+			}
 			UpdateLed();
 		}
 

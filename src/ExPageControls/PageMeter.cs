@@ -429,6 +429,7 @@ namespace Melvanex.ExPageControls
 			if (variable != null)
 			{
 				variable.ValueChanged -= new VariableValueChangedEventHandler(OnValueChanged);
+				variable.PropertyChanged -= new VariablePropertyChangedEventHandler(OnVariablePropertyChanged);
 				if (variable.Connection != null)
 					variable.Connection.ConnectionEvent -= new ConnectionEventHandler(OnConnectionEvent);
 				if (monitoring && variable.Connection != null)
@@ -439,6 +440,7 @@ namespace Melvanex.ExPageControls
 			if (variable != null)
 			{
 				variable.ValueChanged += new VariableValueChangedEventHandler(OnValueChanged);
+				variable.PropertyChanged += new VariablePropertyChangedEventHandler(OnVariablePropertyChanged);
 				if (variable.Connection != null)
 					variable.Connection.ConnectionEvent += new ConnectionEventHandler(OnConnectionEvent);
 			}
@@ -458,6 +460,19 @@ namespace Melvanex.ExPageControls
 		// ------------------------------------------------------------------------
 		private void OnValueChanged(Variable v, string newValue)
 		{
+			UpdateMeter();
+		}
+
+		// ------------------------------------------------------------------------
+		private void OnVariablePropertyChanged(object sender, VariableProperty property, object obj)
+		{
+			if (property == VariableProperty.Connection)
+			{
+				monitoring = false;
+				if (obj is Connection)
+					((Connection)obj).ConnectionEvent += new ConnectionEventHandler(OnConnectionEvent);
+				UpdateStatus();
+			}
 			UpdateMeter();
 		}
 

@@ -423,7 +423,7 @@ namespace Melvanex.ExPageControls
 				case "TranView":				return new PageTranView();
 				case "SpinBox":					return new PageSpinBox();
 				case "EditBox":					return new PageEditBox();
-				case "EditBar (Horizontal)":	{ PageEditBar bar = new PageEditBar(); bar.Horizontal = true; return bar; }
+				case "EditBar (Horizontal)":	{ PageEditBar bar = new PageEditBar(); bar.Horizontal = true; bar.Size = new Size(150, 45); return bar; }
 				case "EditBar (Vertical)":		return new PageEditBar();
 				case "CheckBox":				return new PageCheckBox();
 				case "RadioButton":				return new PageRadioButton();

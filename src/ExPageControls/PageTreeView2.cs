@@ -363,7 +363,7 @@ namespace Melvanex.ExPageControls
 		// ------------------------------------------------------------------------
 		/// <summary>
 		/// Sets both variables from the chosen variable node: its value into the masked bits
-		/// (the whole value without a mask).
+		/// (the whole value without a mask); a bound drive is written at once.
 		/// </summary>
 		private void OnAfterSelect(object sender, TreeViewEventArgs e)
 		{
@@ -382,6 +382,7 @@ namespace Melvanex.ExPageControls
 						target.SetValue((chosen.GetUint32() & m) | (target.GetUint32() & ~m));
 					else
 						target.SetValue(chosen.GetString());
+					target.WriteToDrive();
 				}
 				catch (Exception ex)
 				{
