@@ -298,7 +298,7 @@ namespace Melvanex.BelteTia
             this.textBox.Dock = System.Windows.Forms.DockStyle.Fill;
             this.textBox.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.textBox.Location = new System.Drawing.Point(0, 22);
-            this.textBox.MaxLength = 50;
+            this.textBox.MaxLength = 2147483647;
             this.textBox.Name = "textBox";
             this.textBox.ReadOnly = true;
             this.textBox.ScrollBars = System.Windows.Forms.RichTextBoxScrollBars.Vertical;
