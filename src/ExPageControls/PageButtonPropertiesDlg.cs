@@ -13,6 +13,7 @@ namespace Melvanex.ExPageControls
 	{
 		const string sInvalidCaption= "Invalid Button Property";
 		const string sIllegalName	= "Please provide a Name for the control that does not contain any spaces.";
+		const string sIllegalNumber	= "Please enter a whole number for each Location and Size value.";
 		
 		private PageButton		button;
 		private Melvanex.ExForms.ExApplication		application;
@@ -131,8 +132,8 @@ namespace Melvanex.ExPageControls
 		}
 
 		/// <summary>
-		/// Copies every field back onto the button. Callers run IsValid first, but that checks only
-		/// the name.
+		/// Copies every field back onto the button. Callers run IsValid first, which checks the name
+		/// and the position and size values.
 		/// </summary>
 		private void UnLoad()
 		{
@@ -841,6 +842,13 @@ namespace Melvanex.ExPageControls
 			if( name.Text.Length == 0 || name.Text.IndexOf(' ') >= 0)
 			{
 				PropertyValidationError( sIllegalName);
+				return false;
+			}
+			int n;
+			if( !int.TryParse( xPos.Text, out n) || !int.TryParse( yPos.Text, out n) ||
+				!int.TryParse( width.Text, out n) || !int.TryParse( height.Text, out n))
+			{
+				PropertyValidationError( sIllegalNumber);
 				return false;
 			}
 			return true;
