@@ -19,6 +19,7 @@ namespace Melvanex.ExPageControls
     /// </summary>
     private const string sInvalidCaption	= "Invalid EditBox Property";
     private const string sIllegalName     = "Please provide a Name for the control that does not contain any spaces.";
+    private const string sIllegalPosSize  = "Please provide whole numbers for the position and size of the control.";
     private PageEditBox                   editBox;
     private ExApplication application;
 		private System.Windows.Forms.Button btnOK;
@@ -963,13 +964,21 @@ namespace Melvanex.ExPageControls
     }
 
     /// <summary>
-    /// Only the name is checked. It must be non-empty and contain no space character.
+    /// The name must be non-empty and contain no space character. Position and size must be whole numbers.
     /// </summary>
     private bool IsValid()
     {
       if (name.Text.Length == 0 || name.Text.IndexOf(' ') >= 0)
       {
         PropertyValidationError(sIllegalName);
+        return false;
+      }
+
+      int n;
+      if (!int.TryParse(xPos.Text, out n) || !int.TryParse(yPos.Text, out n) ||
+          !int.TryParse(width.Text, out n) || !int.TryParse(height.Text, out n))
+      {
+        PropertyValidationError(sIllegalPosSize);
         return false;
       }
 
