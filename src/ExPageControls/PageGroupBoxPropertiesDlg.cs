@@ -11,6 +11,7 @@ namespace Melvanex.ExPageControls
 	{
 		private const string sInvalidCaption = "Invalid GroupBox Property";
 		private const string sIllegalName = "Please provide a Name for the control that does not contain any spaces.";
+		private const string sIllegalLayout = "Please provide whole numbers for the location and size of the control.";
 
 		private PageGroupBox groupBox;
 		private Melvanex.ExForms.ExApplication application;
@@ -138,8 +139,8 @@ namespace Melvanex.ExPageControls
 			groupBox.IsDetail = isDetail.Checked;
 			groupBox.Enabled = cbEnabled.Checked;
 
-			// Convert.ToInt32 throws FormatException on empty or non-integer text. The properties
-			// above are already written when that happens; those below are not.
+			// IsValid has already checked that these boxes hold integers, so Convert.ToInt32
+			// does not throw here.
 			groupBox.Location = new Point(Convert.ToInt32(xPos.Text), Convert.ToInt32(yPos.Text));
 			groupBox.Size = new Size(Convert.ToInt32(width.Text), Convert.ToInt32(height.Text));
 
@@ -900,11 +901,18 @@ namespace Melvanex.ExPageControls
 
 		private bool IsValid()
 		{
-			// The name must be non-empty and contain no space characters. Other fields are not
-			// checked.
+			// The name must be non-empty and contain no space characters, and the location and
+			// size boxes must hold integers. Other fields are not checked.
 			if ((name.Text.Length == 0) || (name.Text.IndexOf(' ') >= 0))
 			{
 				PropertyValidationError(sIllegalName);
+				return false;
+			}
+			int n;
+			if (!int.TryParse(xPos.Text, out n) || !int.TryParse(yPos.Text, out n) ||
+				!int.TryParse(width.Text, out n) || !int.TryParse(height.Text, out n))
+			{
+				PropertyValidationError(sIllegalLayout);
 				return false;
 			}
 			return true;
