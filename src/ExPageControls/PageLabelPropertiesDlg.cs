@@ -13,6 +13,7 @@ namespace Melvanex.ExPageControls
 	{
 		private const string sInvalidCaption = "Invalid Label Property";
 		private const string sIllegalName = "Please provide a Name for the control that does not contain any spaces.";
+		private const string sIllegalLayout = "Please provide whole numbers for the X, Y, Width and Height of the control.";
 		
 		private PageLabel label;
 		private ExApplication application;
@@ -945,6 +946,13 @@ namespace Melvanex.ExPageControls
 			if (name.Text.Length == 0 || name.Text.IndexOf(' ') >= 0)
 			{
 				PropertyValidationError(sIllegalName);
+				return false;
+			}
+			int n;
+			if (!int.TryParse(xPos.Text, out n) || !int.TryParse(yPos.Text, out n)
+				|| !int.TryParse(width.Text, out n) || !int.TryParse(height.Text, out n))
+			{
+				PropertyValidationError(sIllegalLayout);
 				return false;
 			}
 			return true;
