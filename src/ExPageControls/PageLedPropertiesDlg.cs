@@ -15,6 +15,7 @@ namespace Melvanex.ExPageControls
 
         private const string sInvalidCaption = "Invalid Led Property";
         private const string sIllegalName = "Please provide a Name for the control that does not contain any spaces.";
+        private const string sIllegalLayout = "Please provide whole numbers for the X, Y, Width, Height and Delay of the control.";
 
         #endregion
 
@@ -161,9 +162,7 @@ namespace Melvanex.ExPageControls
             led.Description = description.Text;
             led.ToolTip = toolTip.Text;
             led.IsDetail = isDetail.Checked;
-            // xPos, yPos, width, height and delay must hold integer text. IsValid checks only the
-            // name, so Convert.ToInt32 throws FormatException on anything else, such as an empty
-            // field or "12px".
+            // xPos, yPos, width, height and delay hold integer text; IsValid has checked them.
             led.Location = new Point(Convert.ToInt32(xPos.Text),
                             Convert.ToInt32(yPos.Text));
             led.Size = new Size(Convert.ToInt32(width.Text),
@@ -932,6 +931,14 @@ namespace Melvanex.ExPageControls
                 PropertyValidationError(sIllegalName);
                 return false;
             }
+            int n;
+            if (!int.TryParse(xPos.Text, out n) || !int.TryParse(yPos.Text, out n) ||
+                !int.TryParse(width.Text, out n) || !int.TryParse(height.Text, out n) ||
+                !int.TryParse(delay.Text, out n))
+            {
+                PropertyValidationError(sIllegalLayout);
+                return false;
+            }
             return true;
         }
 
@@ -949,7 +956,7 @@ namespace Melvanex.ExPageControls
             else
             {
                 // btnOK's DialogResult is OK, so the form would close after this handler returns.
-                // Resetting to None keeps it open so the user can correct the name.
+                // Resetting to None keeps it open so the user can correct the input.
                 DialogResult = DialogResult.None;
             }
         }
