@@ -233,6 +233,26 @@ namespace Melvanex.Tests
 					Assert.False ( page.IsModified );
 					MainFormTests.Field<TextBox> ( dlg, "xPos" ).Text = "40";
 					Call ( dlg, "UnLoad" );
+					// OK with an empty Width shows a message and writes nothing, not even the name.
+					MainFormTests.Field<TextBox> ( dlg, "name" ).Text = "Renamed";
+					MainFormTests.Field<TextBox> ( dlg, "width" ).Text = "";
+					string shown = null;
+					Timer user = new Timer ();
+					user.Tick += delegate
+					{
+						foreach ( Form f in Application.OpenForms )
+							if ( f.GetType ().Name == "MessageBoxForm" )
+							{
+								shown = f.Text;
+								f.Close ();
+								return;
+							}
+					};
+					user.Start ();
+					MainFormTests.Field<Button> ( dlg, "btnOK" ).PerformClick ();
+					user.Dispose ();
+					Assert.Equal ( "Invalid Monitor Property", shown );
+					Assert.NotEqual ( "Renamed", monitor.Name );
 				}
 				Assert.Equal ( new Point ( 40, 5 ), monitor.Location );
 				Assert.Equal ( Color.FromArgb ( 0x11, 0x22, 0x33 ).Name, monitor.ForeColor );

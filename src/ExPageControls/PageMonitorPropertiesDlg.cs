@@ -18,6 +18,8 @@ namespace Melvanex.ExPageControls
 	{
 		const string sInvalidCaption = "Invalid Monitor Property";
 		const string sIllegalName	 = "Please provide a Name for the control that does not contain any spaces.";
+		const string sIllegalLayout	 = "Please provide whole numbers for the X, Y, Width and Height of the control.";
+		const string sIllegalIndex	 = "Please provide whole numbers of 0 or more for the Start and End indexes.";
 
 		PageMonitor monitor;
 		ExApplication application;
@@ -205,7 +207,7 @@ namespace Melvanex.ExPageControls
 			this.monitor.BorderStyle = (BorderStyle)this.borderStyle.SelectedItem;
 			this.monitor.TextAlign = (ContentAlignment)this.textAlign.SelectedItem;
 			this.monitor.VarType = (VarType)this.type.SelectedItem;
-			// ToUInt32 matches the uint properties; a negative value throws OverflowException.
+			// ToUInt32 matches the uint properties; IsValid has refused a negative value.
 			this.monitor.StartIndex = System.Convert.ToUInt32(this.start.Text);
 			this.monitor.EndIndex = System.Convert.ToUInt32(this.end.Text);
 			this.monitor.EtherCAT = this.ethercat.Checked;
@@ -1150,6 +1152,19 @@ namespace Melvanex.ExPageControls
 				this.PropertyValidationError(sIllegalName);
 				return false;
 			}
+			int n;
+			uint u;
+			if (!int.TryParse(this.xPos.Text, out n) || !int.TryParse(this.yPos.Text, out n) ||
+				!int.TryParse(this.width.Text, out n) || !int.TryParse(this.height.Text, out n))
+			{
+				this.PropertyValidationError(sIllegalLayout);
+				return false;
+			}
+			if (!uint.TryParse(this.start.Text, out u) || !uint.TryParse(this.end.Text, out u))
+			{
+				this.PropertyValidationError(sIllegalIndex);
+				return false;
+			}
 			return true;
 		}
 
@@ -1162,8 +1177,8 @@ namespace Melvanex.ExPageControls
 		{
 			if (this.IsValid())
 			{
-				// Only the name is checked; the position, size and index boxes must hold whole
-				// numbers or UnLoad throws partway, leaving earlier fields already written.
+				// IsValid has checked the name and that the position, size and index boxes hold
+				// whole numbers that UnLoad can convert.
 				this.UnLoad();
 			}
 			else
