@@ -13,6 +13,7 @@ namespace Melvanex.ExPageControls
 	{
 		const string sInvalidCaption = "Invalid RadioButton Property";
 		const string sIllegalName = "Please provide a Name for the control that does not contain any spaces.";
+		const string sIllegalNumber = "Please provide whole numbers for the X, Y, Width and Height of the control.";
 
 		PageRadioButton radioButton;
 		Melvanex.ExForms.ExApplication application;
@@ -154,9 +155,8 @@ namespace Melvanex.ExPageControls
 			radioButton.ToolTip = toolTip.Text;
 			radioButton.IsDetail = isDetail.Checked;
 
-			// The X, Y, width and height fields must hold whole numbers within Int32 range,
-			// because Convert.ToInt32 throws on anything else. The properties assigned above have
-			// already been written by then.
+			// IsValid has checked that the X, Y, width and height fields hold whole numbers within
+			// Int32 range, as Convert.ToInt32 needs.
 			radioButton.Location = new Point(System.Convert.ToInt32(xPos.Text), System.Convert.ToInt32(yPos.Text));
 			radioButton.Size = new Size(System.Convert.ToInt32(width.Text), System.Convert.ToInt32(height.Text));
 		
@@ -1004,6 +1004,14 @@ namespace Melvanex.ExPageControls
 				return false;
 			}
 
+			int number;
+			if (!int.TryParse(xPos.Text, out number) || !int.TryParse(yPos.Text, out number)
+				|| !int.TryParse(width.Text, out number) || !int.TryParse(height.Text, out number))
+			{
+				PropertyValidationError(sIllegalNumber);
+				return false;
+			}
+
 			return true;
 		}
 
@@ -1021,7 +1029,7 @@ namespace Melvanex.ExPageControls
 			else
 			{
 				// btnOK has DialogResult.OK, so a click would close the dialog even when nothing
-				// was applied. Resetting it to None keeps the dialog open so the name can be
+				// was applied. Resetting it to None keeps the dialog open so the entry can be
 				// corrected.
 				this.DialogResult = DialogResult.None;
 	
