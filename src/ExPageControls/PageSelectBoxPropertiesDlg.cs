@@ -13,6 +13,7 @@ namespace Melvanex.ExPageControls
 	{
 		const string sInvalidCaption = "Invalid SelectBox Property";
 		const string sIllegalName = "Please provide a Name for the control that does not contain any spaces.";
+		const string sIllegalNumber = "Please provide whole numbers for the position, size and Max Count fields.";
 
 		/// <summary>
 		/// The control is edited in place. Changes reach it only through UnLoad or the trigger
@@ -175,9 +176,8 @@ namespace Melvanex.ExPageControls
 			selectBox.ToolTip = toolTip.Text;
 			selectBox.IsDetail = isDetail.Checked;
 			
-			// Position, size and MaxCount go through Convert.ToInt32 unchecked, so each box must
-			// hold integer text. The properties are assigned one by one, so any assigned before a
-			// parse failure keep their new values.
+			// Position, size and MaxCount go through Convert.ToInt32. IsValid has already checked
+			// that each box holds integer text.
 			selectBox.Location = new System.Drawing.Point(Convert.ToInt32(xPos.Text), Convert.ToInt32(yPos.Text));
 			selectBox.Size = new System.Drawing.Size(Convert.ToInt32(width.Text), Convert.ToInt32(height.Text));
 			
@@ -1130,6 +1130,14 @@ namespace Melvanex.ExPageControls
 			if (name.Text.Length == 0 || name.Text.IndexOf(' ') >= 0)
 			{
 				PropertyValidationError(sIllegalName);
+				return false;
+			}
+			int n;
+			if (!int.TryParse(xPos.Text, out n) || !int.TryParse(yPos.Text, out n) ||
+				!int.TryParse(width.Text, out n) || !int.TryParse(height.Text, out n) ||
+				!int.TryParse(maxCount.Text, out n))
+			{
+				PropertyValidationError(sIllegalNumber);
 				return false;
 			}
 			return true;
