@@ -13,6 +13,7 @@ namespace Melvanex.ExPageControls
 	{
 		private const String sInvalidCaption = "Invalid TabControl Property";
 		private const String sIllegalName = "Please provide a Name for the control that does not contain any spaces.";
+		private const String sIllegalLayout = "Please provide whole numbers for the position and size of the control.";
 
 		private PageTabControl tabControl = null;
 		private Melvanex.ExForms.ExApplication application = null;
@@ -937,12 +938,19 @@ namespace Melvanex.ExPageControls
 
 		/// <summary>
 		/// Only an empty name or one with a space character is refused; for example "Tab 1" fails
-		/// and "Tab1" passes. No other field is checked.
+		/// and "Tab1" passes. The position and size boxes must each hold a whole number.
 		/// </summary>
 		private bool IsValid() {
 			if (name.Text.Length == 0 || name.Text.IndexOf(' ') >= 0)
 			{
 				PropertyValidationError(sIllegalName);
+				return false;
+			}
+			int n;
+			if (!int.TryParse(xPos.Text, out n) || !int.TryParse(yPos.Text, out n) ||
+				!int.TryParse(width.Text, out n) || !int.TryParse(height.Text, out n))
+			{
+				PropertyValidationError(sIllegalLayout);
 				return false;
 			}
 			return true;
