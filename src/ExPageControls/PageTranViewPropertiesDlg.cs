@@ -7,12 +7,13 @@ namespace Melvanex.ExPageControls
 
 	/// <summary>
 	/// Edits a PageTranView through three tabs. Changes reach the control only through UnLoad,
-	/// after the name passes IsValid.
+	/// after the name and layout pass IsValid.
 	/// </summary>
 	public class PageTranViewPropertiesDlg : System.Windows.Forms.Form
 	{
 		private const string sInvalidCaption		= "Invalid TreeView Property";
 		private const string sIllegalName			= "Please provide a Name for the control that does not contain any spaces.";
+		private const string sIllegalLayout			= "Please provide whole numbers for the location and size of the control.";
 
 		private PageTranView tranView;
 		private Melvanex.ExForms.ExApplication application;
@@ -1094,6 +1095,12 @@ namespace Melvanex.ExPageControls
 			if (name.Text.Length == 0 || name.Text.IndexOf(' ') >= 0)
 			{
 				PropertyValidationError(sIllegalName);
+				return false;
+			}
+			int n;
+			if (!int.TryParse(xPos.Text, out n) || !int.TryParse(yPos.Text, out n) || !int.TryParse(width.Text, out n) || !int.TryParse(height.Text, out n))
+			{
+				PropertyValidationError(sIllegalLayout);
 				return false;
 			}
 			return true;
