@@ -17,6 +17,7 @@ namespace Melvanex.ExPageControls {
     public class PageTreeViewPropertiesDlg : System.Windows.Forms.Form {
         const string sInvalidCaption = "Invalid TreeView Property";
         const string sIllegalName = "Please provide a Name for the control that does not contain any spaces.";
+        const string sIllegalLayout = "Please provide whole numbers for the X, Y, Width and Height of the control.";
 
 		private PageTreeView treeView;
         private ExApplication application;
@@ -151,6 +152,7 @@ namespace Melvanex.ExPageControls {
             this.isAutoUpdate.Checked = this.treeView.IsAutoUpdate;
             this.isVariables.Checked = this.treeView.IsVariables;
             this.isName.Checked = this.treeView.IsName;
+            OnVariablesChanged(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -163,8 +165,7 @@ namespace Melvanex.ExPageControls {
             treeView.ToolTip = toolTip.Text;
             treeView.IsDetail = this.isDetail.Checked;
 
-            // Properties are written in order, so if a conversion here throws, the name,
-            // description, tooltip and detail flag are already applied.
+            // IsValid has checked that these boxes hold whole numbers.
             treeView.Location = new Point(Convert.ToInt32(xPos.Text), Convert.ToInt32(yPos.Text));
             treeView.Size = new Size(Convert.ToInt32(width.Text), Convert.ToInt32(height.Text));
             treeView.BorderStyle = (BorderStyle) borderStyle.SelectedItem;
@@ -565,6 +566,7 @@ namespace Melvanex.ExPageControls {
             // 
             // borderStyle
             // 
+            this.borderStyle.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.borderStyle.Location = new System.Drawing.Point(8, 24);
             this.borderStyle.Name = "borderStyle";
             this.borderStyle.Size = new System.Drawing.Size(152, 21);
@@ -844,6 +846,7 @@ namespace Melvanex.ExPageControls {
             this.isVariables.Size = new System.Drawing.Size(184, 16);
             this.isVariables.TabIndex = 52;
             this.isVariables.Text = "Variables (otherwise vcollections)";
+            this.isVariables.CheckedChanged += new System.EventHandler(this.OnVariablesChanged);
             // 
             // isName
             // 
@@ -989,9 +992,15 @@ namespace Melvanex.ExPageControls {
 
         private bool IsValid() {
             // Only the plain space character is tested, so "Tree View" fails and "TreeView1"
-            // passes. This is the only check made before UnLoad runs.
+            // passes.
             if(name.Text.Length == 0 || name.Text.IndexOf(' ') >= 0) {
                 PropertyValidationError(sIllegalName);
+                return false;
+            }
+            int n;
+            if(!int.TryParse(xPos.Text, out n) || !int.TryParse(yPos.Text, out n) ||
+               !int.TryParse(width.Text, out n) || !int.TryParse(height.Text, out n)) {
+                PropertyValidationError(sIllegalLayout);
                 return false;
             }
             return true;
