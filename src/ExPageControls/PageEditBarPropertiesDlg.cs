@@ -16,6 +16,7 @@ namespace Melvanex.ExPageControls
         private const string sIllegalName          = "Please provide a Name for the control that does not contain any spaces.";
         private const string sIllegalNsegments     = "The number of segments must be in the range 1..100.";
         private const string sIllegalTicks         = "The number of ticks per segment must be in the range 1..10.";
+        private const string sIllegalLayout        = "Please provide whole numbers for the X, Y, Width and Height of the control.";
 
         private PageEditBar editBar;
         private Melvanex.ExForms.ExApplication application;
@@ -884,14 +885,22 @@ namespace Melvanex.ExPageControls
         }
 
         /// <summary>
-        /// The name, the segment count and the ticks per segment are checked here; the other
-        /// numeric fields are converted in UnLoad.
+        /// The name, the position and size, the segment count and the ticks per segment are checked
+        /// here.
         /// </summary>
         private bool IsValid()
         {
             if (name.Text.Length == 0 || name.Text.IndexOf(' ') >= 0)
             {
                 PropertyValidationError(sIllegalName);
+                return false;
+            }
+
+            int n;
+            if (!int.TryParse(xPos.Text, out n) || !int.TryParse(yPos.Text, out n) ||
+                !int.TryParse(width.Text, out n) || !int.TryParse(height.Text, out n))
+            {
+                PropertyValidationError(sIllegalLayout);
                 return false;
             }
 

@@ -20,6 +20,7 @@ namespace Melvanex.ExPageControls
         private const string sInvalidCaption = "Invalid Meter Property";
         private const string sIllegalNsegments = "The number of segments must be in the range 1..100.";
         private const string sIllegalName = "Please provide a Name for the control that does not contain any spaces.";
+        private const string sIllegalLayout = "Please provide whole numbers for the X, Y, Width and Height of the control.";
 
         private PageMeter meter;
         private ExApplication application;
@@ -999,7 +1000,8 @@ namespace Melvanex.ExPageControls
         }
 
         /// <summary>
-        /// Checks only the name and the segment count, and stops at the first failure. The name
+        /// Checks the name, the position and size and the segment count, and stops at the first
+        /// failure. The name
         /// must be non-empty and contain no space character; other whitespace is not tested.
         /// </summary>
         private bool IsValid()
@@ -1011,6 +1013,12 @@ namespace Melvanex.ExPageControls
             }
 
             int n;
+            if (!int.TryParse(xPos.Text, out n) || !int.TryParse(yPos.Text, out n) ||
+                !int.TryParse(width.Text, out n) || !int.TryParse(height.Text, out n))
+            {
+                PropertyValidationError(sIllegalLayout);
+                return false;
+            }
             if (!int.TryParse(nSegments.Text, out n) || n < 1 || n > 100)
             {
                 PropertyValidationError(sIllegalNsegments);

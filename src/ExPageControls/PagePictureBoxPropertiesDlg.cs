@@ -18,6 +18,7 @@ namespace Melvanex.ExPageControls {
 
 		private const string sInvalidCaption = "Invalid Button Property";
 		private const string sIllegalName = "Please provide a Name for the control that does not contain any spaces.";
+		private const string sIllegalLayout = "Please provide whole numbers for the X, Y, Width and Height of the control.";
 
 		private PagePictureBox pictureBox;
 		private ExApplication application;
@@ -119,8 +120,7 @@ namespace Melvanex.ExPageControls {
 			pictureBox.ToolTip = toolTip.Text;
 			pictureBox.IsDetail = isDetail.Checked;
 
-			// Convert.ToInt32 throws FormatException on empty or non-numeric text. By then the
-			// name, description, tooltip and detail flag have already been written.
+			// IsValid has checked that these boxes hold whole numbers.
 			pictureBox.Location = new Point(Convert.ToInt32(xPos.Text), Convert.ToInt32(yPos.Text));
 			pictureBox.Size = new Size(Convert.ToInt32(width.Text), Convert.ToInt32(height.Text));
 
@@ -629,6 +629,12 @@ namespace Melvanex.ExPageControls {
 		private bool IsValid() {
 			if (name.Text.Length == 0 || name.Text.IndexOf(' ') >= 0) {
 				PropertyValidationError(sIllegalName);
+				return false;
+			}
+			int n;
+			if (!int.TryParse(xPos.Text, out n) || !int.TryParse(yPos.Text, out n) ||
+				!int.TryParse(width.Text, out n) || !int.TryParse(height.Text, out n)) {
+				PropertyValidationError(sIllegalLayout);
 				return false;
 			}
 			return true;

@@ -16,6 +16,7 @@ namespace Melvanex.ExPageControls
 		//----------------------------------------------------------------------
 		const string sInvalidCaption = "Invalid SpinBox Property";
 		const string sIllegalName = "Please provide a Name for the control that does not contain any spaces.";
+		const string sIllegalLayout = "Please provide whole numbers for the X, Y, Width and Height of the control.";
 
 		//----------------------------------------------------------------------
 		PageSpinBox spinBox;
@@ -113,8 +114,7 @@ namespace Melvanex.ExPageControls
             spinBox.Maximum = (int)maximum.Value;
             spinBox.Increment = (int)increment.Value;
 
-			// Each of these boxes must hold an integer; empty or non-numeric text makes
-			// Convert.ToInt32 throw, and IsValid checks only the name.
+			// IsValid has checked that each of these boxes holds an integer.
 			spinBox.Location = new Point(Convert.ToInt32(xPos.Text), Convert.ToInt32(yPos.Text));
 			spinBox.Size = new Size(Convert.ToInt32(width.Text), Convert.ToInt32(height.Text));
 
@@ -1011,6 +1011,13 @@ namespace Melvanex.ExPageControls
 			if(name.Text.Length == 0 || name.Text.IndexOf(' ') >= 0)
 			{
 				PropertyValidationError(sIllegalName);
+				return false;
+			}
+			int n;
+			if(!int.TryParse(xPos.Text, out n) || !int.TryParse(yPos.Text, out n) ||
+				!int.TryParse(width.Text, out n) || !int.TryParse(height.Text, out n))
+			{
+				PropertyValidationError(sIllegalLayout);
 				return false;
 			}
 

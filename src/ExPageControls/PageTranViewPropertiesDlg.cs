@@ -674,6 +674,7 @@ namespace Melvanex.ExPageControls
 			// 
 			// borderStyle
 			// 
+			this.borderStyle.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.borderStyle.Location = new System.Drawing.Point(8, 24);
 			this.borderStyle.Name = "borderStyle";
 			this.borderStyle.Size = new System.Drawing.Size(152, 21);
