@@ -1,4 +1,4 @@
-// Namespaces that the first commit's files import and that hold nothing yet.
+// Namespaces that files import with using directives but that hold no types.
 
 namespace Melvanex.ExTool { }
 namespace Melvanex.ExEngine { }

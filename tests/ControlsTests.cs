@@ -11,7 +11,7 @@ using Xunit;
 namespace Melvanex.Tests
 {
 	/// <summary>
-	/// Page controls: the eight of the first commit on a page, designed, saved and opened again.
+	/// Page controls: eight kinds on a page, designed, saved and opened again.
 	/// </summary>
 	public class ControlsTests
 	{

@@ -12,7 +12,7 @@ using Xunit;
 namespace Melvanex.Tests
 {
 	/// <summary>
-	/// Every form and user control of the first commit opens with its resources.
+	/// Every form and user control opens with its resources.
 	/// </summary>
 	public class FormsTests
 	{

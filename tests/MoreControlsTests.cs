@@ -13,7 +13,7 @@ using Xunit;
 namespace Melvanex.Tests
 {
 	/// <summary>
-	/// The twelve page controls of [more-controls] on a page: their rules, and a page holding
+	/// Twelve more page controls on a page: their rules, and a page holding
 	/// them all saved and opened again.
 	/// </summary>
 	public class MoreControlsTests

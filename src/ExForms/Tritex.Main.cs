@@ -1839,10 +1839,5 @@ namespace Melvanex.ExForms
 				dlg.ShowDialog ( this );
 			application.ECD.Save ( application.EsiFile );
 		}
-
-		// ------------------------------------------------------------------------
-		// Handlers whose jobs belong to later issues.
-		// ------------------------------------------------------------------------
-
 	}
 }
