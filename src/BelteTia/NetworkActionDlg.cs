@@ -192,7 +192,7 @@ namespace Melvanex.BelteTia
                 actionStack.Push(new ActionState(NetworkAction.ScanCheck, initialState.obj));
                 actionStack.Push(initialState);
                 actionStack.Push(new ActionState(NetworkAction.ConnectNetwork, initialState.obj));
-                if (((Network)initialState.obj) is ModbusTCPNetwork)
+                if (initialState.obj is ModbusTCPNetwork)
                     actionStack.Push(new ActionState(NetworkAction.ScanUDP, initialState.obj));
                 break;
             case NetworkAction.ScanConnections:
@@ -442,7 +442,7 @@ namespace Melvanex.BelteTia
 						uint ipID = (uint)actionState.index;
 						System.String port = "";
 						System.String baud = "";
-						if ( ((Network)actionState.obj) is ModbusTCPNetwork) {
+						if ( actionState.obj is ModbusTCPNetwork) {
 							if (((ModbusTCPNetwork)actionState.obj).IP.Count > 0) {
 								// For ModbusTCP the index walks the discovered IP list and its
 								// matching MAC entry, passed on as port and baud. The connection
@@ -462,7 +462,7 @@ namespace Melvanex.BelteTia
 								break;
 							}
 						}
-						else if ( ((Network)actionState.obj) is ModbusNetwork) {
+						else if ( actionState.obj is ModbusNetwork) {
 							port = ((ModbusNetwork)actionState.obj).Port;
 							baud = ((ModbusNetwork)actionState.obj).Baud.ToString();
 							// For serial networks index 0 means not started. The scan starts at
@@ -1472,7 +1472,7 @@ namespace Melvanex.BelteTia
 					if (((Transaction)obj).dc == (Connection)actionState.obj)
 					{
 						Transaction transaction = (Transaction)obj;
-						Connection connection = (Connection)transaction.dc;
+						Connection connection = transaction.dc;
 						if (transaction.result == TransactionResult.Complete) {
 							PingTransactionResult dtr = transaction.dobj as PingTransactionResult;
 							// A drive that is not Ready is kept only when commissioning is

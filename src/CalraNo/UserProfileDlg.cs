@@ -678,7 +678,7 @@ namespace Melvanex.CalraNo
 	
 				userProfile.MaxRecentApplications = (int)maxRecentApplications.Value;
 				userProfile.MaxRecentDrives       = (int)maxRecentDrives.Value;
-                userProfile.Priority              = (int)(cmbPriority.SelectedIndex + 1);
+                userProfile.Priority              = cmbPriority.SelectedIndex + 1;
 
                 userProfile.ShowMBID              = showMBID.Checked;
                 userProfile.ShowCOIndex           = showCOIndex.Checked;

@@ -694,7 +694,7 @@ namespace Melvanex.ExForms
 
 		private void PropertyValidationError(string s)
 		{
-            MessageBox.Show((IWin32Window)this, s, sInvalidCaption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show(this, s, sInvalidCaption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 		}
 		#endregion
 		

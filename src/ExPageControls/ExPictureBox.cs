@@ -23,7 +23,7 @@ namespace Melvanex.ExPageControls
 			pictureBox.ContextMenu		= new ContextMenu();
 			pictureBox.ContextMenu.Popup += new EventHandler(this.OnContextMenuPopup);
 
-			SetControl((Control)pictureBox);
+			SetControl(pictureBox);
 		}
 		
 		public override void Dispose()

@@ -857,7 +857,7 @@ namespace Melvanex.ExPageControls
 		private void PropertyValidationError(string s)
 		{
 			// Owned by this dialog so the message stays in front of it.
-			MessageBox.Show( (IWin32Window)this, s, sInvalidCaption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			MessageBox.Show( this, s, sInvalidCaption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 		}
 
 

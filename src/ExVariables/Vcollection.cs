@@ -394,7 +394,7 @@ namespace Melvanex.ExVariables
 			{
 				c.OnLoad(ui);
 
-				((Vcollection)c).PropertyChanged += new VariablePropertyChangedEventHandler(OnPropertyChanged);
+				c.PropertyChanged += new VariablePropertyChangedEventHandler(OnPropertyChanged);
 			}
 		}
 

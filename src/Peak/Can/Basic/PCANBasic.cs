@@ -76,7 +76,7 @@ namespace Peak.Can.Basic
         /// <summary>
         /// DATA must hold exactly 8 bytes; an array of another length fails to marshal.
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)8)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
         public byte[] DATA;         // Datas of the message (DATA[0]..DATA[7])
     }
 
