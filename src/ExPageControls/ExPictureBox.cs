@@ -194,8 +194,7 @@ namespace Melvanex.ExPageControls
 				// The true argument makes the Bitmap use the file's embedded colour correction.
 				// The Bitmap is created from a file name, so the file stays open for as long as
 				// the image is alive.
-				Image image = new Bitmap(filename, true);
-				pictureBox.Image = image;
+				pictureBox.Image = new Bitmap(filename, true);
 			}
 			catch
 			{}

@@ -38,9 +38,7 @@ namespace Melvanex.ExPageControls {
 		}
 
 		protected override void OnPaint(PaintEventArgs e) {
-			// Retrieve the graphics object
-			Graphics g=e.Graphics;
-			PaintGrid(g);
+			PaintGrid(e.Graphics);
 		}
 
 		public void PaintGrid(Graphics g) {
@@ -84,9 +82,8 @@ namespace Melvanex.ExPageControls {
 				float x=40;//left legend
 				float y=20;//top legend
 				
-				float dy=Font.GetHeight(g);
 				string trigVar="Not Selected";
-				float toShift=dy;
+				float toShift=Font.GetHeight(g);
 				
 				brush.Color=Color.FromArgb(legendOpacity,legendColor);
 				if(pageScope.triggerVariable!=null) {

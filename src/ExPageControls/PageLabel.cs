@@ -389,8 +389,7 @@ namespace Melvanex.ExPageControls
 
 			if (!isVariableText)
 			{
-				string name = VariableName;
-				label.Text = (variable == null) ? text : text.Replace("<*" + name + "*>", variable.GetString());
+				label.Text = (variable == null) ? text : text.Replace("<*" + VariableName + "*>", variable.GetString());
 			}
 			else if (variable == null)
 				label.Text = IsVariableIdString(text) ? "" : text;

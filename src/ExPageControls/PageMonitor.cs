@@ -600,7 +600,7 @@ namespace Melvanex.ExPageControls
 			{
 
 				
-				byte[] d_all = new byte[256];
+				byte[] d_all;
 				byte[] d_HY = new byte[256];
 				// Number of bytes cut from the block, both ends inclusive. For example, StartIndex
 				// 4 and EndIndex 7 give 4 bytes. When EndIndex is below StartIndex the text is

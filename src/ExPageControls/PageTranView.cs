@@ -1342,7 +1342,6 @@ namespace Melvanex.ExPageControls
 				} 
 				else if(node.Tag is Vcollection)
 				{
-					Vcollection drivecol = (Vcollection)node.Tag;
 					// The search recurses into the root collection node. A return of 1 means a
 					// match was selected and the search stops.
 					if (UpdateNodes(node.Nodes) == 1)
@@ -1380,8 +1379,7 @@ namespace Melvanex.ExPageControls
 
 				if (variable.IsDriveVariable)
 				{	//Add drive ID to context menu
-					string tmp = "Modbus ID: " + variable.DriveId;
-					tView.ContextMenu.MenuItems.AddRange(new MenuItem[] {new MenuItem(tmp), new MenuItem("-")});
+					tView.ContextMenu.MenuItems.AddRange(new MenuItem[] {new MenuItem("Modbus ID: " + variable.DriveId), new MenuItem("-")});
 				}
 
 			}

@@ -361,8 +361,7 @@ namespace Melvanex.ExSequences {
                                             // Substring(6, 1) is "B". If the '*' is the last
                                             // character, j + 2 passes the end and Substring
                                             // throws.
-                                            string assmeblestringVariable = this.op1.Substring(0, i) + variable.GetString() + this.op1.Substring(j + 2, this.op1.Length - (j + 2));
-                                            pl.Text = assmeblestringVariable;
+                                            pl.Text = this.op1.Substring(0, i) + variable.GetString() + this.op1.Substring(j + 2, this.op1.Length - (j + 2));
                                             // This break leaves only the for loop, so only the
                                             // first marker is replaced. The switch break after it
                                             // still ends the case.
