@@ -518,11 +518,11 @@ namespace Melvanex.ExPageControls
 									// digit (character 4 is skipped), and characters 6-7 are a bit
 									// length. Example: 0x60400010 gives "6040", "0" and 0x10 = 16
 									// bits.
-									index = drive.FindVarIndex(((string)tmp.Substring(0,4)), ((string)tmp.Substring(5,1)));
+									index = drive.FindVarIndex(tmp.Substring(0,4), tmp.Substring(5,1));
 									// The bit length is turned into bytes with integer division.
 									// 16 bits gives 2 bytes, and a length that is not a multiple
 									// of 8 is rounded down.
-									int size = (Convert.ToInt16(((string)tmp.Substring(6,2)),16))/8;
+									int size = (Convert.ToInt16(tmp.Substring(6,2),16))/8;
 									totalSize += size;
 									// Free space is recomputed after each mapped entry. With
 									// spaceAvail 8 and two 16-bit entries it goes 8, then 6, then
@@ -1156,7 +1156,7 @@ namespace Melvanex.ExPageControls
 						string tmp = variable.GetString();
 						if (tmp.Length >= 8)
 						{
-							size = (Convert.ToInt16(((string)tmp.Substring(6,2)),16))/8;
+							size = (Convert.ToInt16(tmp.Substring(6,2),16))/8;
 							// In PDO mode Add is refused when the new entry's byte size would push
 							// totalSize past spaceAvail. This check is applied only when a
 							// free-space variable name is set.

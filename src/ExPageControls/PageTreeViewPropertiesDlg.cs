@@ -141,10 +141,10 @@ namespace Melvanex.ExPageControls {
 
             // Each checkbox mirrors one bit of the control's Anchor flags, and UnLoad rebuilds the
             // flags from the same four bits.
-            this.anchorTop.Checked = (this.treeView.Anchor & AnchorStyles.Top) != (AnchorStyles)0;
-            this.anchorLeft.Checked = (this.treeView.Anchor & AnchorStyles.Left) != (AnchorStyles)0;
-            this.anchorRight.Checked = (this.treeView.Anchor & AnchorStyles.Right) != (AnchorStyles)0;
-            this.anchorBottom.Checked = (this.treeView.Anchor & AnchorStyles.Bottom) != (AnchorStyles)0;
+            this.anchorTop.Checked = (this.treeView.Anchor & AnchorStyles.Top) != AnchorStyles.None;
+            this.anchorLeft.Checked = (this.treeView.Anchor & AnchorStyles.Left) != AnchorStyles.None;
+            this.anchorRight.Checked = (this.treeView.Anchor & AnchorStyles.Right) != AnchorStyles.None;
+            this.anchorBottom.Checked = (this.treeView.Anchor & AnchorStyles.Bottom) != AnchorStyles.None;
 
             this.variable.Text = this.treeView.VariableName;
             this.variablesList.Text = this.treeView.VariablesList;
@@ -177,7 +177,7 @@ namespace Melvanex.ExPageControls {
 
             // Starting from zero means that with every box unchecked the control gets
             // AnchorStyles.None.
-            AnchorStyles anchor = (AnchorStyles)0;
+            AnchorStyles anchor = AnchorStyles.None;
             if(this.anchorTop.Checked) {
                 anchor |= AnchorStyles.Top;
             }
