@@ -904,9 +904,9 @@ namespace Melvanex.ExPageControls
 		{
 			if (vc != null)
 			{
-				foreach(Variable rowView in vc)
+				foreach(Variable v in vc)
 				{
-					displayScale.Items.Add(parent + ".Display.Units." + rowView.Name);
+					displayScale.Items.Add(parent + ".Display.Units." + v.Name);
 				}
 			}
 		}
@@ -918,9 +918,9 @@ namespace Melvanex.ExPageControls
 		{
 			if (vc != null)
 			{
-				foreach(Variable rowView in vc)
+				foreach(Variable v in vc)
 				{
-					displayFormat.Items.Add(parent + ".Display.Precision." + rowView.Name);
+					displayFormat.Items.Add(parent + ".Display.Precision." + v.Name);
 				}
 			}
 		}

@@ -601,7 +601,7 @@ namespace Melvanex.ExPageControls
 
 				
 				byte[] d_all;
-				byte[] d_HY = new byte[256];
+				byte[] d_slice = new byte[256];
 				// Number of bytes cut from the block, both ends inclusive. For example, StartIndex
 				// 4 and EndIndex 7 give 4 bytes. When EndIndex is below StartIndex the text is
 				// cleared.
@@ -624,7 +624,7 @@ namespace Melvanex.ExPageControls
 				// fits within both the block and the buffer.
 				for (int row = 0; row < ldata; row ++)
 				{
-					d_HY[row] = d_all[startIndex + row];
+					d_slice[row] = d_all[startIndex + row];
 				}
 			
 				switch(vartype)
@@ -635,36 +635,36 @@ namespace Melvanex.ExPageControls
 						// example, bytes 01 02 03 04 give 0x03040102 in that order and 0x04030201
 						// for EtherCAT.
 						if(etherCAT)
-							d = Convert.ToDouble((Convert.ToUInt32(d_HY[3]) << 24 ) + (Convert.ToUInt32(d_HY[2]) << 16 ) + (Convert.ToUInt32(d_HY[1]) << 8)    + (Convert.ToUInt32(d_HY[0])));
+							d = Convert.ToDouble((Convert.ToUInt32(d_slice[3]) << 24 ) + (Convert.ToUInt32(d_slice[2]) << 16 ) + (Convert.ToUInt32(d_slice[1]) << 8)    + (Convert.ToUInt32(d_slice[0])));
 						else
-							d = Convert.ToDouble((Convert.ToUInt32(d_HY[2]) << 24 ) + (Convert.ToUInt32(d_HY[3]) << 16 ) + (Convert.ToUInt32(d_HY[0]) << 8)    + (Convert.ToUInt32(d_HY[1])));
+							d = Convert.ToDouble((Convert.ToUInt32(d_slice[2]) << 24 ) + (Convert.ToUInt32(d_slice[3]) << 16 ) + (Convert.ToUInt32(d_slice[0]) << 8)    + (Convert.ToUInt32(d_slice[1])));
 						break;
 					case VarType.INT32:
 						// The same byte orders as UINT32. The shifts are done in int, so a top
 						// byte of 0x80 or more gives a negative value.
 						if(etherCAT)
-							d = Convert.ToDouble((Convert.ToInt32(d_HY[3]) << 24) + (Convert.ToInt32(d_HY[2]) << 16) + (Convert.ToInt32(d_HY[1]) << 8)    + (Convert.ToInt32(d_HY[0])));
+							d = Convert.ToDouble((Convert.ToInt32(d_slice[3]) << 24) + (Convert.ToInt32(d_slice[2]) << 16) + (Convert.ToInt32(d_slice[1]) << 8)    + (Convert.ToInt32(d_slice[0])));
 						else
-							d = Convert.ToDouble((Convert.ToInt32(d_HY[2]) << 24) + (Convert.ToInt32(d_HY[3]) << 16) + (Convert.ToInt32(d_HY[0]) << 8)    + (Convert.ToInt32(d_HY[1])));
+							d = Convert.ToDouble((Convert.ToInt32(d_slice[2]) << 24) + (Convert.ToInt32(d_slice[3]) << 16) + (Convert.ToInt32(d_slice[0]) << 8)    + (Convert.ToInt32(d_slice[1])));
 						break;
 					case VarType.UINT16:
 						if(etherCAT)
-							d = Convert.ToDouble(((UInt16)((Convert.ToUInt16(d_HY[1]) << 8) + Convert.ToUInt16(d_HY[0]))));
+							d = Convert.ToDouble(((UInt16)((Convert.ToUInt16(d_slice[1]) << 8) + Convert.ToUInt16(d_slice[0]))));
 						else
-							d = Convert.ToDouble(((UInt16)((Convert.ToUInt16(d_HY[0]) << 8) + Convert.ToUInt16(d_HY[1]))));
+							d = Convert.ToDouble(((UInt16)((Convert.ToUInt16(d_slice[0]) << 8) + Convert.ToUInt16(d_slice[1]))));
 						break;
 					case VarType.UINT8:
-						d = Convert.ToDouble((d_HY[0]));
+						d = Convert.ToDouble((d_slice[0]));
 						break;
 					case VarType.INT16:
 						if(etherCAT)
-							d = Convert.ToDouble(((Int16)((Convert.ToInt16(d_HY[1]) << 8) + Convert.ToInt16(d_HY[0]))));
+							d = Convert.ToDouble(((Int16)((Convert.ToInt16(d_slice[1]) << 8) + Convert.ToInt16(d_slice[0]))));
 						else
-							d = Convert.ToDouble(((Int16)((Convert.ToInt16(d_HY[0]) << 8) + Convert.ToInt16(d_HY[1]))));
+							d = Convert.ToDouble(((Int16)((Convert.ToInt16(d_slice[0]) << 8) + Convert.ToInt16(d_slice[1]))));
 						break;
 					case VarType.INT8:
 						// Reinterprets the byte as signed, so 0xFF shows as -1.
-						d = Convert.ToDouble(((SByte)Convert.ToInt16(d_HY[0])));
+						d = Convert.ToDouble(((SByte)Convert.ToInt16(d_slice[0])));
 						break;
 					case VarType.STRING:
 						string str = "";
@@ -672,9 +672,9 @@ namespace Melvanex.ExPageControls
 						{
 							// Keeps only printable ASCII from 0x20 to 0x7E and silently drops
 							// every other byte.
-							if(d_HY[row2] >= 0x20 && d_HY[row2] <= 0x7e)
+							if(d_slice[row2] >= 0x20 && d_slice[row2] <= 0x7e)
 							{
-								str += ((char)(d_HY[row2])).ToString();
+								str += ((char)(d_slice[row2])).ToString();
 							}
 						}
 						monitor.Text = str;							

@@ -449,7 +449,7 @@ namespace Melvanex.ExPageControls
 			this.first.Size = new System.Drawing.Size(184, 16);
 			this.first.TabIndex = 41;
 			this.first.Text = "First node reserved";
-			this.first.CheckedChanged += new System.EventHandler(this.OnFistCheckChanged);
+			this.first.CheckedChanged += new System.EventHandler(this.OnFirstCheckChanged);
 			// 
 			// btnTrigEdit
 			// 
@@ -1076,7 +1076,7 @@ namespace Melvanex.ExPageControls
 		/// firstText starts disabled, and setting first.Checked in OnLoad raises this only when the
 		/// value changes, so the box follows the loaded setting.
 		/// </summary>
-		private void OnFistCheckChanged(object sender, System.EventArgs e)
+		private void OnFirstCheckChanged(object sender, System.EventArgs e)
 		{
 			if (first.Checked)
 				firstText.Enabled = true;
