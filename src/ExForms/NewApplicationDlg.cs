@@ -710,9 +710,9 @@ namespace Melvanex.ExForms {
 					msgForm.Message = "Loading options list...";
 					msgForm.Refresh ();
 
-					DirectoryInfo appFolder = new DirectoryInfo(Path.Combine ( driveTypeDir, "Option Files")); 
+					DirectoryInfo optionFolder = new DirectoryInfo(Path.Combine ( driveTypeDir, "Option Files")); 
 
-					FileInfo[] fileInfos = appFolder.GetFiles ( "*.eopt" );
+					FileInfo[] fileInfos = optionFolder.GetFiles ( "*.eopt" );
 
 					for ( int i = 0; i < fileInfos.Length; i++ ) {
 						FileInfo fileInfo = fileInfos[i];
@@ -767,7 +767,6 @@ namespace Melvanex.ExForms {
 				// Get folders for drive selection
 
 				string driveTypeDir = ((DirectoryInfo)driveTypeList.SelectedItem).FullName;
-				string optionsDir = Path.Combine ( driveTypeDir, "Options Files" );
 
 				Option option = (Option)optionPackList.Items[optionPackList.SelectedIndex];
 
@@ -1084,22 +1083,22 @@ namespace Melvanex.ExForms {
 
 		private void OnPageTitleTextChanged ( object sender, EventArgs e ) {
 			if ( pageList.SelectedIndex >= 0 ) {
-				PagePage app = (PagePage)pageList.SelectedItem;
-				app.Title = pageTitle.Text;
+				PagePage page = (PagePage)pageList.SelectedItem;
+				page.Title = pageTitle.Text;
 			}
 		}
 
 		private void OnPageDescriptionTextChanged ( object sender, EventArgs e ) {
 			if ( pageList.SelectedIndex >= 0 ) {
-				PagePage app = (PagePage)pageList.SelectedItem;
-				app.Description = pageDescription.Text;
+				PagePage page = (PagePage)pageList.SelectedItem;
+				page.Description = pageDescription.Text;
 			}
 		}
 
 		private void OnPageHideCheckChanged ( object sender, EventArgs e ) {
 			if ( pageList.SelectedIndex >= 0 ) {
-				PagePage app = (PagePage)pageList.SelectedItem;
-				app.IsDetail = hidePage.Checked;
+				PagePage page = (PagePage)pageList.SelectedItem;
+				page.IsDetail = hidePage.Checked;
 			}
 		}
 

@@ -30,7 +30,7 @@ namespace Melvanex.ExForms
 
 			// A free-floating window gets no owner.
 			if (!freeFloat) {
-				this.Owner = (Form)page.application.ui;
+				this.Owner = page.application.ui;
 			}
 			
 			this.FormBorderStyle = page.FormBorderStyle;

@@ -306,7 +306,7 @@ namespace Melvanex.ExForms
                 }
                 else
                     s = directory.Text;
-                directory.Text = s.ToString();
+                directory.Text = s;
             }
             else
                 s = directory.Text;

@@ -524,7 +524,7 @@ namespace Melvanex.ExForms
 				try
 				{
 					// open application files for the connection drive type
-					string quickName = "";
+					string seriesFolder = "";
 					// The first drive folder whose name maps to the connection's drive type is
 					// used as the template root.
 					string[] drives = Directory.GetDirectories(ui.DrivesDirectory);
@@ -535,13 +535,13 @@ namespace Melvanex.ExForms
 						int driveType = utility.FindDriveType(driveName);
 						if(driveType == connection.DriveType)
 						{
-							quickName = drive.ToString();
+							seriesFolder = drive;
 							break;
 						}
 					}
 
 					// only applications extensions are allowed and all drives and pages referenced in them are loaded
-					DirectoryInfo di = new DirectoryInfo(Path.Combine(quickName, "Application Files"));
+					DirectoryInfo di = new DirectoryInfo(Path.Combine(seriesFolder, "Application Files"));
 					foreach(FileInfo fi in di.GetFiles("Generic.eapp"))
 					{
 						app = ui.OpenApplication(fi.FullName, true);
@@ -553,7 +553,7 @@ namespace Melvanex.ExForms
 								// Relative drive and page paths resolve against the drive-type
 								// folder, not the folder of the .eapp file.
 								if(Path.IsPathRooted(driveFileName) == false)
-									driveFileName = Path.Combine(quickName, driveFileName);
+									driveFileName = Path.Combine(seriesFolder, driveFileName);
 								Drive drive = ui.OpenDrive(driveFileName, app);
 								if(drive != null)
 									app.Drives.Add(drive);
@@ -563,13 +563,13 @@ namespace Melvanex.ExForms
 							{
 								string pageFileName = pageName;
 								if(Path.IsPathRooted(pageFileName) == false)
-									pageFileName = Path.Combine(quickName, pageFileName);
+									pageFileName = Path.Combine(seriesFolder, pageFileName);
 								PagePage page = ui.OpenPage(pageFileName, app);
 								if(page != null)
 									app.Pages.Add(page);
 							}
 							if(app.EsiFile != "")
-								Tritex.OpenDictionary(app, Path.Combine(quickName, app.EsiFile));
+								Tritex.OpenDictionary(app, Path.Combine(seriesFolder, app.EsiFile));
 							break;		// only processes the first .eapp found
 						}
 					}
