@@ -47,7 +47,11 @@ namespace Melvanex.Tests
 			using ( Tritex ui = new Tritex () )
 			using ( NewApplicationDlg dlg = new NewApplicationDlg ( ui ) )
 			{
+				// A board whose application folder holds no applications still lists its pages.
+				string board = Path.Combine ( Path.Combine ( Path.Combine ( ui.DrivesDirectory, "TX Servo" ), "Option Files" ), "Pages Only.eopt" );
+				File.WriteAllText ( board, "<Option><OptionType>1</OptionType><Description>Pages only</Description><AppFolder>Page Files</AppFolder><PageFolder>Page Files</PageFolder></Option>" );
 				ui.defaultApplicationsDirectory = folder;
+				bool cancelled = false;
 				Timer save = new Timer ();
 				save.Interval = 100;
 				save.Tick += delegate
@@ -60,13 +64,22 @@ namespace Melvanex.Tests
 					{
 						save.Stop ();
 						MainFormTests.Field<TextBox> ( f, "name" ).Text = "Bench";
-						MainFormTests.Field<Button> ( f, "btnOK" ).PerformClick ();
+						MainFormTests.Field<Button> ( f, cancelled ? "btnOK" : "btnCancel" ).PerformClick ();
+						cancelled = true;
 					}
 				};
 				dlg.Show ();
 				dlg.Activate ();
 				Application.DoEvents ();
+				ListBox boards = MainFormTests.Field<ListBox> ( dlg, "optionPackList" );
+				boards.SelectedIndex = ( (Option)boards.Items[0] ).Description == "Pages only" ? 0 : 1;
+				Assert.NotEmpty ( MainFormTests.Field<ListBox> ( dlg, "pageTemplateList" ).Items );
+				boards.SelectedIndex = 1 - boards.SelectedIndex;
+				File.Delete ( board );
 				MainFormTests.Field<TextBox> ( dlg, "title" ).Text = "Bench Test";
+				// Cancelling the save, then OK again, adds the template's parts once.
+				save.Start ();
+				MainFormTests.Field<Button> ( dlg, "btnOK" ).PerformClick ();
 				save.Start ();
 				MainFormTests.Field<Button> ( dlg, "btnOK" ).PerformClick ();
 
@@ -76,6 +89,7 @@ namespace Melvanex.Tests
 				Assert.Equal ( "Bench Test", app.Title );
 				Assert.Equal ( "TX Servo", app.Drives[0].DriveType );
 				Assert.Equal ( 2, app.Pages.Count );
+				Assert.Single ( app.Vcollections );
 				Assert.NotNull ( app.GetVariable ( "Drive.Motion.VelocityLimit" ) );
 				Assert.Equal ( fileName, ui.userProfile.ApplicationFiles[0] );
 			}

@@ -809,8 +809,9 @@ namespace Melvanex.ExForms {
 				appTypeList.DisplayMember = "Title";
 				// This raises OnSelectedAppTypeChanged, but the template list is still empty at
 				// this point, so no pages can be matched. The explicit call after the templates
-				// are loaded repeats the work with the full list.
-				appTypeList.SelectedIndex = 0;
+				// are loaded repeats the work with the full list. A folder with no application
+				// files leaves the list empty and nothing selected.
+				if ( appTypeList.Items.Count > 0 ) appTypeList.SelectedIndex = 0;
 
 
 				msgForm.Message = "Loading template Page list...";
@@ -1162,11 +1163,16 @@ namespace Melvanex.ExForms {
 			if ( dialog.ShowDialog (this) == DialogResult.OK ) {
 			}
 			else {
-				// When the save dialog is cancelled, the drives and pages added above are removed,
-				// so a second OK does not add them twice. Title and the other scalar fields are
-				// simply overwritten on the next attempt.
+				// When the save dialog is cancelled, the drives, pages and variable collections
+				// added above are removed, so a second OK does not add them twice. Title and the
+				// other scalar fields are simply overwritten on the next attempt.
 				application.Drives.Clear();
 				application.Pages.Clear();
+				if ( vCollection != null ) {
+					foreach ( Vcollection collection in vCollection ) {
+						application.Vcollections.Remove ( collection );
+					}
+				}
 				DialogResult = DialogResult.None;
 			}
 		}
