@@ -223,6 +223,16 @@ namespace Melvanex.Tests
 			Assert.True ( box.Enabled );
 			Assert.Equal ( "5", app.GetVariable ( "Application.Y" ).GetString () );
 			Assert.Equal ( "5", app.GetVariable ( "Application.Z" ).GetString () );
+
+			// A value written through an edit box, spin box or meter that is bound to no variable
+			// goes nowhere.
+			foreach ( PageControl unbound in new PageControl[] { new PageEditBox (), new PageSpinBox (), new PageMeter () } )
+			{
+				unbound.OnLoad ( app );
+				TriggerAction write = Act ( TriggerAct.PC_ChangeVariableValue, "7" );
+				write.OnLoad ( unbound );
+				write.Execute ();
+			}
 		}
 
 		[Fact]

@@ -461,8 +461,10 @@ namespace Melvanex.ExSequences {
                         // treated as a literal value and written to the bound variable.
                         variable = pageControl.application.GetVariable(this.op1);
                         // The target is the variable currently bound to the edit box. If that name
-                        // does not resolve, otherVariable is null and the SetValue below throws.
+                        // does not resolve, the action does nothing.
                         otherVariable = pageControl.application.GetVariable(eb.VariableName);
+                        if (otherVariable == null)
+                            break;
                         if (variable == null)
                         {
                             otherVariable.SetValue(this.op1);
@@ -1390,10 +1392,12 @@ namespace Melvanex.ExSequences {
                     case TriggerAct.PC_ChangeVariableValue:
                             // This follows the same rule as the edit box: a name in Op1 is copied,
                             // and anything else is written literally. A spin box whose bound
-                            // variable name does not resolve throws at SetValue.
+                            // variable name does not resolve is left alone.
                             variable = pageControl.application.GetVariable(this.op1);
                         
                             otherVariable = pageControl.application.GetVariable(spnbx.VariableName);
+                            if (otherVariable == null)
+                                break;
                             //if op1 is not a variable then it should be a number and we will set the variable to this number
                             if (variable == null)
                                 otherVariable.SetValue(this.op1);
@@ -1471,11 +1475,13 @@ namespace Melvanex.ExSequences {
                             mtr.Size = new Size(mtr.Size.Width, Convert.ToInt32(this.op1));
                             break;
                         case TriggerAct.PC_ChangeVariableValue:
-                            // This is the same rule as the spin box. The bound variable must
-                            // resolve, or otherVariable is null when SetValue is called.
+                            // This is the same rule as the spin box. When the bound variable does
+                            // not resolve, nothing is written.
                             variable = pageControl.application.GetVariable(this.op1);
                             
                             otherVariable = pageControl.application.GetVariable(mtr.VariableName);
+                            if (otherVariable == null)
+                                break;
                             //if op1 is not a variable then it should be a number and we will set the variable to this number
                             if (variable == null)
                                 otherVariable.SetValue(this.op1);
