@@ -141,6 +141,22 @@ namespace Melvanex.Tests
 				Assert.Equal ( 14.5.ToString ( "0.00" ), label.Text );
 				monitor.DisplayScale = "X4";
 				Assert.Equal ( "001F", label.Text );
+				// A block range past the block's end shows the bytes that are there.
+				Variable block = new Variable ();
+				block.Name = "Block";
+				block.VarType = VarType.BLOB;
+				block.SetValue ( "01 02 03 04" );
+				app.Vcollection.Variables.Add ( block );
+				monitor.VariableName = "Application.Block";
+				monitor.VarType = VarType.UINT8;
+				monitor.StartIndex = 3;
+				monitor.EndIndex = 5;
+				Assert.Equal ( "0004", label.Text );
+				// A deleted monitor no longer follows its variables.
+				monitor.VariableName = "Application.Speed";
+				Call ( monitor, "OnDelete", null, EventArgs.Empty );
+				speed.SetValue ( 40 );
+				Assert.Equal ( "001F", label.Text );
 			}
 		}
 
@@ -180,6 +196,29 @@ namespace Melvanex.Tests
 				Call ( tree, "OnSelectedNodeChanged", tree.Control, new TreeNodeMouseClickEventArgs ( nine, MouseButtons.Left, 1, 0, 0 ) );
 				Assert.Equal ( 0xF9u, mode.GetUint32 () );
 				Assert.Same ( nine, ( (TreeView)tree.Control ).SelectedNode );
+
+				// A value from the drive moves the tree's selection, not the keyboard focus.
+				using ( Form form = new Form () )
+				{
+					TextBox typing = new TextBox ();
+					form.Controls.Add ( typing );
+					form.Controls.Add ( page.Control );
+					form.Show ();
+					typing.Focus ();
+					Application.DoEvents ();
+					mode.SetValue ( 0xF3 );
+					Application.DoEvents ();
+					Assert.True ( typing.Focused );
+					form.Controls.Remove ( page.Control );
+				}
+
+				// Deleted controls let go of their variable.
+				PageTranView tran = (PageTranView)page.AddNewControl ( "TranView", new Point ( 300, 100 ) );
+				tran.VariableName = "Application.Mode";
+				Call ( radio, "OnDelete", null, EventArgs.Empty );
+				Call ( tree, "OnDelete", null, EventArgs.Empty );
+				Call ( tran, "OnDelete", null, EventArgs.Empty );
+				Assert.Null ( typeof ( Variable ).GetField ( "ValueChanged", BindingFlags.Instance | BindingFlags.NonPublic ).GetValue ( mode ) );
 			}
 		}
 

@@ -48,8 +48,10 @@ namespace Melvanex.ExPageControls
 		{
 			if(application != null)
 				application.ui.AppEvent -= new Melvanex.ExForms.ApplicationEventHandler(OnApplicationEvent);
-			if(monitoring && variable.Connection != null)
-				variable.Connection.RemoveMonitor(TransactionType.Read, variable);
+			SetVariable(null);
+			SetTextVariable(null);
+			SetPatternVariable(null);
+			SetMaskVariable(null);
 			radioButton.Dispose();
 			if(triggerVariable != null)
 				triggerVariable.Dispose();

@@ -76,6 +76,10 @@ namespace Melvanex.ExPageControls
 			if (monitoring && variable.Connection != null)
 				variable.Connection.RemoveMonitor(TransactionType.Read, variable);
 			monitoring = false;
+			SetVariable(null);
+			SetFormatVariable(null);
+			SetScaleVariable(null);
+			SetOffsetVariable(null);
 			monitor.Dispose();
 		if (triggerVariable != null) triggerVariable.Dispose();
 		}
@@ -620,8 +624,9 @@ namespace Melvanex.ExPageControls
 					return;
 				}
 					
-				// Copies the selected bytes into a 256 byte buffer. The loop assumes the range
-				// fits within both the block and the buffer.
+				// Copies the selected bytes into a 256 byte buffer. A range past the end of the
+				// block or longer than the buffer is cut short there.
+				ldata = Math.Min(ldata, Math.Min(d_slice.Length, d_all.Length - (int)startIndex));
 				for (int row = 0; row < ldata; row ++)
 				{
 					d_slice[row] = d_all[startIndex + row];

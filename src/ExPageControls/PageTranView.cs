@@ -77,6 +77,8 @@ namespace Melvanex.ExPageControls
 			// Dispose unsubscribes from the application event it subscribed to in OnLoad.
 			if (application != null)
 				application.ui.AppEvent -= new ApplicationEventHandler(OnApplicationEvent);
+			SetVariable(null);
+			SetVariablesList(null);
 			tView.Dispose();
             if (triggerVariable != null) 
                 triggerVariable.Dispose();

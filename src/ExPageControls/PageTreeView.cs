@@ -53,6 +53,9 @@ namespace Melvanex.ExPageControls
             // stops receiving drive and page events.
             if (this.application != null)
                 this.application.ui.AppEvent -= new Melvanex.ExForms.ApplicationEventHandler(this.OnApplicationEvent);
+            this.SetVariable(null);
+            this.SetMaskVariable(null);
+            this.SetVariablesList(null);
             this.treeView.Dispose();
 
             if (this.triggerVariable != null)
@@ -747,9 +750,9 @@ namespace Melvanex.ExPageControls
         //-----------------------------------------------------------------------------
         private int UpdateNodes(System.Windows.Forms.TreeNodeCollection nodes)
         {
-            // Focus is taken so the selection highlight is visible. It runs on every refresh,
-            // including refreshes started by value events.
-            this.treeView.Focus();
+            // The selection highlight is kept visible without taking the keyboard focus, which
+            // every refresh, including those started by value events, would otherwise pull here.
+            this.treeView.HideSelection = false;
             foreach (TreeNode treeNode in nodes)
             {
                 if (treeNode.Tag is Melvanex.ExVariables.Variable)
