@@ -180,7 +180,7 @@ namespace Melvanex.Tests
 
 				Vcollection modes = new Vcollection ();
 				modes.Name = modes.DisplayName = "Modes";
-				foreach ( uint value in new uint[] { 3, 9 } )
+				foreach ( uint value in new uint[] { 0, 9 } )
 				{
 					Variable v = new Variable ();
 					v.Name = v.DisplayName = "M" + value;
@@ -196,6 +196,17 @@ namespace Melvanex.Tests
 				Call ( tree, "OnSelectedNodeChanged", tree.Control, new TreeNodeMouseClickEventArgs ( nine, MouseButtons.Left, 1, 0, 0 ) );
 				Assert.Equal ( 0xF9u, mode.GetUint32 () );
 				Assert.Same ( nine, ( (TreeView)tree.Control ).SelectedNode );
+				// A text variable picks its entry by name only.
+				Variable speedName = new Variable ();
+				speedName.Name = "SpeedName";
+				speedName.VarType = VarType.STRING;
+				app.Vcollection.Variables.Add ( speedName );
+				PageTreeView names = (PageTreeView)page.AddNewControl ( "TreeView", new Point ( 5, 300 ) );
+				names.IsName = true;
+				names.VariableName = "Application.SpeedName";
+				names.VariablesList = "Application.Modes";
+				speedName.SetValue ( "M9" );
+				Assert.Same ( ( (TreeView)names.Control ).Nodes[0].Nodes[1], ( (TreeView)names.Control ).SelectedNode );
 
 				// A value from the drive moves the tree's selection, not the keyboard focus.
 				using ( Form form = new Form () )

@@ -233,6 +233,15 @@ namespace Melvanex.Tests
 				write.OnLoad ( unbound );
 				write.Execute ();
 			}
+
+			// Disabling a radio button refreshes it without running its triggers over again.
+			TriggerPattern off = new TriggerPattern () { Op1 = "Application.A1", Match = TriggerMatch.V_Equal, Op2 = "1" };
+			off.Actions.Add ( Act ( TriggerAct.PC_Disable, "" ) );
+			PageRadioButton radio = new PageRadioButton ();
+			radio.TriggerVariable.Items.Add ( off );
+			radio.OnLoad ( app );
+			app.GetVariable ( "Application.A1" ).SetValue ( 1 );
+			Assert.False ( radio.Enabled );
 		}
 
 		[Fact]

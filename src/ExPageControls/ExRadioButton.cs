@@ -537,8 +537,8 @@ namespace Melvanex.ExPageControls
 			}
 
 			// The trigger patterns are re-evaluated on every refresh, even when no variable is
-			// bound.
-			if(triggerVariable != null)
+			// bound, but not on one that a trigger action makes while page updates are off.
+			if(triggerVariable != null && updatePage)
 			{
 				System.Collections.ArrayList items = triggerVariable.Items;
 				for(int i = 0; i < items.Count; ++i)

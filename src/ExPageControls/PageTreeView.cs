@@ -759,8 +759,8 @@ namespace Melvanex.ExPageControls
                 {
                     if (!this.isVariables) continue;
                     Melvanex.ExVariables.Variable v = (Melvanex.ExVariables.Variable)(treeNode.Tag);
-                    // For string variables a match by name or string returns right away. If
-                    // neither matches, the numeric or masked comparison below is still tried.
+                    // For string variables only a match by name or string selects the entry; the
+                    // numeric or masked comparison below is for the other types.
                     if (this.variable.VarType == Melvanex.ExVariables.VarType.STRING)
                     {
                         if (isName)
@@ -779,6 +779,7 @@ namespace Melvanex.ExPageControls
                                 return 1;
                             }
                         }
+                        continue;
                     }
 
                     if (this.isMasked)
