@@ -318,6 +318,16 @@ namespace Melvanex.Tests
 				Assert.Equal ( 10m, updown.Value );
 				updown.DownButton ();
 				Assert.Equal ( 4.0, speed.GetDouble () );
+				// Its properties dialog steps the increment down to 0 and no further.
+				using ( PageSpinBoxPropertiesDlg dlg = new PageSpinBoxPropertiesDlg ( spin, app ) )
+				{
+					dlg.Show ();
+					NumericUpDown increment = MainFormTests.Field<NumericUpDown> ( dlg, "increment" );
+					increment.DownButton ();
+					increment.DownButton ();
+					Call ( dlg, "UnLoad" );
+				}
+				Assert.Equal ( 0, spin.Increment );
 
 				PageCheckBox check = (PageCheckBox)page.AddNewControl ( "CheckBox", new Point ( 5, 50 ) );
 				check.VariableName = "Application.Flags";

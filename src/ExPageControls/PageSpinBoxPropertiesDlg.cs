@@ -74,8 +74,8 @@ namespace Melvanex.ExPageControls
 			width.Text = spinBox.Size.Width.ToString();
 			height.Text = spinBox.Size.Height.ToString();
 
-            // Assigning a Value outside the up-down's Minimum..Maximum (±100000000) throws
-            // ArgumentOutOfRangeException.
+            // Assigning a Value outside the up-down's Minimum..Maximum (±100000000, the increment
+            // 0..100000000 as a spin box takes no negative step) throws ArgumentOutOfRangeException.
             minimum.Value = spinBox.Minimum;
             maximum.Value = spinBox.Maximum;
             increment.Value = spinBox.Increment;
@@ -108,7 +108,7 @@ namespace Melvanex.ExPageControls
 			spinBox.ToolTip = toolTip.Text;
 			spinBox.IsDetail = isDetail.Checked;
 
-            // The up-down ranges are ±100000000, which fits in an int, so these casts cannot
+            // The up-down ranges lie within ±100000000, which fits in an int, so these casts cannot
             // overflow; any fraction would be truncated.
             spinBox.Minimum = (int)minimum.Value;
             spinBox.Maximum = (int)maximum.Value;
@@ -642,10 +642,10 @@ namespace Melvanex.ExPageControls
             0,
             0});
 			this.increment.Minimum = new decimal(new int[] {
-            100000000,
             0,
             0,
-            -2147483648});
+            0,
+            0});
 			this.increment.Name = "increment";
 			this.increment.Size = new System.Drawing.Size(63, 20);
 			this.increment.TabIndex = 37;
