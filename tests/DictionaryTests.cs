@@ -163,6 +163,23 @@ namespace Melvanex.Tests
 				Call ( dlg, "OnValidatedPDOMapping", null, EventArgs.Empty );
 				Call ( dlg, "OnValidatedDesignName", null, EventArgs.Empty );
 				Assert.Equal ( "DataTypes.DT1018.VendorId", dlg.DesignName );
+				// Leaving the empty Displayed Name box is not refused while no object is selected.
+				MainFormTests.Field<TextBox> ( dlg, "displayName" ).Text = "";
+				System.ComponentModel.CancelEventArgs leave = new System.ComponentModel.CancelEventArgs ();
+				Timer user = new Timer ();
+				user.Tick += delegate
+				{
+					foreach ( Form f in Application.OpenForms )
+						if ( f.GetType ().Name == "MessageBoxForm" )
+						{
+							f.Close ();
+							return;
+						}
+				};
+				user.Start ();
+				Call ( dlg, "OnValidatingDisplayName", null, leave );
+				user.Dispose ();
+				Assert.False ( leave.Cancel );
 			}
 		}
 	}

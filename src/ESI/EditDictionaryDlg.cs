@@ -1520,6 +1520,9 @@ namespace Melvanex.ESI
 		/***********************/
 		private void OnValidatingDisplayName(object sender, System.ComponentModel.CancelEventArgs e)
 		{
+			// As for the design name, only an object's displayed name is checked.
+			if (node == null || !(node.Tag is Object))
+				return;
 			if (displayName.Text.Length < 1)
 			{
 				ErrorMessage("Please enter a non-empty string.", displayName);
