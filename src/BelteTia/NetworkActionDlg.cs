@@ -1428,10 +1428,14 @@ namespace Melvanex.BelteTia
 							TransactionResult tr = ((Transaction)obj).result;
 							if (tr != TransactionResult.Complete)
 							{
-								// OK moves on to the next action; Cancel closes the dialog.
+								// OK moves on to the next action; Cancel closes the dialog and runs no
+								// further step.
 								if (MessageBox.Show("The following error occurred while reading variable " + actionState.obj.ToString() + "\n   " + tr.ToString(),
 													"Read Variable Error", MessageBoxButtons.OKCancel, MessageBoxIcon.Error) == DialogResult.Cancel)
+								{
 									Close();
+									return;
+								}
 							}
 							// The command register of a V1 or XR drive reads back 0 once the
 							// drive has carried out the save command.
@@ -1458,7 +1462,10 @@ namespace Melvanex.BelteTia
 							{
 								if (MessageBox.Show("The following error occurred while writing variable " + actionState.obj.ToString() + "\n   " + tr.ToString(),
 													"Write Variable Error", MessageBoxButtons.OKCancel, MessageBoxIcon.Error) == DialogResult.Cancel)
+								{
 									Close();
+									return;
+								}
 							}
 							validateCommand = false;
 							pop = true;
