@@ -71,11 +71,11 @@ namespace Melvanex.Tests
 				dlg.Show ();
 				dlg.Activate ();
 				Application.DoEvents ();
+				File.Delete ( board );
 				ListBox boards = MainFormTests.Field<ListBox> ( dlg, "optionPackList" );
 				boards.SelectedIndex = ( (Option)boards.Items[0] ).Description == "Pages only" ? 0 : 1;
 				Assert.NotEmpty ( MainFormTests.Field<ListBox> ( dlg, "pageTemplateList" ).Items );
 				boards.SelectedIndex = 1 - boards.SelectedIndex;
-				File.Delete ( board );
 				MainFormTests.Field<TextBox> ( dlg, "title" ).Text = "Bench Test";
 				// Cancelling the save, then OK again, adds the template's parts once.
 				save.Start ();
