@@ -156,6 +156,7 @@ namespace Melvanex.Tests
 				DataTypesTreeView types = MainFormTests.Field<DataTypesTreeView> ( dlg, "dataTypesTreeView" );
 				types.SelectedNode = types.Nodes[0].Nodes[5].Nodes[1];
 				Assert.Equal ( "VendorId", MainFormTests.Field<TextBox> ( dlg, "name" ).Text );
+				Assert.False ( MainFormTests.Field<TextBox> ( dlg, "currentValue" ).Visible || MainFormTests.Field<TextBox> ( dlg, "displayName" ).Visible );
 				Assert.False ( MainFormTests.Field<ToolBarButton> ( dlg, "tbbDelete" ).Enabled );
 				Call ( dlg, "OnValidatedIndex", null, EventArgs.Empty );
 				Call ( dlg, "OnValidatedType", null, EventArgs.Empty );

@@ -1269,9 +1269,8 @@ namespace Melvanex.ESI
 
 				// Get the new node's dictionary item, then connect our handlers to it.
 				node = e.Node;
-				// Set for every newly selected node, whatever its Tag. The visibility block below
-				// therefore shows the same fields for objects, data types and sub-items.
-				objectNode = true;
+				// Only an object shows the object fields; a data type or sub-item hides them.
+				objectNode = node.Tag is Object;
 				// New adds under the Objects node; Delete removes an object. Only when editing.
 				tbbNewVariable.Enabled = editMode && node.Tag is Objects;
 				tbbDelete.Enabled = editMode && node.Tag is Object;
@@ -1384,6 +1383,8 @@ namespace Melvanex.ESI
 				maxFirmwareVersion.Visible = objectNode;
 				helpFileLabel.Visible = objectNode;
 				helpFile.Visible = objectNode;
+				label3.Visible = objectNode;
+				displayName.Visible = objectNode;
 			}
 		}
 
