@@ -288,6 +288,27 @@ namespace Melvanex.Tests
 			Assert.True ( shown.IsExpanded );
 		}
 
+		private bool Watched( string name, object by )
+		{
+			Delegate d = (Delegate)typeof ( Variable ).GetField ( "ValueChanged", BindingFlags.Instance | BindingFlags.NonPublic ).GetValue ( ui.application.GetVariable ( name ) );
+			return d != null && Array.Exists ( d.GetInvocationList (), h => h.Target == by );
+		}
+
+		[Fact]
+		public void TranViewMonitorsTheListItShows()
+		{
+			ScanSample ( "" );
+			PagePage page = ui.application.Pages[0];
+			ui.ShowPage ( page );
+			PageTranView tran = (PageTranView)page.AddNewControl ( "TranView", new Point ( 5, 5 ) );
+			tran.Monitor = true;
+			tran.VariablesList = "Drive.Status";
+			Assert.True ( Watched ( "Drive.Status.Velocity", tran ) );
+			tran.VariablesList = "Drive.Motion";
+			Assert.False ( Watched ( "Drive.Status.Velocity", tran ) );
+			Assert.True ( Watched ( "Drive.Motion.Enable", tran ) );
+		}
+
 		[Fact]
 		public void MonitorWithPrecisionFormatShowsTwoDecimals()
 		{

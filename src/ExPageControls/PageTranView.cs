@@ -813,6 +813,16 @@ namespace Melvanex.ExPageControls
 			if (variablesList != null)
 			{
 				variablesList.PropertyChanged -= new VariablePropertyChangedEventHandler(OnVariablesListPropertyChanged);
+				// The old list's read monitors and handlers go with it, so the new list is
+				// monitored afresh.
+				if (monitoring)
+					foreach (Variable v in variablesList.Variables)
+					{
+						if (v.Connection != null)
+							v.Connection.RemoveMonitor(TransactionType.Read, v);
+						v.ValueChanged -= new VariableValueChangedEventHandler(OnVariablesValueChanged);
+					}
+				monitoring = false;
 				variablesList = null;
 				treeView.Nodes.Clear();
 			}
@@ -824,6 +834,7 @@ namespace Melvanex.ExPageControls
 				variablesList.PropertyChanged += new VariablePropertyChangedEventHandler(OnVariablesListPropertyChanged);
 				treeView.Nodes.Clear();
 				FillTreeView();
+				UpdateMonitorStatus();
 			}
 			IsEnabled = (variable != null && variablesList != null);
 		}
